@@ -1,0 +1,54 @@
+using UnityEngine;
+
+namespace Enums
+{
+    /// <summary>
+    /// Enum members without explicit values number from zero in declaration order, so inserting one
+    /// shifts every later value.
+    /// </summary>
+    public enum TouchLayouts
+    {
+        CenterSmallButtons,
+        CenterSideButtons,
+        Side,
+        OnTooltip,
+        OneButton
+    }
+
+    public enum touchFeedbacks
+    {
+        hide,
+        mouseOver,
+        combination,
+        noCombinaton,
+        stay
+    }
+
+    public enum WalkFlags
+    {
+        NoLook,
+        Walk,
+        NoInteract,
+        Never
+    }
+
+    public enum SpecialFlags
+    {
+        Normal,
+        OnMouseCombination
+    }
+
+    /// <summary>
+    /// Serialized fields store the integer, so reordering these changes what saved assets mean.
+    /// </summary>
+    public enum walkSoundTypes
+    {
+        Normal,
+        Stonewet,
+        StoneHall,
+        Snow,
+        Metall,
+        Wood,
+        Gravel
+    }
+}

@@ -1,0 +1,127 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// Opens the cinema panel and swaps the main buttons for the back button.
+/// </summary>
+public class GUI_M_CinemaButton : MonoBehaviour
+{
+	public bool over;
+
+	public bool touchBeganHere;
+
+	public MainGameScript MGS;
+
+	public GameObject buttons;
+
+	public GameObject backButton;
+
+	/// <summary>
+	/// Kept as a field, so OnMouseUp reuses the last seen touch position when no touch is active.
+	/// </summary>
+	public Touch touch;
+
+	public GUI_Button_Feedback highlighting;
+
+	public void Start()
+	{
+		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		{
+			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+		}
+		MGS = Data.MGS;
+	}
+
+	public void Update()
+	{
+		if (Input.touchCount > 0)
+		{
+			touch = Input.touches[0];
+			if (over)
+			{
+				OnMouseOver();
+			}
+			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			{
+				over = true;
+				touchBeganHere = true;
+				OnMouseEnter();
+			}
+			if (over && touch.phase == TouchPhase.Ended)
+			{
+				touchBeganHere = false;
+				over = false;
+				OnMouseUp();
+				OnMouseExit();
+			}
+			if (over)
+			{
+				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				{
+					over = false;
+					touchBeganHere = false;
+					OnMouseExit();
+				}
+			}
+			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			{
+				over = true;
+				OnMouseOver();
+			}
+		}
+	}
+
+	public void OnMouseOver()
+	{
+		// Highlight shows only while pressed (touch or left button), not on plain hover.
+		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		{
+			highlighting.Over();
+		}
+	}
+
+	private void OnMouseEnter()
+	{
+	}
+
+	private void OnMouseDown()
+	{
+	}
+
+	public void OnMouseExit()
+	{
+		if ((bool)highlighting)
+		{
+			highlighting.Exit();
+		}
+	}
+
+	public void OnMouseUp()
+	{
+		if (Input.touchCount > 0)
+		{
+			touch = Input.touches[0];
+		}
+		// Passes if the button is still flagged as over, or the last touch or the mouse lies on
+		// it.
+		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		{
+			return;
+		}
+		if ((bool)highlighting)
+		{
+			highlighting.Click();
+			if ((bool)highlighting.clickSound)
+			{
+				MGS.interpreter.PlaySound(highlighting.clickSound);
+			}
+		}
+		GameObject.Find("PanelCinema").GetComponent<CinemaPanel>().Show();
+		buttons.SetActive(value: false);
+		backButton.SetActive(value: true);
+		// Reset so a later release elsewhere is not taken as a click on this button.
+		over = false;
+	}
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Hides the load/save panel and shows the options panels when clicked, exactly as the options
+/// button does.
+/// </summary>
+public class GUI_SleepCheck : MonoBehaviour {
+	public int slotIndex;
+	public string sName; //name of the item/character
+	public bool over=false;
+	public bool touchBeganHere=false;
+	
+	public GUI_Button_Feedback highlighting;
+		
+	public void Start () {
+		if(gameObject.GetComponent<GUI_Button_Feedback>())
+		{
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
+		}
+	}
+	
+	
+	public void Update () {
+		if( Input.touchCount>0 )
+		{
+			Touch touch = Input.touches[0];
+			
+			if(over==true)
+				{
+				 	OnMouseOver();
+				}
+			
+			if(touch.phase == TouchPhase.Began){
+				if(gameObject.GetComponent<GUITexture>().HitTest( touch.position ))
+				{
+				//The player pushes their finger into the touch button
+				over = true;
+				touchBeganHere = true;
+				OnMouseEnter();
+				}
+			}
+			
+			// Lifting the finger sends exit only; OnMouseUp is not called from here.
+			if(over==true&&touch.phase == TouchPhase.Ended){
+				//The player lifts their finger from the touch button
+				touchBeganHere = false;
+				over = false; 
+				OnMouseExit();
+			}
+			
+			if(over==true){
+				if(touch.phase == TouchPhase.Moved&&!gameObject.GetComponent<GUITexture>().HitTest( touch.position )){
+				//The player has pushed their finger into the touch button, but moved it away without lifting it
+				over = false;
+				touchBeganHere = false;
+				OnMouseExit();
+				return;
+				}
+			}else if(touch.phase == TouchPhase.Moved&&gameObject.GetComponent<GUITexture>().HitTest( touch.position ))
+			{
+				//The touch move into the button
+				over = true;
+				OnMouseOver();
+				
+			}
+		}
+	}
+	
+	
+	public void OnMouseOver () {
+		
+	}
+	
+	public void OnMouseEnter () {
+		//mouse is over the GUI Element
+		
+	}
+	
+	public void OnMouseDown () {
+		
+	}
+	
+	public void OnMouseExit () {
+		
+	}
+	
+	public void OnMouseUp () {
+		// Nothing happens, feedback included, while Data.blockMenuInput is set.
+		if(Data.blockMenuInput==false){
+		//Mouse recognizes a click onto the GUI Element
+
+				if(highlighting){
+					highlighting.Click();
+					if(highlighting.clickSound){
+						Data.MGS.interpreter.PlaySound(highlighting.clickSound);
+					}
+				}
+			
+			// Find only sees active objects, so these panels must be active or GetComponent
+			// throws.
+			GameObject.Find("PanelInGameLoadSave").GetComponent<MenuLoadSavePanel>().Hide();
+			
+			GameObject.Find("PanelOptions").GetComponent<MenuOptionsPanel>().Show();
+			
+			GameObject.Find("PanelOptionsGUI").GetComponent<MenuOptionsPanel>().Show();
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class RequestCancelButton : MonoBehaviour {
+	public GameObject requester;
+	public GameObject backButton, optionButton, menuButton, saveLocationMessage;
+	public GUI_Button_Feedback highlighting;
+
+	//-----------------
+	
+	public void Start () {
+		// The feedback component is optional; without it, clicks skip the visual and sound
+		// feedback.
+		if (gameObject.GetComponent<GUI_Button_Feedback>()) {
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
+		}
+	}
+	
+	//-----------------
+	
+	public void Update () {
+		
+	}
+	
+	//-----------------
+	
+	public void OnMouseUp () {
+		if (highlighting) {
+			highlighting.Click();
+			if (highlighting.clickSound) {
+				Data.MGS.interpreter.PlaySound(highlighting.clickSound);
+			}
+		}
+		Data.clickRecognized = true;
+		// The requester must have a SaveRequest component, which handles the cancel.
+		requester.GetComponent<SaveRequest>().Cancel();
+	}
+}
