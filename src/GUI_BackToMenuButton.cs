@@ -91,7 +91,7 @@ public class GUI_BackToMenuButton : MonoBehaviour {
     public void OnMouseUp (){
 		// Needs both panels to be active, since GameObject.Find does not see inactive objects.
 		// Input on the main game object is blocked while the load/save panel is shown.
-		GameObject.Find ("PanelLoadSave").GetComponent<LoadSavePanel>().Show();
+		GameObject.Find ("PanelLoadSave").GetComponent<MenuLoadSavePanel>().Show();
 		GameObject.Find ("PanelOptions").GetComponent<OptionsPanel>().Hide();
         Data.MGS.blockInput = true;
 	}

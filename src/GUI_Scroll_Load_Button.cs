@@ -11,7 +11,7 @@ public class GUI_Scroll_Load_Button : MonoBehaviour {
 	public bool touchBeganHere=false;
 	
 	public int direction; //one for upwards, minus one for downwards
-	public LoadSavePanel loadSavePanel;
+	public MenuLoadSavePanel loadSavePanel;
 	
 	public void Start ()
 	{
@@ -93,12 +93,12 @@ public class GUI_Scroll_Load_Button : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Assigns the panel at runtime. obj must carry a LoadSavePanel, otherwise Scroll later hits a
+	/// Assigns the panel at runtime. obj must carry a MenuLoadSavePanel, otherwise Scroll later hits a
 	/// null panel.
 	/// </summary>
 	public void setPanel (GameObject obj) {
 	
-		loadSavePanel = obj.GetComponent<LoadSavePanel>();
+		loadSavePanel = obj.GetComponent<MenuLoadSavePanel>();
 	
 	}
 }

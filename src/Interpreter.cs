@@ -4746,6 +4746,32 @@ public void PlaySoundDelayed (string para)
 		
 	}
 
+	public void LoadScene (string para, bool fromSave)
+	{
+		help = para.Split (")" [0]);
+		para = string.Join ("", help);
+		help = para.Split (" " [0]);
+		para = string.Join ("", help);
+
+		inLoadScene = true;
+		MGS.SceneFadeOut ();
+		Loading loading = GameObject.Find ("Loading").GetComponent<Loading> ();
+		loading.GetComponent<Renderer> ().enabled = true;
+		loading.SetLoadTimer (para);
+	}
+
+	// lastScene(ObjIndex) loads the scene stored in the object by getCurrentScene(ObjIndex)
+
+	public void LastScene (string para)
+	{
+		help = para.Split (")" [0]);
+		para = string.Join ("", help);
+		help = para.Split (" " [0]);
+		para = string.Join ("", help);
+
+		LoadScene (Data.aObj [int.Parse (para), 3]);
+	}
+
 
 	
 	// setTooltip(ObjektIndex,SceneObject(VariablenTooltip))

@@ -27,6 +27,7 @@ public class MASC_Global
     public enum MASC_EventType
     {
         Standard,
+        Data_IterationUpdate,
     }
 
     public static MASC_State state;

@@ -12,7 +12,8 @@ namespace Enums
         CenterSideButtons,
         Side,
         OnTooltip,
-        OneButton
+        OneButton,
+        Standard
     }
 
     public enum touchFeedbacks
@@ -36,6 +37,26 @@ namespace Enums
     {
         Normal,
         OnMouseCombination
+    }
+
+    public enum ActionTypes
+    {
+        action_type_click_to_action = 1,
+        OnTouch = 11,
+        OnMouse = 13
+    }
+
+    public enum AspectRatioMode
+    {
+        NativeAspectRatio,
+        Full4_3,
+        InterfaceOnSide
+    }
+
+    public enum ObjTypes
+    {
+        SceneKombination = 20,
+        InvKombination = 21
     }
 
     /// <summary>

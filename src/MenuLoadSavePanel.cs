@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Builds one slot per save game, newest first, below a new-save slot, and scrolls the list
 /// vertically.
 /// </summary>
-public class LoadSavePanel : MonoBehaviour {
+public class MenuLoadSavePanel : MonoBehaviour {
 
     public GameObject saveSlotPrefab;
     public GameObject newSaveGameSlotPrefab;
