@@ -8,7 +8,7 @@ using UnityEngine.AI;
 /// them. Objects are held out of the scene while they are built and woken together at the end, so
 /// every field is set before Awake runs, as in a loaded scene.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>Objects of the scene being built, in the order they wake up.</summary>
     static List<GameObject> building = new List<GameObject>();
@@ -669,8 +669,8 @@ public static class Scenes
         si.WalkMeshPlane = floor;
         si.prefabPath = "Prefabs";
 
-        // Hotspots side by side in front of the camera.
-        float x = -3;
+        // Hotspots side by side in front of the camera, ten to a line.
+        int n = 0;
         if (sceneRow != -1)
         {
             for (int i = int.Parse(Data.aObj[sceneRow, 15]); i < Data.aDirectory.Length; i++)
@@ -690,10 +690,10 @@ public static class Scenes
                 }
                 GameObject go = Make(Data.aObj[row, 1], threeD, true);
                 go.layer = hotspotLayer;
-                go.transform.position = new Vector3(x, 1, 0);
+                go.transform.position = new Vector3(-6 + (n % 10) * 1.3f, 1 + (n / 10) * 1.3f, 0);
                 go.AddComponent<BoxCollider>();
                 go.AddComponent<SpriteRenderer>();
-                x += 1.5f;
+                n++;
             }
         }
 

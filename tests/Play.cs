@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +28,13 @@ public static class Play
         dataDir = dir;
         log.Clear();
         Host.output = s => log.Add(s);
+        Directory.SetCurrentDirectory(RepoRoot());
         Game.Start(dir);
+    }
+
+    static string RepoRoot([CallerFilePath] string here = "")
+    {
+        return Path.GetDirectoryName(Path.GetDirectoryName(here));
     }
 
     public static void Do(params string[] commands)
