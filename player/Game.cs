@@ -31,6 +31,7 @@ public static class Game
         Host.dataPath = FindAssets();
         Host.persistentDataPath = Path.GetFullPath(dataDir);
         Directory.CreateDirectory(Host.persistentDataPath);
+        Device.ReadSettings(Path.Combine(Host.persistentDataPath, "device.json"));
         Host.sceneLoader = Scenes.Load;
 
         Scenes.RegisterPrefabs();
@@ -119,7 +120,7 @@ public static class Game
     }
 
     /// <summary>
-    /// Runs one command line: click, rclick, key, wait, answer, screen or quit.
+    /// Runs one command line: click, rclick, drag, hold, type, key, wait, answer, screen or quit.
     /// </summary>
     public static void Run(string command)
     {
@@ -135,6 +136,15 @@ public static class Game
             case "rclick":
                 Click(arg, 1);
                 break;
+            case "drag":
+                Drag(arg);
+                break;
+            case "hold":
+                Hold(arg);
+                break;
+            case "type":
+                Type(arg);
+                break;
             case "key":
                 Key(arg);
                 break;
@@ -149,11 +159,24 @@ public static class Game
                 ShowScreen();
                 break;
             case "quit":
-                quit = true;
+                Leave();
                 break;
             default:
                 Host.output("unknown command: " + command);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The user leaves the game (quit, the end of the input): as a phone does with an app that is
+    /// left, the game gets OnApplicationPause first. Not after the game's own quit.
+    /// </summary>
+    public static void Leave()
+    {
+        if (!quit)
+        {
+            Host.ApplicationPause();
+            quit = true;
         }
     }
 
@@ -192,10 +215,31 @@ public static class Game
     /// </summary>
     public static void Click(string name, int button)
     {
-        GameObject go = GameObject.Find(name);
+        GameObject go = FindShown(name);
         if (go == null)
         {
             Host.output("no object " + name);
+            return;
+        }
+        UnityEngine.UI.Button uiButton = go.GetComponent<UnityEngine.UI.Button>();
+        if (uiButton != null && button == 0)
+        {
+            // A uGUI button: the event system taps it and raises its onClick.
+            try
+            {
+                uiButton.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Host.output(e.GetType().Name + ": " + e.Message);
+                Host.output(e.StackTrace);
+            }
+            Frame();
+            return;
+        }
+        if (go.GetComponent<UnityEngine.EventSystems.IPointerDownHandler>() != null && button == 0)
+        {
+            Press(go, 0);
             return;
         }
         Vector3 p = ScreenPoint(go);
@@ -205,6 +249,130 @@ public static class Game
         Frame();
         Host.SetMouseButton(button, false);
         Frame();
+    }
+
+    /// <summary>
+    /// "NAME SECONDS": presses the left button over NAME, holds it for SECONDS and releases it.
+    /// </summary>
+    public static void Hold(string arg)
+    {
+        int space = arg.LastIndexOf(' ');
+        GameObject go = space < 0 ? null : FindShown(arg.Substring(0, space).Trim());
+        if (go == null)
+        {
+            Host.output("no object " + arg);
+            return;
+        }
+        float seconds = float.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture);
+        if (go.GetComponent<UnityEngine.EventSystems.IPointerDownHandler>() != null)
+        {
+            Press(go, seconds);
+            return;
+        }
+        Host.SetMousePosition(ScreenPoint(go));
+        Frame();
+        Host.SetMouseButton(0, true);
+        Frame();
+        Wait(seconds);
+        Host.SetMouseButton(0, false);
+        Frame();
+    }
+
+    /// <summary>
+    /// A uGUI element that takes the pointer itself: the event system sends it the press, then
+    /// the release SECONDS later.
+    /// </summary>
+    static void Press(GameObject go, float seconds)
+    {
+        UnityEngine.EventSystems.PointerEventData data = new UnityEngine.EventSystems.PointerEventData();
+        go.GetComponent<UnityEngine.EventSystems.IPointerDownHandler>().OnPointerDown(data);
+        Frame();
+        Wait(seconds);
+        UnityEngine.EventSystems.IPointerUpHandler up = go.GetComponent<UnityEngine.EventSystems.IPointerUpHandler>();
+        if (up != null)
+        {
+            up.OnPointerUp(data);
+        }
+        Frame();
+    }
+
+    /// <summary>
+    /// Types TEXT into the input field on the screen, in place of what it held (the keyboard types
+    /// into the focused field).
+    /// </summary>
+    public static void Type(string text)
+    {
+        foreach (GameObject go in SceneObjects())
+        {
+            UnityEngine.UI.InputField field = go.GetComponent<UnityEngine.UI.InputField>();
+            if (field != null && field.enabled && Active(go))
+            {
+                field.text = text;
+                Frame();
+                return;
+            }
+        }
+        Host.output("no text field");
+    }
+
+    /// <summary>
+    /// Presses the left button over the object before " to ", moves the mouse to the object after
+    /// it over ten frames and releases the button there.
+    /// </summary>
+    public static void Drag(string arg)
+    {
+        int to = arg.IndexOf(" to ");
+        GameObject from = to < 0 ? null : FindShown(arg.Substring(0, to).Trim());
+        GameObject target = to < 0 ? null : FindShown(arg.Substring(to + 4).Trim());
+        if (from == null || target == null)
+        {
+            Host.output("no objects " + arg);
+            return;
+        }
+        Vector3 a = ScreenPoint(from);
+        Vector3 b = ScreenPoint(target);
+        Host.SetMousePosition(a);
+        Frame();
+        Host.SetMouseButton(0, true);
+        Frame();
+        for (int i = 1; i <= 10; i++)
+        {
+            Host.SetMousePosition(Vector3.Lerp(a, b, i / 10f));
+            Frame();
+        }
+        Host.SetMouseButton(0, false);
+        Frame();
+    }
+
+    /// <summary>
+    /// The active object NAME; "NAME N" is the N-th of several objects of that name, counted on
+    /// the screen row by row from the top left.
+    /// </summary>
+    public static GameObject FindShown(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        int space = name.LastIndexOf(' ');
+        int n;
+        if (go != null || space < 0 || !int.TryParse(name.Substring(space + 1), out n))
+        {
+            return go;
+        }
+        string first = name.Substring(0, space).Trim();
+        List<GameObject> found = new List<GameObject>();
+        foreach (GameObject o in SceneObjects())
+        {
+            if (o.name == first && Active(o))
+            {
+                found.Add(o);
+            }
+        }
+        found.Sort((p, q) =>
+        {
+            Vector3 a = ScreenPoint(p);
+            Vector3 b = ScreenPoint(q);
+            return Math.Round(a.y) != Math.Round(b.y) ? Math.Round(b.y).CompareTo(Math.Round(a.y)) : a.x.CompareTo(b.x);
+        });
+        return n >= 1 && n <= found.Count ? found[n - 1] : null;
     }
 
     /// <summary>

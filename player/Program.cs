@@ -24,6 +24,7 @@ public static class Program
         {
             Game.Run(line);
         }
+        Game.Leave();
         return 0;
     }
 }

@@ -80,6 +80,11 @@ public static partial class Scenes
                     Host.Wake(b);
                 }
             }
+            // A root that starts switched off never runs NoDestroy.Start, yet the scene keeps it.
+            if (!go.activeSelf && go.GetComponent<NoDestroy>() != null)
+            {
+                Object.DontDestroyOnLoad(go);
+            }
         }
         building.Clear();
     }
@@ -175,7 +180,7 @@ public static partial class Scenes
         lm.locaContent = new LocaManagerEdit.Content[]
         {
             Content("text", LocaManagerEdit.Language.German),
-            Content("speech", LocaManagerEdit.Language.None),
+            Content("speech", LocaManagerEdit.Language.German),
             Content("graphic", LocaManagerEdit.Language.German),
         };
 
@@ -213,9 +218,9 @@ public static partial class Scenes
         MainGameScript mgs = main.AddComponent<MainGameScript>();
         TextureLibrary lib = main.AddComponent<TextureLibrary>();
         SpeakerColors speakers = main.AddComponent<SpeakerColors>();
-        speakers.displayNames = new string[0];
-        speakers.speaker = new string[0];
-        speakers.speakerUnityName = new string[0];
+        speakers.displayNames = new string[] { "" };
+        speakers.speaker = new string[] { "hero" };
+        speakers.speakerUnityName = new string[] { "Hero" };
         main.AddComponent<InputManager>();
 
         Camera interfaceCam = MakeCamera("Interface_Camera", new Vector3(0, 0, -100), 1 << uiLayer);
@@ -232,6 +237,8 @@ public static partial class Scenes
 
         // Texts and panels of the dialog line and the tooltip.
         GameObject textPanel = GuiTexture("GUI-TextPanel", 0, 0, new Rect(0, 0, 1024, 100));
+        // The text's backdrop takes no clicks: the interface buttons beneath it stay usable.
+        textPanel.layer = 2;
         textPanel.AddComponent<NoDestroy>();
         GameObject text = GuiText("GUI-Text", 0.5f, 0.065f);
         text.AddComponent<NoDestroy>();
@@ -311,6 +318,7 @@ public static partial class Scenes
         ds.panel = dialogPanel;
         ds.preSlotInv = dialogSlot;
         ds.preIconInv = dialogIcon;
+        DialogOptions(ds);
 
         // Inventory bar and the script interpreter.
         GameObject panelInventory = Make("PanelInventory");
@@ -345,12 +353,16 @@ public static partial class Scenes
         inventory.btnScrollLeftTwo = scrollLeftTwo;
         inventory.btnScrollRight = scrollRight;
         inventory.btnScrollRightTwo = scrollRightTwo;
-        inventory.btnPlayers = new GameObject[0];
-        inventory.btnPlayersSide = new GameObject[0];
-        inventory.btnPlayersVisible = new bool[0];
+        SwitchButtons(panelInventory, inventory);
         inventory.KombiWithPlayerObj = new string[0];
         inventory.KombiWithPlayerObjI = new int[0];
+        inventory.addSound = (AudioClip)Resources.Load("Sounds/effects/iconadd");
+        inventory.diaryFeedbackIcon = Blank(96, 96);
+        inventory.helpFeedbackIcon = Blank(96, 96);
         Interpreter interpreter = panelInventory.AddComponent<Interpreter>();
+        SIFunctions_System_ZENRIRIO zenririo = panelInventory.AddComponent<SIFunctions_System_ZENRIRIO>();
+        zenririo.locaAddress = "file://" + Application.streamingAssetsPath + "/loca_ge.txt";
+        interpreter.permanentFunctionLibrarys.Add(zenririo);
         interpreter.goText = text;
         interpreter.goTextPanel = textPanel;
         interpreter.blendText = blendText;
@@ -358,9 +370,8 @@ public static partial class Scenes
         // The in-game menu panels, shown by moving them in front of the camera.
         GameObject diary = Make("PanelDiary");
         diary.AddComponent<NoDestroy>();
-        diary.transform.position = new Vector3(20000, 0, 300);
-        GameObject pageText = GuiText("DiaryPageText", 0.5f, 0.7f, diary, true);
-        diary.AddComponent<MenuDiaryPanel>().pageText = pageText.GetComponent<GUIText>();
+        BuildDiary(diary);
+        BuildHighlights();
 
         GameObject options = Make("PanelOptions");
         options.AddComponent<NoDestroy>();
@@ -378,6 +389,7 @@ public static partial class Scenes
 
         GameObject pauseMenu = Make("PauseMenu", null, false);
         pauseMenu.AddComponent<NoDestroy>();
+        BuildVideo(pauseMenu);
 
         // The interface buttons that InterfaceManager shows and hides, one set per layout.
         GameObject interfaceObj = Make("InterfaceManager");
@@ -428,8 +440,8 @@ public static partial class Scenes
         mgs.playButton = playButton;
         mgs.InterfaceCam = interfaceCam;
         mgs.ActiveCamera = interfaceCam;
-        mgs.PlayableCharacters = new string[] { "Hero" };
-        mgs.PCNames = new string[] { "Hero" };
+        mgs.PlayableCharacters = new string[] { "Hero", "Sidekick" };
+        mgs.PCNames = new string[] { "Hero", "Sidekick" };
         mgs.GameProgressArrayLength = 5;
         mgs.TooltipOnTop = true;
         mgs.InventoryPopUpHeight = 20;
@@ -439,6 +451,12 @@ public static partial class Scenes
         mgs.clickLayerMask = (1 << hotspotLayer) | (1 << 19);
         mgs.walkMeshLayer = 1 << 9;
         mgs.whiteTreshhold = 0.9f;
+
+        BuildInGameMenus(pauseButton, playButton, loadSave, options, optionsGui, im);
+        BuildSaveInterface(loadSave);
+        PlayInterface(main, mgs, lib, inventory, invIcon, im);
+        BuildNativeFunctions();
+        BuildDebugTools();
 
         Finish();
     }
@@ -451,6 +469,9 @@ public static partial class Scenes
         data.menuButton = GuiTexture(name + "MenuButton", 0.95f, 0.02f, new Rect(-64, 0, 64, 64), set, true);
         data.diaryButton = GuiTexture(name + "DiaryButton", 0.88f, 0.02f, new Rect(-64, 0, 64, 64), set, true);
         data.highlightButton = GuiTexture(name + "HighlightButton", 0.81f, 0.02f, new Rect(-64, 0, 64, 64), set, true);
+        data.diaryButton.AddComponent<GUI_DiaryButton>();
+        data.highlightButton.AddComponent<GUI_LoupeButton>();
+        GuiTexture(name + "HelpButton", 0.74f, 0.02f, new Rect(-64, 0, 64, 64), set, true).AddComponent<GUI_HelpButton>();
         data.showInvButton = GuiTexture(name + "ShowInvButton", 0.02f, 0.02f, new Rect(0, 0, 64, 64), set, true);
         data.closeInvButton = GuiTexture(name + "CloseInvButton", 0.02f, 0.02f, new Rect(0, 0, 64, 64), set, false);
         data.playerButtons = new GameObject[0];
@@ -463,11 +484,16 @@ public static partial class Scenes
     /// </summary>
     static MenuLoadSavePanel LoadSavePanel(GameObject panel)
     {
+        // Placed from the panel, so they go where it goes; the scroll buttons move the list up
+        // (+1, to the later slots) and down.
         GameObject down = GuiTexture(panel.name + "ScrollDown", 0.9f, 0.2f, new Rect(0, 0, 32, 32), panel, true);
-        down.AddComponent<GUI_Scroll_Load_Button>();
+        down.transform.localPosition = new Vector3(0.9f, 0.2f, 1);
+        down.AddComponent<GUI_Scroll_Load_Button>().direction = 1;
         GameObject up = GuiTexture(panel.name + "ScrollUp", 0.9f, 0.8f, new Rect(0, 0, 32, 32), panel, true);
-        up.AddComponent<GUI_Scroll_Load_Button>();
+        up.transform.localPosition = new Vector3(0.9f, 0.8f, 1);
+        up.AddComponent<GUI_Scroll_Load_Button>().direction = -1;
         GameObject slots = Make(panel.name + "Slots", panel, true);
+        slots.transform.localPosition = Vector3.zero;
         MenuLoadSavePanel p = panel.AddComponent<MenuLoadSavePanel>();
         p.btn_scroll_down = down;
         p.btn_scroll_up = up;
@@ -507,12 +533,10 @@ public static partial class Scenes
         GameObject start = GuiTexture("StartButton", 0.5f, 0.6f, new Rect(-100, -20, 200, 40), buttons, true);
         start.AddComponent<StartButton>();
 
-        GameObject chapter = GuiTexture("ChapterButton1", 0.5f, 0.5f, new Rect(-100, -20, 200, 40), buttons, false);
-
         GameObject cinemaButton = GuiTexture("GUI_M_CinemaButton", 0.5f, 0.4f, new Rect(-100, -20, 200, 40), buttons, true);
         Scaled(cinemaButton, 200, 40);
 
-        GameObject backButton = GuiTexture("GUI_M_BackButton", 0.1f, 0.1f, new Rect(0, 0, 64, 64), null, false);
+        GameObject backButton = GuiTexture("GUI_M_BackButton", 0, 0, new Rect(0, 0, 64, 64), null, false);
 
         GameObject cinema = Make("PanelCinema");
         cinema.transform.position = new Vector3(12000, 0, 300);
@@ -543,6 +567,7 @@ public static partial class Scenes
         GUI_M_LoadButton load = GuiTexture("GUI_M_LoadButton", 0.5f, 0.3f, new Rect(-100, -20, 200, 40), buttons, true).AddComponent<GUI_M_LoadButton>();
         load.buttons = buttons;
         load.backButton = backButton;
+        BuildSaveMenu(loadSave, buttons);
         GUI_M_OptionsButton opt = GuiTexture("GUI_M_OptionsButton", 0.5f, 0.2f, new Rect(-100, -20, 200, 40), buttons, true).AddComponent<GUI_M_OptionsButton>();
         opt.buttons = buttons;
         opt.backButton = backButton;
@@ -560,10 +585,11 @@ public static partial class Scenes
         back.buttons = buttons;
         back.backButton = backButton;
         back.MoreGamesBtn = moreGames;
+        BuildMenuOptions(options, backButton);
 
         GameObject menu = Make("MainMenuLoader");
         LoadMainMenu lmm = menu.AddComponent<LoadMainMenu>();
-        lmm.ButtonsArray = new GameObject[] { chapter };
+        lmm.ButtonsArray = ChapterButtons(buttons);
         lmm.buttons = buttons;
         lmm.backButton = backButton;
         lmm.cinemaPanel = cinema;
@@ -615,6 +641,7 @@ public static partial class Scenes
         more.objectsToHideWhenOpen = new GameObject[0];
         more.appDatas = new string[0];
         more.buttonLanguageGraphic = new Sprite[] { Flag(), Flag() };
+        ServicesMoreApps(more, canvas, panel, expand, appInfo, appBundle, button);
         return button;
     }
 
@@ -688,6 +715,11 @@ public static partial class Scenes
                 {
                     break;
                 }
+                // Type 5 rows are variables, not objects of the scene.
+                if (Data.aObj[row, 0] == "5")
+                {
+                    continue;
+                }
                 GameObject go = Make(Data.aObj[row, 1], threeD, true);
                 go.layer = hotspotLayer;
                 go.transform.position = new Vector3(-6 + (n % 10) * 1.3f, 1 + (n / 10) * 1.3f, 0);
@@ -695,6 +727,31 @@ public static partial class Scenes
                 go.AddComponent<SpriteRenderer>();
                 n++;
             }
+        }
+        if (unityScene == "Stage8")
+        {
+            BuildStage();
+        }
+        if (unityScene == "Room6")
+        {
+            BuildWorkshop(sceneRow, si, cam, threeD);
+        }
+        if (unityScene == "Views11")
+        {
+            BuildViews(si, cam, threeD);
+        }
+        BuildMinigames(unityScene, sceneRow, si, cam);
+        if (unityScene == "Cinema13")
+        {
+            BuildScreeningRoom(threeD);
+        }
+        if (unityScene == "Services14")
+        {
+            BuildServices();
+        }
+        if (unityScene == "Tools15")
+        {
+            BuildToolsRoom(cam, threeD);
         }
 
         Finish();
@@ -737,17 +794,18 @@ public static partial class Scenes
         hero.AddComponent<MeshRenderer>();
         hero.AddComponent<AudioSource>();
         Animation anim = hero.AddComponent<Animation>();
-        foreach (string clip in new string[] { "Idle00", "Walk", "Run", "Interact_m_01" })
+        foreach (string clip in new string[] { "Idle00", "Walk", "Run", "Interact_m_01", "Talk" })
         {
             anim.AddClip(Clip(clip, 1f), clip);
         }
         NavMeshAgent agent = hero.AddComponent<NavMeshAgent>();
         agent.speed = 3.5f;
-        WalkSoundPlayer walkSound = hero.AddComponent<WalkSoundPlayer>();
-        walkSound.isActive = false;
+        hero.AddComponent<WalkSoundPlayer>();
         SetCharacterAnimations sca = hero.AddComponent<SetCharacterAnimations>();
         sca.idleAnimation = "Idle00";
+        sca.speakingAnimation = "Talk";
         PlayerMovement pm = hero.AddComponent<PlayerMovement>();
         pm.navAgent = agent;
+        RegisterStagingPrefabs();
     }
 }

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -171,22 +172,56 @@ public static class Data
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>
+	/// Saves into a new slot at the end of the list, with the picture of the active camera.
+	/// </summary>
 	public static void SaveFromNew()
 	{
+		CData.screenShotMaker.TakeShot("screen" + aSaveGames.Count + ".png", MGS.ActiveCamera);
 		aSaveGames.Add(GetSaveString());
 		SaveSaveGames();
 	}
 
 	public static void SaveFromSlot(int slot)
 	{
+		CData.screenShotMaker.TakeShot("screen" + slot + ".png", MGS.ActiveCamera);
 		aSaveGames[slot] = GetSaveString();
 		SaveSaveGames();
 	}
 
+	/// <summary>
+	/// The later slots move up one, their pictures with them.
+	/// </summary>
 	public static void DeleteFromSlot(int slot)
 	{
 		aSaveGames.RemoveAt(slot);
 		SaveSaveGames();
+		for (int i = slot; i <= aSaveGames.Count; i++)
+		{
+			File.Delete(ScreenShotFile(i));
+			if (File.Exists(ScreenShotFile(i + 1)))
+			{
+				File.Move(ScreenShotFile(i + 1), ScreenShotFile(i));
+			}
+		}
+	}
+
+	/// <summary>
+	/// The picture of a slot, where ScreenShotMaker writes it and SaveSlotFunctions reads it.
+	/// </summary>
+	private static string ScreenShotFile(int slot)
+	{
+		string path;
+		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.LinuxPlayer)
+		{
+			path = Application.persistentDataPath;
+		}
+		else
+		{
+			path = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
+			path = path.Substring(0, path.LastIndexOf('/') + 1) + "/Documents";
+		}
+		return path + "/screen" + slot + ".png";
 	}
 
 	public static void SaveAutoSave()
@@ -204,7 +239,8 @@ public static class Data
 	/// <summary>
 	/// The save string as MainGameScript.LoadFromSlot reads it, fields separated by '|': scene,
 	/// location, picture, date, player index, switch button, diary, characters, inventory items
-	/// and owners, and columns 3:8:9:10 of every row joined by '§'.
+	/// and owners, and columns 3:8:9:10 of every row joined by '§'. The timers row holds the
+	/// running timers there, "name$seconds$name$seconds", or "false".
 	/// </summary>
 	private static string GetSaveString()
 	{
@@ -223,7 +259,13 @@ public static class Data
 		{
 			states[i] = aObj[i, 3] + ":" + aObj[i, 8] + ":" + aObj[i, 9] + ":" + aObj[i, 10];
 		}
-		return currentSceneIndex + "|" + currentSceneIndex + "||" + System.DateTime.Now.ToString("dd.MM.yyyy HH:mm") + "|" + MGS.currentPlayerIndex
+		string timers = "false";
+		for (int i = 0; i < timer.Count; i++)
+		{
+			timers = (i == 0 ? "" : timers + "$") + timerName[i] + "$" + timer[i];
+		}
+		states[timersArray] = timers + ":" + aObj[timersArray, 8] + ":" + aObj[timersArray, 9] + ":" + aObj[timersArray, 10];
+		return currentSceneIndex + "|" + currentSceneIndex + "||" + System.DateTime.Now.ToString("dd.MM.yyyy HH:mm ") + "|" + MGS.currentPlayerIndex
 			+ "|" + activeSwitchButton + "|" + MGS.Diary.GetComponent<MenuDiaryPanel>().Save() + "|" + string.Join("#", characters)
 			+ "|" + MGS.inventory.Save() + "|" + string.Join("§", states);
 	}
@@ -234,9 +276,15 @@ public static class Data
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>
+	/// After a change of the text language: the texts of the new language, the speaker names and
+	/// the graphics of the localized objects.
+	/// </summary>
 	public static void UpdateLocaData()
 	{
 		aText = LocalizationManager.LoadLocaText();
+		speakerColors.ReloadNames();
+		LocalizationManager.UpdateObjects();
 	}
 
 	/// <summary>

@@ -22,10 +22,10 @@ public class GUI_M_AutoSaveButton : MonoBehaviour {
 	}
 
 	public void CheckForSaveGames(){
-		// With no auto save the button is visible only if at least one of the first three save
-		// slots is non-blank; aSaveGames needs at least three entries.
+		// With no auto save the button is visible only if there is a save game and one of the
+		// first three is non-blank.
 		if (Data.autoSave==null||Data.autoSave=="") {
-			if (Data.aSaveGames [0].Trim () == "" && Data.aSaveGames [1].Trim () == "" && Data.aSaveGames [2].Trim () == "") {
+			if (Data.aSaveGames.Count == 0 || Data.aSaveGames [0].Trim () == "" && Data.aSaveGames [1].Trim () == "" && Data.aSaveGames [2].Trim () == "") {
 				this.gameObject.SetActive (false);
 			}
 			else{

@@ -125,6 +125,7 @@ public class GUI_M_BackButton : MonoBehaviour
 			if (!LocalizationManager.chosenNotReadyLanguage)
 			{
 				GameObject.Find("PanelCinema").GetComponent<CinemaPanel>().Hide();
+				GameObject.Find("PanelCredits").GetComponent<CreditsPanel>().Hide();
 				GameObject.Find("PanelMOptions").GetComponent<MenuOptionsPanel>().Hide();
 				GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().Hide();
 				buttons.SetActive(value: true);

@@ -93,6 +93,7 @@ public class GUI_VideoSkipButton : MonoBehaviour {
         Data.MGS.ResetPanelText();
         Data.MGS.StopVideo();
         interpreter.ResetInterpreterWork();
+        Data.videoManager.EndVideo();
 
         Data.videoManager.pauseMenu.SetActive(false);
     }

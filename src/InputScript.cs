@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class InputScript : MonoBehaviour {
-    public EasyMenu_Menu menu;
-    public EasyMenu_Menu.InitializeButton[] buttons;
+    public EasyMenu.Menu menu;
+    public EasyMenu.Menu.InitializeButton[] buttons;
 
     // Use this for initialization
 	void Start ()

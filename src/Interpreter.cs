@@ -1778,6 +1778,7 @@ public partial class Interpreter : MonoBehaviour {
 				// neuen Character kommt in neue Szene dazu
 				MGS.currentPlayerIndex = int.Parse (parameter[0]);
 
+				Data.setPlayerPosition = true;
 				LoadScene (MGS.PlayerScenes [MGS.currentPlayerIndex] + ",false");
 				
 				break;
@@ -4455,7 +4456,7 @@ public void PlaySoundDelayed (string para)
 		
         yield return GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine("LoadData");
 
-		GameObject.Find("Loading").GetComponent<Loading>().loadStart(para);
+		GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine(GameObject.Find("Loading").GetComponent<Loading>().loadStart(para));
 		
 		PanelInventory.DeleteInv();
 		
@@ -4974,7 +4975,7 @@ public	void KillObj (string para)
 			
 				i = -1;
 			
-				for (int m = j; m < s.Length; m++) {
+				for (int m = 0; m < s.Length; m++) {
 				
 					if (s [m] == '(') {
 					

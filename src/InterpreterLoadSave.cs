@@ -600,7 +600,7 @@ public class InterpreterLoadSave : MonoBehaviour {
 		// inventory is cleared after that.
 		para = para.Substring(0, para.Length - 1);
 		yield return GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine("LoadData");
-		GameObject.Find("Loading").GetComponent<Loading>().loadStart(para);
+		GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine(GameObject.Find("Loading").GetComponent<Loading>().loadStart(para));
 		GameObject.Find("PanelInventory").GetComponent<Inventory>().DeleteInv();
 	}
 	
@@ -695,7 +695,7 @@ public class InterpreterLoadSave : MonoBehaviour {
 		// Waits one second after the fade-out starts before the new scene loads.
 		MGS.SceneFadeOut();
 		yield return MGS.WaitSomeTime(1f);
-		GameObject.Find("Loading").GetComponent<Loading>().loadStart(para);
+		GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine(GameObject.Find("Loading").GetComponent<Loading>().loadStart(para));
 		ResetPanelText();
 	}
 	

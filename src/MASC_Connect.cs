@@ -109,7 +109,7 @@ public class MASC_Connect : MASC_DataElement
             System.IO.Directory.CreateDirectory(fPath);
 
         // Overwrites any earlier file of the same name.
-        System.IO.File.WriteAllText(fPath + fileName + ".txt", temp);
+        System.IO.File.WriteAllText(fPath + fileName + ".txt", temp, Encoding.Unicode);
 
         UpdateScreenplay();
     }

@@ -1162,6 +1162,7 @@ public void checkAndRunKombination(int ObjToGoToIndex)
 			
 			else
 			{
+				interpreter.PlaySound(failKombiSound);
 				touchFeedbackState = 0;
 			}
 		stopObjKombination();		
@@ -1183,7 +1184,11 @@ public void checkAndRunKombination(int index, bool inv)
 			Player.GetComponent<PlayerMovement>().CancelAction();			
 			}
 		interpreter.PlaySound(successKombiSound);
-		interpreter.SetAction(indexOfKombination, (int) Enums.ActionTypes.OnMouse);
+		interpreter.SetAction(index, Data.curIndexOnMouse, indexOfKombination, (int) Enums.ActionTypes.OnMouse);
+		}
+	else
+		{
+		interpreter.PlaySound(failKombiSound);
 		}
 	stopObjKombination();
 	}

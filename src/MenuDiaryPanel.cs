@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The diary: several diaries (tabs), each a list of pages. A page is a screenplay row and shows
-/// that row's text. Each diary has a pointer, the page it opens at. Help pages and the walkthrough
+/// The diary: several diaries (tabs), each a list of pages. A page is a text index and shows that
+/// text. Each diary has a pointer, the page it opens at. Help pages and the walkthrough
 /// are diaries too. Shown by moving it in front of the camera, hidden by moving it aside.
 /// </summary>
 public class MenuDiaryPanel : MonoBehaviour {
@@ -47,11 +47,15 @@ public class MenuDiaryPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts page entry at position page of the diary; past the end it is appended.
+	/// Puts page entry at position page of the diary; past the end it is appended. The pointer
+	/// keeps its page.
 	/// </summary>
 	public void Insert (int page, int entry, int diary, bool jumpTo) {
 		List<int> pages = GetDiary (diary);
-		if (!pages.Contains (entry)) pages.Insert (Mathf.Min (page, pages.Count), entry);
+		if (!pages.Contains (entry)) {
+			pages.Insert (Mathf.Min (page, pages.Count), entry);
+			if (page <= pointers [diary] && pages.Count > 1) pointers [diary]++;
+		}
 		if (jumpTo) pointers [diary] = pages.IndexOf (entry);
 	}
 

@@ -25,52 +25,62 @@ public class NativeFunctionsiOS : NativeFunctions
 
     public override void ShowToast(string message)
     {
+        Device.ShowToast(message);
     }
 
     public override void OpenShopShowApp(string identifier)
     {
+        Device.OpenAppStore(identifier);
     }
 
     public override void OpenShopShowPub(string identifier)
     {
+        Device.OpenPublisherPage(identifier);
     }
 
     public override void ShowAlert(string title, string message)
     {
+        Device.ShowAlert(title, message);
     }
 
     public override void ShowAlert(string title, string message, string[] buttons)
     {
+        Device.ShowAlert(title, message, buttons, PluginCallback);
     }
 
     public override void CheckInternetConnectivity(NativeFunctions.PluginResponse fct)
     {
+        SetPluginResponse(fct);
+        Device.CheckInternetConnectivity(PluginCallback);
     }
 
     public override void GetProductIDDetails(NativeFunctions.PluginResponse fct, string productID)
     {
-        // Store, product and billing calls only hand the callback to SetPluginResponse and contact
-        // no store themselves.
         SetPluginResponse(fct);
+        Device.StoreRequest("GetProductIDDetails", productID, PluginCallback);
     }
 
     public override void BuyProduct(NativeFunctions.PluginResponse fct, string productID)
     {
         SetPluginResponse(fct);
+        Device.StoreRequest("BuyProduct", productID, PluginCallback);
     }
 
     public override void ConsumeProduct(NativeFunctions.PluginResponse fct, string productID)
     {
         SetPluginResponse(fct);
+        Device.StoreRequest("ConsumeProduct", productID, PluginCallback);
     }
 
     public override void GetProductInfos(NativeFunctions.PluginResponse fct)
     {
         SetPluginResponse(fct);
+        Device.StoreRequest("GetProductInfos", "", PluginCallback);
     }
 
     public override void SocialShare(string text, string filePath = "")
     {
+        Device.Share(text, filePath);
     }
 
     /// <summary>
@@ -112,14 +122,17 @@ public class NativeFunctionsiOS : NativeFunctions
 
     public override void SetAlarm()
     {
+        Device.SetAlarm();
     }
 
     public override void SetNotification(string text, string title = "")
     {
+        Device.SetNotification(text, title);
     }
 
     public override void SetNotificationWithIcon(string text, string icon_name, string title = "")
     {
+        Device.SetNotification(text, title);
     }
 
 }

@@ -10,6 +10,7 @@ public class SIFunctions_System_ZENRIRIO : SIFunctions {
 
 	private GameManagerData gmData ;
 	private WWW w;
+	public string locaAddress = @"http://www.content-server.example/adv-data/result/lh/loca_ge.txt";
 
 	//Beim Überschreiben von Methoden beachte die richtige Übergabe der Parameter
 	public override bool SetOrder (string para) {
@@ -38,7 +39,7 @@ public class SIFunctions_System_ZENRIRIO : SIFunctions {
 		print ("LÄUFT");
 		
 
-		w = new WWW(@"http://www.content-server.example/adv-data/result/lh/loca_ge.txt");
+		w = new WWW(locaAddress);
 
 		yield return StartCoroutine ("DownloadLocaReal");
 

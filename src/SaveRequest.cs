@@ -72,6 +72,7 @@ public class SaveRequest : MonoBehaviour
         Data.DeleteFromSlot(m_slot);
         // Rebuilds the slot list from the parent panel so the deleted entry disappears. The parent
         // must carry MenuLoadSavePanel.
+        gameObject.transform.parent.gameObject.GetComponent<MenuLoadSavePanel>().ClearSlots();
         gameObject.transform.parent.gameObject.GetComponent<MenuLoadSavePanel>().GetSaveGames();
         gameObject.SetActive(false);
         plane.SetActive(false);

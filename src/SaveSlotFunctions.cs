@@ -44,6 +44,7 @@ public class SaveSlotFunctions : MonoBehaviour {
 	//-----------------------------
 
 	public void Init (int index, string datum, string ort, string picture, bool inGame) {
+		slot = index;
 		gameObject.transform.Find("Text").GetComponent<GUIText>().text = datum;
 		int newId = -1;
 		// A numeric location is treated as an object index whose column 6 holds a text index. A
@@ -64,7 +65,7 @@ public class SaveSlotFunctions : MonoBehaviour {
 		
 		string path;
 		
-		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
+		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.LinuxPlayer) {
 			path = Application.persistentDataPath;
 		}
 		else {

@@ -66,7 +66,7 @@ public class ScreenShotMaker : MonoBehaviour {
 		//decide whether the target folder is avaliable, if not make it.
 		string path1="";
 		string strpath="";
-		if (Application.platform == RuntimePlatform.IPhonePlayer||Application.platform == RuntimePlatform.Android) {
+		if (Application.platform == RuntimePlatform.IPhonePlayer||Application.platform == RuntimePlatform.Android||Application.platform == RuntimePlatform.LinuxPlayer) {
 			path1 = Application.persistentDataPath;
             strpath = path1 + "/" + path;
 

@@ -53,7 +53,7 @@ public class SlotDeleteButton : MonoBehaviour
     {
         requester.SetActive(true);
         // Type 2 opens the requester in delete mode for this slot.
-        requester.GetComponent<SaveRequest>().Request(slot, 2);
+        requester.GetComponent<SaveRequest>().Request(transform.parent.gameObject.GetComponent<SaveSlotFunctions>().slot, 2);
         plane.SetActive(true);
     }
 }

@@ -8,6 +8,6 @@ public class UpdateScreenPlay : MonoBehaviour
 	public void OnMouseUp ()
 	{
 		 
-		GameObject.Find("Loading").GetComponent<Loading>().LoadData();
+		GameObject.Find("Loading").GetComponent<Loading>().StartCoroutine(GameObject.Find("Loading").GetComponent<Loading>().LoadData());
 	}
 }

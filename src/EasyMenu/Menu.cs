@@ -4,10 +4,12 @@ using System.Collections.Generic;
 namespace EasyMenu
 {
 	/// <summary>
-	/// The screenplay's button menu (command setMenu). Level 0 holds the buttons it was initialized
-	/// with; a level switch button opens its further buttons as the next level, to the right of its
-	/// own, and a script button closes the menu and runs the script of its screenplay row
-	/// (parameter). Each button is a copy of buttonPrefab, a GUIText.
+	/// A menu of button levels (the screenplay's command setMenu, and InputScript). Level 0 holds
+	/// the buttons it was initialized with; a level switch button opens its further buttons as the
+	/// next level, to the right of its own, and a script button closes the menu and runs the script
+	/// of its screenplay row (parameter). Each button is a copy of its prefab, or of buttonPrefab: a
+	/// GUIText with an EasyMenu_Button script, named by its caption. A level whose button was
+	/// clicked takes no clicks until it is activated again.
 	/// </summary>
 	public class Menu : MonoBehaviour
 	{
@@ -18,6 +20,7 @@ namespace EasyMenu
 			public string text;
 			public string parameter;
 			public bool isLevelSwitchButton;
+			public GameObject buttonPrefab;
 			public InitializeButton[] furtherButtons;
 		}
 
@@ -28,30 +31,11 @@ namespace EasyMenu
 		public Vector2 startPosition = new Vector2(0.1f, 0.9f);
 		public Vector2 spacing = new Vector2(0.25f, 0.08f);
 
-		List<InitializeButton[]> levels = new List<InitializeButton[]>();
-		List<GUIText[]> levelTexts = new List<GUIText[]>();
+		List<List<EasyMenu_Button>> levels = new List<List<EasyMenu_Button>>();
 
 		void Awake()
 		{
 			instance = this;
-		}
-
-		void Update()
-		{
-			if (Input.GetMouseButtonUp(0))
-			{
-				for (int level = 0; level < levelTexts.Count; level++)
-				{
-					for (int i = 0; i < levelTexts[level].Length; i++)
-					{
-						if (levelTexts[level][i].HitTest(Input.mousePosition))
-						{
-							Click(levels[level][i], level);
-							return;
-						}
-					}
-				}
-			}
 		}
 
 		public void InitializeMenu(InitializeButton[] buttons)
@@ -60,47 +44,63 @@ namespace EasyMenu
 			AddLevel(buttons);
 		}
 
-		void AddLevel(InitializeButton[] buttons)
+		public void AddLevel(InitializeButton[] buttons)
 		{
 			int level = levels.Count;
-			GUIText[] texts = new GUIText[buttons.Length];
+			List<EasyMenu_Button> scripts = new List<EasyMenu_Button>();
 			for (int i = 0; i < buttons.Length; i++)
 			{
-				GameObject go = Instantiate<GameObject>(buttonPrefab);
+				GameObject go = Instantiate<GameObject>(buttons[i].buttonPrefab != null ? buttons[i].buttonPrefab : buttonPrefab);
+				go.name = buttons[i].text;
 				go.transform.parent = transform;
 				go.transform.position = new Vector3(startPosition.x + level * spacing.x, startPosition.y - i * spacing.y, 0f);
-				texts[i] = go.GetComponent<GUIText>();
-				texts[i].text = buttons[i].text;
+				go.GetComponent<GUIText>().text = buttons[i].text;
+				EasyMenu_Button script = go.GetComponent<EasyMenu_Button>();
+				script.menuScript = this;
+				script.ownLevel = level;
+				script.parameter = buttons[i].parameter;
+				script.isLevelSwitchButton = buttons[i].isLevelSwitchButton;
+				script.furtherButtons = buttons[i].furtherButtons;
+				scripts.Add(script);
 			}
-			levels.Add(buttons);
-			levelTexts.Add(texts);
+			levels.Add(scripts);
 		}
 
-		void ClearLevelUpwards(int level)
+		public void ClearLevelUpwards(int level)
 		{
 			while (levels.Count > level)
 			{
-				foreach (GUIText t in levelTexts[levels.Count - 1])
+				foreach (EasyMenu_Button b in levels[levels.Count - 1])
 				{
-					Destroy(t.gameObject);
+					Destroy(b.gameObject);
 				}
 				levels.RemoveAt(levels.Count - 1);
-				levelTexts.RemoveAt(levelTexts.Count - 1);
 			}
 		}
 
-		void Click(InitializeButton button, int level)
+		public void ActivateLevel(int level)
 		{
-			if (button.isLevelSwitchButton)
+			foreach (EasyMenu_Button b in levels[level])
 			{
-				ClearLevelUpwards(level + 1);
-				AddLevel(button.furtherButtons);
+				b.active = true;
 			}
-			else
+		}
+
+		public void DeactivateLevel(int level)
+		{
+			foreach (EasyMenu_Button b in levels[level])
 			{
-				ClearLevelUpwards(0);
-				Data.MGS.interpreter.SetAction(int.Parse(button.parameter), (int)Enums.ActionTypes.OnMouse);
+				b.active = false;
 			}
+		}
+
+		/// <summary>
+		/// Closes the menu and runs the use script (column 13) of the button's screenplay row.
+		/// </summary>
+		public void RunScript(string parameter)
+		{
+			ClearLevelUpwards(0);
+			Data.MGS.interpreter.SetAction(int.Parse(parameter), (int)Enums.ActionTypes.OnMouse);
 		}
 
 	}

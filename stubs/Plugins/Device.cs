@@ -3,6 +3,8 @@
 // iCloud, toasts, notifications, the alarm and the share sheet. What the phone would show is written
 // to the log; the player's "answer N" calls Answer(N) to tap a button of the alert.
 using System;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 public static class Device
@@ -10,6 +12,28 @@ public static class Device
     // Settings of this machine's "phone".
     public static bool internetReachable;
     public static bool cloudAvailable;
+
+    // Reads the settings from a JSON file, {"internetReachable": true, "cloudAvailable": true};
+    // without the file the phone is offline and signed out of iCloud.
+    public static void ReadSettings(string file)
+    {
+        if (!File.Exists(file))
+        {
+            return;
+        }
+        using (JsonDocument settings = JsonDocument.Parse(File.ReadAllText(file)))
+        {
+            JsonElement value;
+            if (settings.RootElement.TryGetProperty("internetReachable", out value))
+            {
+                internetReachable = value.GetBoolean();
+            }
+            if (settings.RootElement.TryGetProperty("cloudAvailable", out value))
+            {
+                cloudAvailable = value.GetBoolean();
+            }
+        }
+    }
 
     // Purchases answer "not paid"; only a test's own code may set this.
     public static bool paid;

@@ -315,6 +315,12 @@ namespace UnityEngine
             output(e.ToString());
         }
 
+        // The application goes to the background: OnApplicationPause to every started script.
+        public static void ApplicationPause()
+        {
+            Broadcast("OnApplicationPause");
+        }
+
         // Clears the scene, prefabs, time, input and the stand-in's caches; the settings above stay.
         public static void Reset()
         {

@@ -55,6 +55,19 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        public class ButtonClickedEvent : UnityEngine.Events.UnityEvent
+        {
+        }
+
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        internal override void OnCloned(System.Collections.Generic.Dictionary<Object, Object> map)
+        {
+            base.OnCloned(map);
+            m_OnClick = m_OnClick.Copy<ButtonClickedEvent>(map);
+        }
     }
 
     public class InputField : Selectable

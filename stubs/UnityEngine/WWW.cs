@@ -21,7 +21,8 @@ namespace UnityEngine
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
-                Open(url.Substring(7));
+                // A query ("?p=417") is no part of the file's path.
+                Open(url.Substring(7).Split('?')[0]);
             }
             else
             {
@@ -127,9 +128,17 @@ namespace UnityEngine
             }
         }
 
+        // Data that is not an image (nothing was read) gives Unity's small question-mark texture, blank here.
         public Texture2D texture
         {
-            get { return LocalFile() == null ? null : Texture2D.Load(file); }
+            get
+            {
+                Texture2D t = Texture2D.Decode(bytes);
+                if (t == null)
+                    return new Texture2D(8, 8, TextureFormat.RGB24, false);
+                t.name = Path.GetFileNameWithoutExtension(file ?? url);
+                return t;
+            }
         }
 
         public AudioClip GetAudioClip()
