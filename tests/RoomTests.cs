@@ -40,9 +40,14 @@ public class RoomTests
         Assert.Equal("Shelf", GameObject.Find("TooltipText").GetComponent<GUIText>().text);
         Assert.Equal("cursor_full", Texture("CursorMouse"));
 
+        // The room's script speeds the scrolling up (setScrollCam(speed,0.1)); the bell sets it back.
+        ScrollCamera scroll = Data.MGS.ActiveCamera.GetComponent<ScrollCamera>();
+        Assert.Equal(0.1f, scroll.scrollSpeed);
+        Play.Do("wait 8", "click " + bell, "wait 3");
+        Assert.Equal(Data.scrollCamManager.scrollSpeed, scroll.scrollSpeed);
+
         // The walk is a run (the player's run distance is 0): its looped steps, then one stop step.
         // Near the right edge the camera scrolls after the player.
-        Play.Do("wait 8");
         float scrolled = Data.MGS.ActiveCamera.projectionMatrix.m02;
         Play.Do("click WalkMesh6Right", "wait 3");
         Assert.True(Vector3.Distance(new Vector3(7, 0, 3), Hero().transform.position) < 1);

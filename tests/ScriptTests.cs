@@ -53,6 +53,27 @@ public class ScriptTests
     }
 
     [Fact]
+    public void TheRoomWaitsForASwipeThatRunsItsRowsScript()
+    {
+        EnterScriptRoom();
+        Play.Do("drag " + sign + " to " + lever);
+
+        Assert.Equal("Hello, I am the hero.", Shown("GUI-Text"));
+        Assert.False(Play.Logged("text GUI-Text: The lever"));
+    }
+
+    [Fact]
+    public void InCentiSecondsAWaitCountsHundredths()
+    {
+        EnterScriptRoom();
+        // An inspector setting of the interpreter; the bell waits with wait(1).
+        Data.MGS.interpreter.centiSeconds = true;
+        Play.Do("click " + bell, "wait 0.2");
+
+        Assert.False(Data.MGS.Player.GetComponent<PlayerMovement>().dontMove);
+    }
+
+    [Fact]
     public void RestartReloadsTheScreenplayAndTheRoom()
     {
         EnterScriptRoom();

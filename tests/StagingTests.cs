@@ -14,6 +14,7 @@ public class StagingTests
     const int stage = 73, actor = 74, curtain = 75, lamp = 76, prop = 77, cue = 78, walk = 79;
     const int radio = 80, mute = 81, trunk = 82, poster = 83, crate = 84;
     const int backstage = 86, ask = 89, place = 90, bye = 91, optionsLeft = 92;
+    const int exit = 87, ticket = 212;
 
     /// <summary>
     /// From the main menu through the first room and the hall's Door8 onto the stage, until its
@@ -251,5 +252,69 @@ public class StagingTests
         Assert.Equal(new Vector3(-1, 0, 2), Data.MGS.Player.transform.localPosition);
         Assert.Equal(0, Data.MGS.currentPlayerIndex);
         Assert.False(Play.Logged("Exception"));
+    }
+
+    /// <summary>
+    /// The sidekick leaves backstage through the exit: switchPlayer(0,change) hands its ticket to
+    /// the hero, who comes onto the stage at the next load. switchPlayer(1,false) only picks the
+    /// sidekick for the next load: it comes without the hero's things, at the scene's waypoint.
+    /// </summary>
+    [Fact]
+    public void ChangeHandsTheInventoryOverAndFalseOnlyPicksTheNextCharacter()
+    {
+        EnterStage();
+        Play.Do("click BottomSmallShowInvButton", "wait 1", "click SwitchToSidekick8", "wait 4", "click " + exit, "wait 4");
+
+        Assert.Equal(stage, Data.currentSceneIndex);
+        Assert.Equal("7", Data.MGS.Player.name);
+        Assert.Equal(0, Interpreter.PanelInventory.aInvOwner[Interpreter.PanelInventory.aInv.IndexOf(ticket)]);
+        Play.Do("click BottomSmallShowInvButton", "wait 1");
+        Assert.NotNull(GameObject.Find("!" + ticket));
+        Assert.NotNull(GameObject.Find("SwitchToSidekick8"));
+
+        Interpreter.PushOrder(stage, stage, stage, "switchPlayer(1,false)");
+        Play.Do("wait 0.5");
+        Assert.Equal("7", Data.MGS.Player.name);
+        Interpreter.PushOrder(stage, stage, stage, "loadScene(" + backstage + ")");
+        Play.Do("wait 4", "click BottomSmallShowInvButton", "wait 1");
+        Assert.Equal("Sidekick", Data.MGS.Player.name);
+        Assert.Equal(Vector3.zero, Data.MGS.Player.transform.localPosition);
+        Assert.Equal(0, Interpreter.PanelInventory.aInvOwner[Interpreter.PanelInventory.aInv.IndexOf(ticket)]);
+        Assert.Null(GameObject.Find("!" + ticket));
+        Assert.False(Play.Logged("Exception"));
+    }
+
+    /// <summary>
+    /// set(obj, form) after another form: true shows the object and takes clicks, false neither
+    /// (a character goes below the scene), show only shows it, hide only takes clicks, deactivate
+    /// switches it off, guiShow/guiHide switch its GUITexture; the form is kept in column 3.
+    /// </summary>
+    [Theory]
+    [InlineData(lamp, "false", "true", true, true, true)]
+    [InlineData(lamp, "true", "false", false, false, true)]
+    [InlineData(lamp, "false", "show", true, false, true)]
+    [InlineData(lamp, "false", "hide", false, true, true)]
+    [InlineData(lamp, "true", "deactivate", true, true, false)]
+    [InlineData(actor, "true", "false", false, false, true)]
+    [InlineData(actor, "false", "show", true, false, true)]
+    [InlineData(poster, "guiShow", "guiHide", true, false, true)]
+    [InlineData(poster, "guiHide", "guiShow", true, false, true)]
+    public void SetSwitchesWhatAnObjectShowsAndTakes(int row, string before, string form, bool shown, bool clickable, bool active)
+    {
+        EnterStage();
+        GameObject go = Play.Row(row);
+        float y = go.transform.position.y;
+        Interpreter.PushOrder(cue, cue, cue, "set(" + row + "," + before + ")#set(" + row + "," + form + ")");
+        Play.Do("wait 0.5");
+
+        Assert.Equal(shown, go.GetComponent<Renderer>().enabled);
+        Assert.Equal(clickable, go.GetComponent<Collider>().enabled);
+        Assert.Equal(active, go.activeSelf);
+        Assert.Equal(form, Data.aObj[row, 3]);
+        Assert.Equal(form == "false" && row == actor ? -10000 : y, go.transform.position.y);
+        if (row == poster)
+        {
+            Assert.Equal(form == "guiShow", go.GetComponent<GUITexture>().enabled);
+        }
     }
 }
