@@ -736,6 +736,7 @@ public static partial class Scenes
         {
             BuildWorkshop(sceneRow, si, cam, threeD);
         }
+        BuildScrollRoom(unityScene, si, cam, threeD);
         if (unityScene == "Views11")
         {
             BuildViews(si, cam, threeD);

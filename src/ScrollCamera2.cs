@@ -92,10 +92,14 @@ public class ScrollCamera2 : MonoBehaviour {
 		
 		//If player is closer to the edge it will be adjust the value for future adjustments
 		if(planeAspect >= camAspect)
-		cam.projectionMatrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
+		{
+		Matrix4x4 matrix = cam.projectionMatrix;
+		matrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
 		                                            cam.projectionMatrix.m01,
 		                                            Mathf.Clamp((playerViewport.x-0.5F)*2, -(1/(camAspect/2/scrollAspect))-(1 + zoom_scrollBorder), (1/(camAspect/2/scrollAspect))+(1 + zoom_scrollBorder)),
 		                                            cam.projectionMatrix.m03));
+		cam.projectionMatrix = matrix;
+		}
 
 		// Baselines that LateUpdate measures parallax offsets against.
 		cameraScrollvalueForParallax = cam.projectionMatrix.m02;
@@ -120,10 +124,12 @@ public class ScrollCamera2 : MonoBehaviour {
 			playerOrigin = cam.WorldToViewportPoint(zoomOrigin.transform.position+playerPositionOffset);
 			
 			
-			cam.projectionMatrix.SetRow(1, new Vector4(cam.projectionMatrix.m10,
+			Matrix4x4 matrix = cam.projectionMatrix;
+			matrix.SetRow(1, new Vector4(cam.projectionMatrix.m10,
 			                                           cam.projectionMatrix.m11,
 			                                           Mathf.Clamp(cam.projectionMatrix.m12, -1-zoom_scrollBorder, 1+zoom_scrollBorder),
 			                                           cam.projectionMatrix.m13));
+			cam.projectionMatrix = matrix;
 			
 			
 			//update automatic variables
@@ -183,10 +189,12 @@ public class ScrollCamera2 : MonoBehaviour {
 					mat_scroll = Mathf.Clamp(mat_scroll, -(1/(camAspect/2/scrollAspect))-(1 + zoom_scrollBorder)+0.01F , (1/(camAspect/2/scrollAspect))+(1 + zoom_scrollBorder)-0.01F);
 					mat_scroll2 = Mathf.Clamp(mat_scroll2, -1-zoom_scrollBorder, 1+zoom_scrollBorder);
 					
-					cam.projectionMatrix.SetColumn(2, new Vector4(mat_scroll,
+					matrix = cam.projectionMatrix;
+					matrix.SetColumn(2, new Vector4(mat_scroll,
 					                                              mat_scroll2,
 					                                              cam.projectionMatrix.m22,
 					                                              cam.projectionMatrix.m32));
+					cam.projectionMatrix = matrix;
 					// Re-anchoring means each frame adds only new mouse movement.
 					currentMousePosition = Input.mousePosition;
 				}
@@ -289,10 +297,12 @@ public class ScrollCamera2 : MonoBehaviour {
 		
 		mat_scroll = Mathf.Clamp(mat_scroll, -(1/(camAspect/2/scrollAspect))-(1 + zoom_scrollBorder)+0.01F, (1/(camAspect/2/scrollAspect))+(1 + zoom_scrollBorder)-0.01F);
 		
-		cam.projectionMatrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
+		Matrix4x4 matrix = cam.projectionMatrix;
+		matrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
 		                                            cam.projectionMatrix.m01,
 		                                            mat_scroll,
 		                                            cam.projectionMatrix.m03));
+		cam.projectionMatrix = matrix;
 	}
 	public IEnumerator ScrollingUpAndDown()
 	{
@@ -319,10 +329,12 @@ public class ScrollCamera2 : MonoBehaviour {
 				}
 				
 				mat_scroll2 = Mathf.Clamp(mat_scroll2, -1-zoom_scrollBorder+0.01F, 1+zoom_scrollBorder-0.01F);
-				cam.projectionMatrix.SetRow( 1, new Vector4(cam.projectionMatrix.m10, 
+				Matrix4x4 matrix = cam.projectionMatrix;
+				matrix.SetRow( 1, new Vector4(cam.projectionMatrix.m10, 
 				                                            cam.projectionMatrix.m11,
 				                                            mat_scroll2,
 				                                            cam.projectionMatrix.m13));
+				cam.projectionMatrix = matrix;
 			}
 			else
 			{
@@ -350,10 +362,12 @@ public class ScrollCamera2 : MonoBehaviour {
 				}
 				
 				mat_scroll2 = Mathf.Clamp(mat_scroll2, -1-zoom_scrollBorder+0.01F, 1+zoom_scrollBorder-0.01F);
-				cam.projectionMatrix.SetRow( 1, new Vector4(cam.projectionMatrix.m10, 
+				Matrix4x4 matrix = cam.projectionMatrix;
+				matrix.SetRow( 1, new Vector4(cam.projectionMatrix.m10, 
 				                                            cam.projectionMatrix.m11,
 				                                            mat_scroll2,
 				                                            cam.projectionMatrix.m13));
+				cam.projectionMatrix = matrix;
 			}
 			else
 			{
@@ -395,23 +409,31 @@ public class ScrollCamera2 : MonoBehaviour {
 		
 		zoomMatrix = Mathf.Clamp(zoomMatrix, -1, 0);
 		zoomMatrix2 = Mathf.Clamp(zoomMatrix2, -1, 0);
-		cam.projectionMatrix.SetColumn(2, new Vector4(cam.projectionMatrix.m02,
+		Matrix4x4 matrix = cam.projectionMatrix;
+		matrix.SetColumn(2, new Vector4(cam.projectionMatrix.m02,
 		                                              cam.projectionMatrix.m12,
 		                                              zoomMatrix,
 		                                              zoomMatrix2));
+		cam.projectionMatrix = matrix;
 		
 		if(camAspect <= planeAspect || cam.projectionMatrix.m22 > -1/(camAspect/planeAspect))
-			cam.projectionMatrix.SetColumn(2, new Vector4(Mathf.Clamp(cam.projectionMatrix.m02, -(1/(camAspect/2/scrollAspect))-(1 + zoom_scrollBorder)+0.01F, (1/(camAspect/2/scrollAspect))+(1 + zoom_scrollBorder)-0.01F),
+		{
+			matrix = cam.projectionMatrix;
+			matrix.SetColumn(2, new Vector4(Mathf.Clamp(cam.projectionMatrix.m02, -(1/(camAspect/2/scrollAspect))-(1 + zoom_scrollBorder)+0.01F, (1/(camAspect/2/scrollAspect))+(1 + zoom_scrollBorder)-0.01F),
 			                                              Mathf.Clamp(cam.projectionMatrix.m12, -1-zoom_scrollBorder, 1+zoom_scrollBorder),
 			                                              cam.projectionMatrix.m22,
 			                                              cam.projectionMatrix.m32));
+			cam.projectionMatrix = matrix;
+		}
 		// Beyond the plane limit, the horizontal offset is set to 0 so the view is centred.
 		if(cam.projectionMatrix.m22 < -1/(camAspect/planeAspect))
 		{
-			cam.projectionMatrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
+			matrix = cam.projectionMatrix;
+			matrix.SetRow( 0, new Vector4(cam.projectionMatrix.m00, 
 			                                            cam.projectionMatrix.m01,
 			                                            0,
 			                                            cam.projectionMatrix.m03));
+			cam.projectionMatrix = matrix;
 		}
 
 		// Recomputed so the later checks in this frame see the new zoom.

@@ -59,6 +59,20 @@ public class RoomTests
     }
 
     [Fact]
+    public void InTheScrollRoomScrollCamera2ScrollsAfterThePlayer()
+    {
+        // Room2's window leads to the scroll room (scene row 213), whose camera has ScrollCamera2.
+        Play.Boot();
+        Play.Do("click StartButton", "wait 2", "click 13", "wait 2", "click 17", "wait 5");
+        Assert.True(Data.MGS.ActiveCamera.GetComponent<ScrollCamera2>().ready);
+
+        float scrolled = Data.MGS.ActiveCamera.projectionMatrix.m02;
+        Play.Do("click WalkMesh6bRight", "wait 3");
+        Assert.True(Vector3.Distance(new Vector3(7, 0, 3), Hero().transform.position) < 1);
+        Assert.True(Data.MGS.ActiveCamera.projectionMatrix.m02 > scrolled + 0.05f);
+    }
+
+    [Fact]
     public void LookWalksToColumnFourAndUseFacesColumnFivePlaysColumnSevenAndRunsColumnThirteen()
     {
         EnterWorkshop();
