@@ -166,6 +166,21 @@ public class ScriptTests
         Assert.Equal(0.9f, Data.MGS.interpreter.timer2, 1);
     }
 
+    [Fact]
+    public void LastSceneGoesBackToTheSceneGetCurrentSceneKept()
+    {
+        // Room2's window keeps the scene in row 215 and leads to the scroll room, whose Back6
+        // (row 214) runs lastScene(215).
+        Play.Boot();
+        Play.Do("click StartButton", "wait 2", "click 13", "wait 2", "click 17", "wait 5");
+        Assert.Equal("213", Data.aObj[2, 3]);
+        Assert.Equal("16", Data.aObj[215, 3]);
+
+        Play.Do("click 214", "wait 5");
+        Assert.Equal("16", Data.aObj[2, 3]);
+        Assert.NotNull(Play.Row(17));
+    }
+
     [Theory]
     [InlineData("3==open", true)]
     [InlineData("3==shut", false)]
