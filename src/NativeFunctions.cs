@@ -19,10 +19,7 @@ public abstract class NativeFunctions : MonoBehaviour
 
     public void PluginCallback(string data)
     {
-        if (pluginResponse != null)
-        {
-            pluginResponse(data);
-        }
+        pluginResponse(data);
     }
 
     public abstract void ShowToast(string message);

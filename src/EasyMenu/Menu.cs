@@ -7,7 +7,7 @@ namespace EasyMenu
 	/// A menu of button levels (the screenplay's command setMenu, and InputScript). Level 0 holds
 	/// the buttons it was initialized with; a level switch button opens its further buttons as the
 	/// next level, to the right of its own, and a script button closes the menu and runs the script
-	/// of its screenplay row (parameter). Each button is a copy of its prefab, or of buttonPrefab: a
+	/// of its screenplay row (parameter). Each button is a copy of buttonPrefab: a
 	/// GUIText with an EasyMenu_Button script, named by its caption. A level whose button was
 	/// clicked takes no clicks until it is activated again.
 	/// </summary>
@@ -20,7 +20,6 @@ namespace EasyMenu
 			public string text;
 			public string parameter;
 			public bool isLevelSwitchButton;
-			public GameObject buttonPrefab;
 			public InitializeButton[] furtherButtons;
 		}
 
@@ -50,7 +49,7 @@ namespace EasyMenu
 			List<EasyMenu_Button> scripts = new List<EasyMenu_Button>();
 			for (int i = 0; i < buttons.Length; i++)
 			{
-				GameObject go = Instantiate<GameObject>(buttons[i].buttonPrefab != null ? buttons[i].buttonPrefab : buttonPrefab);
+				GameObject go = Instantiate<GameObject>(buttonPrefab);
 				go.name = buttons[i].text;
 				go.transform.parent = transform;
 				go.transform.position = new Vector3(startPosition.x + level * spacing.x, startPosition.y - i * spacing.y, 0f);

@@ -28,8 +28,6 @@ namespace UnityEngine.AI
         public float baseOffset { get { return m_BaseOffset; } set { m_BaseOffset = value; } }
         public int walkableMask { get { return m_WalkableMask; } set { m_WalkableMask = value; } }
 
-        internal float remainingDistance { get { return hasPath ? Flat(destination - transform.position).magnitude : 0f; } }
-
         // Only an enabled agent of an active object takes a destination.
         public bool SetDestination(Vector3 target)
         {

@@ -56,8 +56,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
         public int layer { get { return m_Layer; } set { m_Layer = value; } }
 
-        internal float length { get { return m_Clip.length; } }
-
         internal bool playing
         {
             get

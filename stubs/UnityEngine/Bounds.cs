@@ -9,9 +9,6 @@ namespace UnityEngine
         internal Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
         public Vector3 center { get { return m_Center; } }
-        internal Vector3 size { get { return m_Extents * 2f; } }
-        internal Vector3 min { get { return m_Center - m_Extents; } }
-        internal Vector3 max { get { return m_Center + m_Extents; } }
 
         // The world box around a local box [center - size/2, center + size/2] placed by a matrix.
         internal static Bounds Around(Matrix4x4 localToWorld, Vector3 center, Vector3 size)

@@ -3,10 +3,7 @@ namespace UnityEngine
 {
     public enum FontStyle
     {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
+        Normal = 0
     }
 
     public class GUIElement : Behaviour
@@ -32,7 +29,6 @@ namespace UnityEngine
     {
         Texture m_Texture;
         Rect m_PixelInset;
-        internal Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
         public Rect pixelInset { get { return m_PixelInset; } set { m_PixelInset = value; } }
@@ -52,7 +48,6 @@ namespace UnityEngine
         int m_FontSize;
         FontStyle m_FontStyle;
         Vector2 m_PixelOffset;
-        internal Color color = Color.white;
 
         public string text { get { return m_Text; } set { m_Text = value; } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public Vector3 point { get { return m_Point; } }
         public Vector2 textureCoord { get { return m_TextureCoord; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-        internal float distance { get { return m_Distance; } }
     }
 
     public struct LayerMask

@@ -90,19 +90,11 @@ namespace UnityEngine
         public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
         public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
 
-        internal Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
         // Copy on write, so materials copied member by member (Instantiate) keep their own colours.
         public void SetColor(string name, Color color)
         {
             m_Colors = new Dictionary<string, Color>(m_Colors);
             m_Colors[name] = color;
-        }
-
-        internal Color GetColor(string name)
-        {
-            Color c;
-            return m_Colors.TryGetValue(name, out c) ? c : Color.white;
         }
     }
 

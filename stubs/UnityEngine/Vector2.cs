@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 
-        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
         public static float Distance(Vector2 a, Vector2 b)
         {
             float dx = a.x - b.x, dy = a.y - b.y;
