@@ -11,6 +11,27 @@ public static partial class Scenes
     // Interface scene
 
     /// <summary>
+    /// The multi-function button: the finger goes down on it and slides onto one of its four
+    /// option buttons (menu, inventory, loupes, diary).
+    /// </summary>
+    static void MultiFunctionButton()
+    {
+        GameObject button = GuiTexture("MultiFunctionButton", 0.1f, 0.75f, new Rect(-32, -32, 64, 64));
+        button.AddComponent<NoDestroy>();
+        ParentTouchButton parent = button.AddComponent<ParentTouchButton>();
+        MFAB_StandardOptions.Action[] actions = (MFAB_StandardOptions.Action[])System.Enum.GetValues(typeof(MFAB_StandardOptions.Action));
+        parent.childButtons = new TouchButton[actions.Length];
+        for (int i = 0; i < actions.Length; i++)
+        {
+            GameObject child = GuiTexture("MFAB" + actions[i], 0.2f + 0.08f * i, 0.75f, new Rect(-24, -24, 48, 48));
+            child.AddComponent<NoDestroy>();
+            MFAB_StandardOptions option = child.AddComponent<MFAB_StandardOptions>();
+            option.action = actions[i];
+            parent.childButtons[i] = option;
+        }
+    }
+
+    /// <summary>
     /// The pause and play buttons, the menu button of each interface layout, the continue and
     /// options buttons of the in-game load/save panel, the two options panels (the 3D one holds
     /// the localized backdrop, the GUI one the controls; their localized objects stay for the
@@ -20,6 +41,7 @@ public static partial class Scenes
     {
         pauseButton.AddComponent<GUI_PauseButton>();
         playButton.AddComponent<GUI_PlayButton>();
+        MultiFunctionButton();
 
         foreach (InterfaceManager.InterfaceData set in im.interfaces)
         {

@@ -70,7 +70,7 @@ public class ActionTouchButton : TouchButton
         if (state != State.Highlight) SetState(State.InActive);
     }
 
-    public void ActionMouseUp()
+    public virtual void ActionMouseUp()
     {
 
     }

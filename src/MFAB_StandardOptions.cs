@@ -10,7 +10,7 @@ public class MFAB_StandardOptions : ActionTouchButton {
 		Diary
 	}
 	
-	public void ActionMouseUp(){
+	public override void ActionMouseUp(){
 		switch (action){
 		case Action.Menu:
 			Data.MGS.inventory.ClearOrderIcons();

@@ -21,7 +21,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void InGameMenuOpensFromItsButtonAndEscapeAndItsOptionsAreKeptOnContinue()
+    public void InGameMenuOpensFromItsButtonsAndEscapeAndItsOptionsAreKeptOnContinue()
     {
         Play.Boot();
         EnterMenuRoom();
@@ -42,6 +42,10 @@ public class MenuTests
         Play.Do("key Escape");
         Assert.Equal(GameStateManager.GameState.Normal, CData.gameStateManager.gameState);
         Assert.Equal(1f, Time.timeScale);
+
+        // The multi-function button: down on it, slide onto its menu option, lift.
+        Play.Do("drag MultiFunctionButton to MFABMenu");
+        Assert.Equal(GameStateManager.GameState.InGameMenu, CData.gameStateManager.gameState);
     }
 
     [Fact]
