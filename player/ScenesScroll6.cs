@@ -15,24 +15,7 @@ public static partial class Scenes
         {
             return;
         }
-        GameObject walkMesh = Make("WalkMesh6b", threeD, true);
-        walkMesh.layer = 9;
-        walkMesh.transform.position = new Vector3(0, -0.5f, 5);
-        walkMesh.transform.localScale = new Vector3(40, 0.1f, 40);
-        walkMesh.AddComponent<BoxCollider>();
-        walkMesh.AddComponent<MeshRenderer>();
-        WalkMeshScript wms = walkMesh.AddComponent<WalkMeshScript>();
-        wms.walkMesh = new WalkMeshScript.WalkMesh();
-        wms.walkMesh.screenXMax = 1;
-        wms.walkMesh.screenYMax = 0.6f;
-        si.walkMesh = wms;
-
-        GameObject strip = Make("WalkMesh6bRight", threeD, true);
-        strip.layer = 9;
-        strip.transform.position = new Vector3(7, -0.45f, 3);
-        strip.transform.localScale = new Vector3(2, 0.1f, 2);
-        strip.AddComponent<BoxCollider>();
-        strip.AddComponent<MeshRenderer>();
+        WalkMeshWithStrip("WalkMesh6b", threeD, si);
 
         // As the inspector would: set before Awake, which Finish runs.
         ScrollCamera2 scroll = cam.gameObject.AddComponent<ScrollCamera2>();

@@ -105,24 +105,7 @@ public static partial class Scenes
         Waypoint("f6Shelf", new Vector3(-6, 0, 3));
         Waypoint("p6Crate", new Vector3(-3.4f, 0, -2));
 
-        GameObject walkMesh = Make("WalkMesh6", threeD, true);
-        walkMesh.layer = 9;
-        walkMesh.transform.position = new Vector3(0, -0.5f, 5);
-        walkMesh.transform.localScale = new Vector3(40, 0.1f, 40);
-        walkMesh.AddComponent<BoxCollider>();
-        walkMesh.AddComponent<MeshRenderer>();
-        WalkMeshScript wms = walkMesh.AddComponent<WalkMeshScript>();
-        wms.walkMesh = new WalkMeshScript.WalkMesh();
-        wms.walkMesh.screenXMax = 1;
-        wms.walkMesh.screenYMax = 0.6f;
-
-        GameObject strip = Make("WalkMesh6Right", threeD, true);
-        strip.layer = 9;
-        strip.transform.position = new Vector3(7, -0.45f, 3);
-        strip.transform.localScale = new Vector3(2, 0.1f, 2);
-        strip.AddComponent<BoxCollider>();
-        strip.AddComponent<MeshRenderer>();
-        si.walkMesh = wms;
+        WalkMeshWithStrip("WalkMesh6", threeD, si);
 
         ScrollCamera scroll = cam.gameObject.AddComponent<ScrollCamera>();
         scroll.backgroundPlane = new ScrollCamera.Background();
@@ -137,5 +120,31 @@ public static partial class Scenes
     {
         GameObject go = Make(name);
         go.transform.position = position;
+    }
+
+    /// <summary>
+    /// A walk mesh over the whole floor, and a strip NAME + "Right" on it at the right end, where a
+    /// click walks the player far enough for the camera to scroll.
+    /// </summary>
+    static void WalkMeshWithStrip(string name, GameObject threeD, SceneInfos si)
+    {
+        GameObject walkMesh = Make(name, threeD, true);
+        walkMesh.layer = 9;
+        walkMesh.transform.position = new Vector3(0, -0.5f, 5);
+        walkMesh.transform.localScale = new Vector3(40, 0.1f, 40);
+        walkMesh.AddComponent<BoxCollider>();
+        walkMesh.AddComponent<MeshRenderer>();
+        WalkMeshScript wms = walkMesh.AddComponent<WalkMeshScript>();
+        wms.walkMesh = new WalkMeshScript.WalkMesh();
+        wms.walkMesh.screenXMax = 1;
+        wms.walkMesh.screenYMax = 0.6f;
+        si.walkMesh = wms;
+
+        GameObject strip = Make(name + "Right", threeD, true);
+        strip.layer = 9;
+        strip.transform.position = new Vector3(7, -0.45f, 3);
+        strip.transform.localScale = new Vector3(2, 0.1f, 2);
+        strip.AddComponent<BoxCollider>();
+        strip.AddComponent<MeshRenderer>();
     }
 }
