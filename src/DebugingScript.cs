@@ -31,6 +31,7 @@ public class DebugingScript : MASC_DataElement
                 if (parameter[0].GetType() == typeof(bool))
                 {
                     editorMode = (bool)parameter[0];
+                    CData.editorMode = editorMode;
                 }
                 break;
             case 1:
@@ -38,6 +39,7 @@ public class DebugingScript : MASC_DataElement
                 if (parameter[0].GetType() == typeof(bool))
                 {
                     skipWalking = (bool)parameter[0];
+                    CData.skipRunning = skipWalking;
                 }
                 break;
         }

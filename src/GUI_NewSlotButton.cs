@@ -87,6 +87,9 @@ public class GUI_NewSlotButton : MonoBehaviour
                 Data.MGS.click = false;
                 Data.MGS.interact = false;
                 Data.MGS.blockInput = false;
+                Data.MGS.playMode = true;
+                Data.MGS.ResetPanelText();
+                Data.ChangeGameState(GameStateManager.GameState.Normal);
 
 
                 // If the save was requested on the way to the main menu, the panel is hidden and

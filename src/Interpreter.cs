@@ -4372,6 +4372,7 @@ public void PlaySoundDelayed (string para)
 		Data.curCam = Data.curCamSave;
 		Data.camMove = Data.camMoveSave;
 		Data.aCams [Data.curCam].enabled = true;
+		Data.MGS.ActiveCamera = Data.aCams [Data.curCam];
 
 
 	}

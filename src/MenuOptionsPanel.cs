@@ -41,7 +41,10 @@ public class MenuOptionsPanel : MonoBehaviour {
 			Data.LoadGameProperties(false);
 			musicBar.GetComponent<GUI_Bar>().computePosition();
 			soundBar.GetComponent<GUI_Bar>().computePosition();
+			shadow.GetComponent<GUI_CheckBoxButton>().Set(Data.shadow);
+			subtitles.GetComponent<GUI_CheckBoxButton>().Set(Data.subtitles);
 			activateSleep.GetComponent<GUI_CheckBoxButton>().Set(Data.activateSleep);
+			gameHelp.GetComponent<GUI_CheckBoxButton>().Set(Data.gameHelp);
 			antialiasing.GetComponent<GUI_CheckBoxButton>().Set(Data.antialiasing);
 			speechButton.GetComponent<GUI_LocaTestButton>().UpdateVisualization();
 			textButton.GetComponent<GUI_LocaTestButton>().UpdateVisualization();

@@ -88,12 +88,13 @@ public class MoreAppsInformation : MonoBehaviour {
                     storeLinks.Add(RuntimePlatform.Android, pair[1]);break;
                 case "IOS":
                     storeLinks.Add(RuntimePlatform.IPhonePlayer,pair[1]); break;
-                // One PC link serves Windows and macOS, editor and player.
+                // One PC link serves Windows, macOS and Linux, editor and player.
                 case "PC":
                     storeLinks.Add(RuntimePlatform.WindowsEditor, pair[1]);
                     storeLinks.Add(RuntimePlatform.WindowsPlayer, pair[1]);
                     storeLinks.Add(RuntimePlatform.OSXEditor, pair[1]);
                     storeLinks.Add(RuntimePlatform.OSXPlayer, pair[1]);
+                    storeLinks.Add(RuntimePlatform.LinuxPlayer, pair[1]);
                    
                     break;
             }

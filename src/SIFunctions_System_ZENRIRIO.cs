@@ -53,7 +53,7 @@ public class SIFunctions_System_ZENRIRIO : SIFunctions {
 		string t = ASCIIEncoding.Unicode.GetString (w.bytes);
 		string path = Application.dataPath + @"/Resources/Screenplays/loca_ge.txt";
 		print(path);
-		System.IO.File.WriteAllBytes(path, w.bytes);
+		System.IO.File.WriteAllText(path, t);
 
 		// The split is on '\n' only, so CRLF lines keep a trailing '\r'.
 		Data.aText = t.Split ("\n".ToCharArray());

@@ -53,6 +53,21 @@ public class DebugTests
     }
 
     [Fact]
+    public void TheSkipWalkingBoxMakesThePlayerSkipWalks()
+    {
+        Play.Boot();
+        Play.Do("click StartButton", "wait 2", "click 13", "wait 2", "click 19", "wait 5");
+        DebugModeOn();
+        Play.Do("key Alpha1", "wait 1.5", "click SkipWalkingBox", "key Alpha0", "wait 1.5");
+        Vector3 start = Data.Player.transform.position;
+
+        // The shelf (row 182 of the workshop) is used from where the player stands.
+        Play.Do("click 182", "wait 5");
+        Assert.True(Play.Logged("You take a hammer."));
+        Assert.Equal(start, Data.Player.transform.position);
+    }
+
+    [Fact]
     public void ADownloadedScreenplayChangesAScriptThatThenRuns()
     {
         EnterToolsRoom();

@@ -127,6 +127,7 @@ public class DiaryTests
 
         Play.Do("click " + closeUpBack, "wait 1");
         Assert.Equal(0, Data.curCam);
+        Assert.Same(room, Data.MGS.ActiveCamera);
         Assert.True(room.enabled);
         Assert.False(GameObject.Find("CamDesk").GetComponent<Camera>().enabled);
 

@@ -71,7 +71,11 @@ public class MenuTests
     {
         Play.Boot();
 
-        Play.Do("click GUI_M_OptionsButton", "click MMusicDown", "click MSoundDown", "click MSleepBox", "click MAntialiasingBox", "click MShadowBox", "click MShadowBox");
+        Play.Do("click GUI_M_OptionsButton");
+        Assert.True(Shown("MShadowCheck") && Shown("MSubtitlesCheck") && Shown("MHelpCheck") && Shown("MAntialiasingCheck"));
+        Assert.False(Shown("MSleepCheck"));
+
+        Play.Do("click MMusicDown", "click MSoundDown", "click MSleepBox", "click MAntialiasingBox", "click MShadowBox");
         Assert.Equal(4f, Data.musicStrength);
         Assert.Equal(4f / 15f, Data.MGS.interpreter.aSource.volume, 4);
         Assert.True(Data.activateSleep);

@@ -75,7 +75,9 @@ public class SaveTests
         EnterArchive();
         Play.Do("key Escape", "wait 1", "click NewSlotButton", "wait 1");
         string first = Data.aSaveGames[0];
-        Play.Do("key Escape", "wait 1", "click 98", "wait 1", "key Escape", "wait 1");
+        Assert.True(Data.MGS.playMode);
+        Assert.True(GameObject.Find("BottomSmallMenuButton").activeInHierarchy);
+        Play.Do("click 98", "wait 1", "key Escape", "wait 1");
 
         Play.Do("click SaveButton", "wait 1", "click RequestCancelButton", "wait 1");
         Assert.Equal(first, Data.aSaveGames[0]);
@@ -191,7 +193,7 @@ public class SaveTests
         EnterArchive();
         Play.Do("key Escape", "wait 1", "click NewSlotButton", "wait 1");
         File.WriteAllText(Path.Combine(dir, "screen0.png"), "first");
-        Play.Do("key Escape", "wait 1", "click 98", "wait 1", "key Escape", "wait 1", "click NewSlotButton", "wait 1");
+        Play.Do("click 98", "wait 1", "key Escape", "wait 1", "click NewSlotButton", "wait 1");
         string second = Data.aSaveGames[1];
 
         Data.DeleteFromSlot(0);

@@ -153,7 +153,8 @@ public class ScriptTests
 
         Assert.True(Play.Logged("text GUI-Text: The radio is silent."));
         Assert.True(Play.Logged("text GUI-Text: Das Radio spielt neue Texte."));
-        Assert.Equal(File.ReadAllBytes(downloaded), File.ReadAllBytes(Path.Combine(assets, "Resources", "Screenplays", "loca_ge.txt")));
+        // It is kept in the encoding that the texts are read in at the next start.
+        Assert.Equal(File.ReadAllText(downloaded, System.Text.Encoding.Unicode), System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(Path.Combine(assets, "Resources", "Screenplays", "loca_ge.txt"))));
     }
 
     [Fact]

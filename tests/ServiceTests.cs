@@ -90,6 +90,8 @@ public class ServiceTests
         Assert.True(Play.Logged("text AppName: Sample Puzzle"));
         Assert.Null(GameObject.Find("MoreAppsButton"));
         Assert.Equal(64, GameObject.Find("AppIcon").GetComponent<UnityEngine.UI.Image>().sprite.texture.width);
+        Play.Do("click AppLink");
+        Assert.True(Play.Logged("OpenURL: https://store.example.com/sample-quest"));
 
         Play.Do("click MoreAppsCloseButton", "wait 3");
 
