@@ -627,9 +627,8 @@ public class Inventory : MonoBehaviour
 
     public void DeleteInv()
     {
-        // Only aInv is replaced; aInvOwner keeps its length, so the two lists no longer match
-        // until they are rebuilt.
         aInv = new List<int>();
+        aInvOwner = new List<int>();
     }
 
     public int getCurrentInvLength()
@@ -821,12 +820,9 @@ public class Inventory : MonoBehaviour
         }
         else
         {
-            // Without an active button only the last main button is hidden, once per loop pass,
-            // while all side buttons are hidden.
-            int end = btnPlayers.Length - 1;
             for (int i = 0; i < btnPlayers.Length; i++)
             {
-                btnPlayers[end].SetActive(false);
+                btnPlayers[i].SetActive(false);
                 btnPlayersSide[i].SetActive(false);
             }
         }

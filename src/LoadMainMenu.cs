@@ -62,7 +62,7 @@ public class LoadMainMenu : MonoBehaviour
 		{
 			Data.wantsToMenu = false;
 
-			// Restores the snapshot taken on the first menu load, discarding in-game changes.
+			// Restores the table as last loaded, discarding in-game changes.
 			System.Array.Copy(Data.aObjBackUp, Data.aObj, Data.aObjBackUp.Length);
 			
 			inventory.ClearInvReal ();

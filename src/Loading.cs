@@ -617,6 +617,7 @@ public class Loading : MonoBehaviour
 				Data.aObj[i-1,j] = zeile[j];
 			}
 		}
+		System.Array.Copy (Data.aObj, Data.aObjBackUp, Data.aObj.Length);
 
 		Data.GetScreenPlayVersion (false);
 	}

@@ -143,5 +143,9 @@ public class DebugTests
         Play.Do("click ReloadSwitch", "wait 1");
         Assert.True(Play.Logged("Update geladen"));
         Assert.Equal("195", Data.aObj[notice, 6]);
+
+        Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3");
+        Assert.Equal(12, Data.currentSceneIndex);
+        Assert.Equal("195", Data.aObj[notice, 6]);
     }
 }

@@ -73,8 +73,12 @@ public class ScriptTests
         Assert.False(Data.MGS.Player.GetComponent<PlayerMovement>().dontMove);
     }
 
+    /// <summary>
+    /// The switch puts a trinket into the inventory, then restarts: the inventory is emptied, and
+    /// the way back to the menu leads to a new game.
+    /// </summary>
     [Fact]
-    public void RestartReloadsTheScreenplayAndTheRoom()
+    public void RestartReloadsTheScreenplayTheRoomAndTheInventory()
     {
         EnterScriptRoom();
         Play.Do("click " + lever, "wait 4");
@@ -85,6 +89,11 @@ public class ScriptTests
         Assert.Equal("0", Data.aObj[pulls, 3]);
         Assert.Equal(2, Play.log.FindAll(l => l == "text GUI-Text: A room full of gadgets.").Count);
         Assert.NotNull(Play.Row(lever));
+        Assert.Empty(Data.MGS.interpreter.PanelInventory.aInvOwner);
+
+        Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3");
+        Assert.Equal(12, Data.currentSceneIndex);
+        Assert.False(Play.Logged("Exception"));
     }
 
     [Fact]

@@ -141,6 +141,10 @@ public class StagingTests
         Play.Do("click BottomSmallShowInvButton", "wait 1");
         Assert.NotNull(GameObject.Find("SwitchToHero8"));
         Assert.Null(GameObject.Find("SwitchToSidekick8"));
+
+        // A new game after leaving without saving has no switch button.
+        Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3", "click BottomSmallShowInvButton", "wait 1");
+        Assert.Null(GameObject.Find("SwitchToHero8"));
         Assert.False(Play.Logged("Exception"));
     }
 
