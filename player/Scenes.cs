@@ -543,7 +543,10 @@ public static partial class Scenes
         CinemaPanel cp = cinema.AddComponent<CinemaPanel>();
         cp.ActiveCamera = cam.gameObject;
 
-        GameObject videoSlot = Make("VideoSlot", cinema, true);
+        // The cinema's entry: a screenplay-bound button (row "VideoSlot"), placed from the panel.
+        GameObject videoSlot = GuiTexture("VideoSlot", 0.5f, 0.5f, new Rect(-100, -60, 200, 120), cinema, true);
+        videoSlot.transform.localPosition = new Vector3(0.5f, 0.5f, 1);
+        videoSlot.AddComponent<GUI_Button_Functions>();
 
         GameObject loadSave = Make("PanelMLoadSave");
         loadSave.transform.position = new Vector3(12000, 0, 300);

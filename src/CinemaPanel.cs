@@ -21,11 +21,13 @@ public class CinemaPanel : MonoBehaviour {
     /// </summary>
     public void Show()
     {
+        Data.cinema = true;
         gameObject.transform.position = new Vector3(ActiveCamera.transform.position.x, ActiveCamera.transform.position.y,ActiveCamera.transform.position.z+200); ;
     }
 
     public void Hide()
     {
+        Data.cinema = false;
         gameObject.transform.position = new Vector3(MGS.ActiveCamera.transform.position.x + 12000f, gameObject.transform.position.y, 300);
     }
 

@@ -412,7 +412,7 @@ public class MainGameScript : MonoBehaviour {
 
 			// The click-recognition flags are cleared on button-down, before checkForMouseState
 			// reads them later in this same frame.
-			if (Input.GetMouseButtonDown(0)) {
+			if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1)) {
 				Data.clickRecognized = false;
 				Data.clickRecognized02 = false;
 				Data.clickOutOfSafeFrame = false;

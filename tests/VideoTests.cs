@@ -3,8 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Video cutscenes in the screening room (row 176, through Door13, row 26): its screen (row 177)
-/// runs getSubtitles(180)#playVideo(intro13,intro13)#181, a 4 s video with 4 s of audio whose two
-/// subtitle lines show from 0.5 s for 1.5 s and from 2.5 s for 1 s.
+/// runs getSubtitles(180)#playVideo(intro13,intro13)#setProgress(1)#181, a 4 s video with 4 s of
+/// audio whose two subtitle lines show from 0.5 s for 1.5 s and from 2.5 s for 1 s. The progress
+/// unlocks the main menu's cinema, whose entry (row 216, VideoSlot) plays the film again.
 /// </summary>
 public class VideoTests
 {
@@ -75,5 +76,27 @@ public class VideoTests
         Assert.Null(GameObject.Find("VideoSkipButton"));
         Assert.False(Data.videoManager.videoCam.enabled);
         Assert.Equal("", Subtitle());
+    }
+
+    [Fact]
+    public void TheCinemasEntryPlaysTheFilmPausesAndComesBackToTheOpenCinema()
+    {
+        EnterScreeningRoom();
+        Play.Do("click 177", "wait 5", "key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3");
+        Play.Do("click GUI_M_CinemaButton", "click VideoSlot", "wait 1");
+        Assert.Equal(firstLine, Subtitle());
+
+        // Skipped, and then played to its end, the film gives back the open cinema.
+        Play.Do("rclick VideoSlot");
+        Assert.NotNull(GameObject.Find("VideoSkipButton"));
+        Play.Do("click VideoSkipButton", "wait 3");
+        Assert.Equal(190f, GameObject.Find("PanelCinema").transform.position.z);
+        Play.Do("click VideoSlot", "wait 6");
+        Assert.Equal(190f, GameObject.Find("PanelCinema").transform.position.z);
+
+        // Closed, it stays closed when a game comes back to the menu.
+        Play.Do("click GUI_M_BackButton", "click StartButton", "wait 2", "key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3");
+        Assert.True(GameObject.Find("PanelCinema").transform.position.x >= 12000f);
+        Assert.False(Play.Logged("Exception"));
     }
 }
