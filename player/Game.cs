@@ -404,7 +404,12 @@ public static class Game
 
     public static void Key(string name)
     {
-        KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+        KeyCode key;
+        if (!Enum.TryParse(name, true, out key))
+        {
+            Host.output("no key " + name);
+            return;
+        }
         Host.SetKey(key, true);
         Frame();
         Host.SetKey(key, false);

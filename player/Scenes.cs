@@ -176,6 +176,7 @@ public static partial class Scenes
         {
             Language(LocaManagerEdit.Language.German, "ge"),
             Language(LocaManagerEdit.Language.English, "en"),
+            Language(LocaManagerEdit.Language.French, "fr"),
         };
         lm.locaContent = new LocaManagerEdit.Content[]
         {
@@ -263,6 +264,7 @@ public static partial class Scenes
 
         GameObject autoSavePanel = GuiTexture("AutoSavePanel", 0.9f, 0.9f, new Rect(0, 0, 64, 64));
         autoSavePanel.AddComponent<NoDestroy>();
+        BuildLoadingBar();
 
         // The cursor follows the mouse, so it sits on the Ignore Raycast layer and never takes a
         // click.
@@ -499,6 +501,26 @@ public static partial class Scenes
         p.btn_scroll_up = up;
         p.slotScrollPanel = slots;
         return p;
+    }
+
+    /// <summary>
+    /// The loading bar of the speech bundles: a uGUI canvas whose panel holds the bar and its
+    /// text. The bar hides the panel when it wakes and shows it while a bundle loads.
+    /// </summary>
+    static void BuildLoadingBar()
+    {
+        GameObject canvas = Make("LoadingBarCanvas");
+        canvas.AddComponent<NoDestroy>();
+        canvas.AddComponent<RectTransform>();
+        GameObject panel = Make("LoadingBarPanel", canvas, true);
+        panel.AddComponent<RectTransform>();
+        GameObject bar = Make("LoadingBar", panel, true);
+        bar.AddComponent<RectTransform>();
+        GameObject text = Make("LoadingBarText", panel, true);
+        text.AddComponent<RectTransform>();
+        LoadingBar loadingBar = bar.AddComponent<LoadingBar>();
+        loadingBar.bar = bar.AddComponent<UnityEngine.UI.Image>();
+        loadingBar.text = text.AddComponent<UnityEngine.UI.Text>();
     }
 
     /// <summary>

@@ -90,6 +90,7 @@ public static partial class Scenes
         toLoadButton.requester.SetActive(false);
         toLoadButton.blackPlane = PanelGui("LanguageBlackPlane", optionsGui, 0, 0, new Rect(0, 0, 1024, 768));
         toLoadButton.blackPlane.SetActive(false);
+        RequesterBackButton("RequestBackButton", toLoadButton.requester, toLoadButton.blackPlane);
 
         GameObject easyMenu = Make("EasyMenu");
         easyMenu.AddComponent<NoDestroy>();
@@ -242,7 +243,7 @@ public static partial class Scenes
 
     /// <summary>
     /// The controls of the main menu's options panel, and the language requester its back button
-    /// shows.
+    /// shows, with its close button.
     /// </summary>
     static void BuildMenuOptions(GameObject options, GameObject backButton)
     {
@@ -252,5 +253,19 @@ public static partial class Scenes
         back.requester.SetActive(false);
         back.blackPlane = PanelGui("MLanguageBlackPlane", options, 0, 0, new Rect(0, 0, 1024, 768));
         back.blackPlane.SetActive(false);
+        RequesterBackButton("MRequestBackButton", back.requester, back.blackPlane);
+    }
+
+    /// <summary>
+    /// The close button of a language requester, in its lower part and in front of it and its
+    /// black plane: it hides them both.
+    /// </summary>
+    static void RequesterBackButton(string name, GameObject requester, GameObject plane)
+    {
+        GameObject button = GuiTexture(name, 0, 0, new Rect(-50, -90, 100, 40), requester, true);
+        button.transform.localPosition = new Vector3(0, 0, 1);
+        RequestBackButton back = button.AddComponent<RequestBackButton>();
+        back.requester = requester;
+        back.plane = plane;
     }
 }

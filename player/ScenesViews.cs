@@ -66,14 +66,14 @@ public static partial class Scenes
 
     /// <summary>
     /// The study: besides the room camera (camSettings 0) a close-up camera on the drawer
-    /// (camSettings 1) and the window camera, which shows the rain; the drawer is a close-up
-    /// hotspot (layer 11), the lamp's Helper keeps its loupe away, the invisible back button at
+    /// (camSettings 1) and the window camera, which shows the rain; the drawer is a hotspot of
+    /// every view (layer 19), the lamp's Helper keeps its loupe away, the invisible back button at
     /// the right edge is named by its row, and the object viewer holds the bust.
     /// </summary>
     static void BuildViews(SceneInfos si, Camera cam, GameObject threeD)
     {
         GameObject drawer = Built("Drawer");
-        drawer.layer = 11;
+        drawer.layer = 19;
         Camera desk = MakeCamera("CamDesk", drawer.transform.position + new Vector3(0, 0, -4), ~(1 << uiLayer));
         desk.gameObject.AddComponent<DynamicCamera>();
 

@@ -96,8 +96,9 @@ public class DebugTests
     public void ShortcutsClearThePrefsBreakScriptsAndShowValues()
     {
         EnterToolsRoom();
-        Play.Do("click " + breaker, "wait 3", "key H", "click " + cupboard);
+        Play.Do("click " + breaker, "wait 3", "key Return", "key H", "click " + cupboard);
 
+        Assert.True(Play.Logged("no key Return"));
         Assert.True(Play.Logged("text GUI-Text: The breaker hums on."));
         Assert.True(Play.Logged("No connection to the Internet"));
         Assert.Equal(cupboard.ToString(), Shown("MaskName"));

@@ -102,13 +102,13 @@ public class DiaryTests
     {
         EnterStudy();
         Play.Do("key Space");
-        // Ten usable hotspots; the lamp's Helper and the close-up drawer get none.
-        Assert.Equal(10, ShownLoupes().Count);
+        // Eleven usable hotspots, the drawer among them; the lamp's Helper gets none.
+        Assert.Equal(11, ShownLoupes().Count);
         Play.Do("wait 3.2");
         Assert.Empty(ShownLoupes());
 
         Play.Do("click BottomSmallHighlightButton");
-        Assert.Equal(10, ShownLoupes().Count);
+        Assert.Equal(11, ShownLoupes().Count);
         Assert.True(ShownLoupes()[0].GetComponent<GUI_Texture_Animation>().playing);
     }
 
@@ -124,6 +124,13 @@ public class DiaryTests
         Assert.Equal("CamDesk", Data.MGS.ActiveCamera.name);
         Assert.False(room.enabled);
         Assert.Equal((int)CData.CamStates.Closeup, Data.camMove);
+
+        // The close-up's hotspots: the drawer runs its script, the window switches the camera.
+        Play.Do("click " + drawer, "wait 4");
+        Assert.True(Play.Logged("The drawer is locked."));
+        Play.Do("click " + window, "wait 1");
+        Assert.Equal("CamWindow", Data.MGS.ActiveCamera.name);
+        Assert.True(rain.activeSelf);
 
         Play.Do("click " + closeUpBack, "wait 1");
         Assert.Equal(0, Data.curCam);
@@ -187,7 +194,7 @@ public class DiaryTests
     [InlineData(letter, "false", "2", "", false)]
     [InlineData(letter, "true", "1", "", false)]
     [InlineData(lamp, "true", "2", "", false)]
-    [InlineData(drawer, "true", "4", "", false)]
+    [InlineData(drawer, "true", "4", "", true)]
     [InlineData(drawer, "true", "4", "setCamMove(closeup)", true)]
     [InlineData(letter, "true", "2", "setCamMove(closeup)", false)]
     public void WhichObjectsGetALoupe(int row, string state, string type, string script, bool loupe)

@@ -97,21 +97,36 @@ public class MenuTests
         Assert.Same(Resources.Load<Sprite>("Localization/ge/graphic/Options"), GameObject.Find("OptionsSprite").GetComponent<SpriteRenderer>().sprite);
         Assert.Same(Resources.Load<Texture2D>("Localization/ge/graphic/Back"), GameObject.Find("ToLoadButton").GetComponent<GUI_Button_Feedback>().normal);
 
+        // A speech language that is not there: Back asks for it, and the requester's close
+        // button hides it and its plane; on through none and German to English, Back goes back.
+        Play.Do("click MSpeechLanguage", "click MSpeechLanguage", "click GUI_M_BackButton");
+        Assert.True(Shown("MLanguageRequester"));
+        Play.Do("click MRequestBackButton", "click MSpeechLanguage", "click MSpeechLanguage", "click MSpeechLanguage");
+        Assert.False(Shown("MLanguageBlackPlane"));
+
         // The German lines are longer, so they hold the rooms a little longer.
         Play.Do("click GUI_M_BackButton", "click StartButton", "wait 3", "click 13", "wait 3", "click 23", "wait 2");
         Assert.True(Play.Logged("Der Menüraum."));
         Assert.Equal("en", LocalizationManager.activeSpeechBundleShort);
 
-        // Speech: English, French (not listed), then a fourth that is not there: the way back
-        // asks for it.
-        Play.Do("click BottomSmallMenuButton", "click OptionsButton", "click SpeechLanguage", "click SpeechLanguage", "click ToLoadButton");
+        // Speech: English, French, whose bundle is loaded, then a fourth that is not there: the
+        // way back asks for it.
+        Play.Do("click BottomSmallMenuButton", "click OptionsButton", "click SpeechLanguage");
+        Assert.Equal("locaspeech.fr", LocalizationManager.locaSpeechBundle.name);
+        Assert.True(Shown("LoadingBarText"));
+        Play.Do("click SpeechLanguage", "click ToLoadButton");
         Assert.True(LocalizationManager.chosenNotReadyLanguage);
         Assert.True(Shown("LanguageRequester"));
+        Play.Do("click RequestBackButton");
+        Assert.False(Shown("LanguageRequester"));
+        Assert.False(Shown("LanguageBlackPlane"));
 
         // On through none to German, whose bundle is loaded.
         Play.Do("click SpeechLanguage", "click SpeechLanguage");
         Assert.Equal("ge", LocalizationManager.activeSpeechBundleShort);
         Assert.NotNull(LocalizationManager.locaSpeechBundle);
+        Play.Do("wait 1");
+        Assert.False(Shown("LoadingBarText"));
     }
 
     [Fact]

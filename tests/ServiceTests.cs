@@ -170,6 +170,12 @@ public class ServiceTests
         Assert.Equal("chapter1tune", music2.clip.name);
         Assert.Equal(10f, music2.clip.length, 2);
         Assert.True(music2.isPlaying);
+
+        // Without the download there is no tune: the music stops and the script goes on.
+        File.Delete(Path.Combine(game, "data", "chapter1tune.ogg"));
+        Play.Do(radio, "wait 2");
+        Assert.Null(music2.clip);
+        Assert.False(Play.Logged("Exception"));
     }
 
     [Fact]

@@ -18,7 +18,12 @@ public class StartTests
     public void NewGameEntersTheFirstRoomWithColumnThreeStates()
     {
         Play.Boot();
-        Play.Do("click StartButton", "wait 2");
+        // The speech bundle loads first, behind the loading bar.
+        Play.Do("click StartButton");
+        GameObject loadingBar = GameObject.Find("LoadingBarText");
+        Assert.Equal("Opening language pack", loadingBar.GetComponent<UnityEngine.UI.Text>().text);
+        Play.Do("wait 2");
+        Assert.False(loadingBar.activeInHierarchy);
 
         Assert.Equal("12", Data.aObj[2, 3]);
         GameObject key = Play.Row(15);

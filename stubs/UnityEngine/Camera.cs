@@ -86,19 +86,17 @@ namespace UnityEngine
 
         internal Matrix4x4 worldToCameraMatrix { get { return cameraToWorldMatrix.inverse; } }
 
+        // The first enabled camera tagged MainCamera, else null.
         public static Camera main
         {
             get
             {
-                Camera first = null;
                 foreach (Camera c in allCameras)
                 {
                     if (c.gameObject.tag == "MainCamera")
                         return c;
-                    if (first == null)
-                        first = c;
                 }
-                return first;
+                return null;
             }
         }
 

@@ -141,9 +141,10 @@ namespace UnityEngine
             }
         }
 
+        // Nothing to read (the error tells why) gives no clip.
         public AudioClip GetAudioClip()
         {
-            return LocalFile() == null ? null : AudioClip.Load(file);
+            return error != null || LocalFile() == null ? null : AudioClip.Load(file);
         }
 
         public AssetBundle assetBundle
