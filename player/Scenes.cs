@@ -330,8 +330,8 @@ public static partial class Scenes
         GameObject iconAddIcon = GuiTexture("IconAddIcon", 0.5f, 0.5f, new Rect(-48, -48, 96, 96), null, false);
         GameObject iconOnMouse = GuiTexture("IconOnMouse", -10, -10, new Rect(-40, -40, 80, 80));
         iconOnMouse.layer = 2;
-        GameObject scrollLeft = GuiTexture("ScrollLeft", 0.05f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
-        GameObject scrollLeftTwo = GuiTexture("ScrollLeftTwo", 0.05f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
+        GameObject scrollLeft = GuiTexture("ScrollLeft", 0.115f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
+        GameObject scrollLeftTwo = GuiTexture("ScrollLeftTwo", 0.08f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
         GameObject scrollRight = GuiTexture("ScrollRight", 0.95f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
         GameObject scrollRightTwo = GuiTexture("ScrollRightTwo", 0.95f, 0, new Rect(0, 0, 32, 96), panelInventory, false);
         foreach (GameObject b in new GameObject[] { scrollLeft, scrollLeftTwo, scrollRight, scrollRightTwo })
@@ -807,6 +807,14 @@ public static partial class Scenes
         sca.speakingAnimation = "Talk";
         PlayerMovement pm = hero.AddComponent<PlayerMovement>();
         pm.navAgent = agent;
+        // At the scale of the sample rooms (about 14 units across): a walk of up to 5 units walks,
+        // a longer one runs; frames that move less than a hundredth of a unit count as blocked,
+        // for the first check only once half a unit from the start.
+        pm.walkSpeed = 2;
+        pm.runSpeed = 5;
+        pm.runDistance = 5;
+        pm.startTreshold = 0.5f;
+        pm.stopTreshold = 0.01f;
         RegisterStagingPrefabs();
     }
 }

@@ -12,19 +12,18 @@ public static partial class Scenes
 
     /// <summary>
     /// The multi-function button: the finger goes down on it and slides onto one of its four
-    /// option buttons (menu, inventory, loupes, diary).
+    /// option buttons (menu, inventory, loupes, diary). It is part of the interface, which shows
+    /// and hides it.
     /// </summary>
-    static void MultiFunctionButton()
+    static void MultiFunctionButton(GameObject overallInterface)
     {
-        GameObject button = GuiTexture("MultiFunctionButton", 0.1f, 0.75f, new Rect(-32, -32, 64, 64));
-        button.AddComponent<NoDestroy>();
+        GameObject button = GuiTexture("MultiFunctionButton", 0.1f, 0.75f, new Rect(-32, -32, 64, 64), overallInterface, true);
         ParentTouchButton parent = button.AddComponent<ParentTouchButton>();
         MFAB_StandardOptions.Action[] actions = (MFAB_StandardOptions.Action[])System.Enum.GetValues(typeof(MFAB_StandardOptions.Action));
         parent.childButtons = new TouchButton[actions.Length];
         for (int i = 0; i < actions.Length; i++)
         {
-            GameObject child = GuiTexture("MFAB" + actions[i], 0.2f + 0.08f * i, 0.75f, new Rect(-24, -24, 48, 48));
-            child.AddComponent<NoDestroy>();
+            GameObject child = GuiTexture("MFAB" + actions[i], 0.2f + 0.08f * i, 0.75f, new Rect(-24, -24, 48, 48), overallInterface, true);
             MFAB_StandardOptions option = child.AddComponent<MFAB_StandardOptions>();
             option.action = actions[i];
             parent.childButtons[i] = option;
@@ -41,7 +40,7 @@ public static partial class Scenes
     {
         pauseButton.AddComponent<GUI_PauseButton>();
         playButton.AddComponent<GUI_PlayButton>();
-        MultiFunctionButton();
+        MultiFunctionButton(im.overallInterface);
 
         foreach (InterfaceManager.InterfaceData set in im.interfaces)
         {

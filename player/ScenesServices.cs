@@ -109,14 +109,15 @@ public static partial class Scenes
 
     /// <summary>
     /// The services room's buttons: the social links, the rate button, and the cloud and download
-    /// request buttons with their click feedback.
+    /// request buttons with their click feedback. They lie in a row low on the screen, clear of the
+    /// in-game menu's buttons and requesters, which they would cover.
     /// </summary>
     static void BuildServices()
     {
-        GameObject facebook = GuiTexture("FacebookButton", 0.1f, 0.85f, new Rect(0, 0, 64, 64));
+        GameObject facebook = GuiTexture("FacebookButton", 0.1f, 0.2f, new Rect(0, 0, 64, 64));
         facebook.AddComponent<FacebookButton>().url = "https://www.facebook.com/ExampleStudio";
-        GuiTexture("TwitterButton", 0.2f, 0.85f, new Rect(0, 0, 64, 64)).AddComponent<TwitterButton>();
-        GuiTexture("RateButton", 0.3f, 0.85f, new Rect(0, 0, 64, 64)).AddComponent<TwitterButton>().rateButton = true;
+        GuiTexture("TwitterButton", 0.2f, 0.2f, new Rect(0, 0, 64, 64)).AddComponent<TwitterButton>();
+        GuiTexture("RateButton", 0.3f, 0.2f, new Rect(0, 0, 64, 64)).AddComponent<TwitterButton>().rateButton = true;
 
         AudioClip click = (AudioClip)Resources.Load("Sounds/effects/click");
         RequestButton("iCloudUploadButton", 0.5f, click).AddComponent<RequestiCloudUploadButton>();
@@ -126,7 +127,7 @@ public static partial class Scenes
 
     static GameObject RequestButton(string name, float x, AudioClip click)
     {
-        GameObject go = GuiTexture(name, x, 0.85f, new Rect(0, 0, 64, 64));
+        GameObject go = GuiTexture(name, x, 0.2f, new Rect(0, 0, 64, 64));
         GUI_Button_Feedback feedback = go.AddComponent<GUI_Button_Feedback>();
         feedback.clicked = Blank(64, 64);
         feedback.clickSound = click;

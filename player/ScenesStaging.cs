@@ -45,8 +45,8 @@ public static partial class Scenes
 
     /// <summary>
     /// One switch button for each playable character in the inventory bar, named by its
-    /// screenplay row, in front of the bar: the button that switches to character i is
-    /// btnPlayers[i], and setSwitchButton(i) shows it.
+    /// screenplay row, just above the bar's right end, clear of the interface buttons beneath: the
+    /// button that switches to character i is btnPlayers[i], and setSwitchButton(i) shows it.
     /// </summary>
     static void SwitchButtons(GameObject panelInventory, Inventory inventory)
     {
@@ -56,8 +56,8 @@ public static partial class Scenes
         inventory.btnPlayersVisible = new bool[rows.Length];
         for (int i = 0; i < rows.Length; i++)
         {
-            GameObject button = GuiTexture(rows[i], 0.9f, 0.02f, new Rect(-64, 0, 64, 64), panelInventory, false);
-            button.transform.position = new Vector3(0.9f, 0.02f, 3);
+            GameObject button = GuiTexture(rows[i], 0.9f, 0.14f, new Rect(-64, 0, 64, 64), panelInventory, false);
+            button.transform.position = new Vector3(0.9f, 0.14f, 3);
             button.AddComponent<GUI_Button_Functions>();
             GameObject side = GuiTexture("!" + rows[i], 0.95f, 0.5f, new Rect(-64, -32, 64, 64), panelInventory, false);
             side.AddComponent<GUI_Button_Functions>();

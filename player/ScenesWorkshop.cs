@@ -9,8 +9,8 @@ public static partial class Scenes
 {
     /// <summary>
     /// The interface's cursors, click and combination sounds, the walk sound sets, the scroll
-    /// settings, the inventory slot and icon prefabs, the steps of the inventory's scroll buttons
-    /// and its show and close buttons.
+    /// settings and the swipe bar, the inventory slot and icon prefabs, the steps of the
+    /// inventory's scroll buttons and its show and close buttons.
     /// </summary>
     static void PlayInterface(GameObject main, MainGameScript mgs, TextureLibrary lib, Inventory inventory, GameObject invIcon, InterfaceManager im)
     {
@@ -40,6 +40,12 @@ public static partial class Scenes
         human.stopSounds = new AudioClip[] { (AudioClip)Resources.Load("Sounds/walk/stop") };
         walkSounds._soundSets = new WalkSoundManager.SoundSet[] { human };
         main.AddComponent<ScrollCamera_Manager>();
+        // Held down, the swipe bar lets a drag over it scroll the view (Data.scrollTrigger): it
+        // lies in the row of interface buttons, between the inventory button and the others,
+        // behind the inventory bar, and the interface shows and hides it.
+        GameObject swipe = GuiTexture("SwipeToggleButton", 0.1f, 0, new Rect(0, 0, 580, 96), im.overallInterface, true);
+        swipe.transform.position = new Vector3(0.1f, 0, 0);
+        swipe.AddComponent<GUI_SwipeToggleButton>();
 
         // Slot and icon are prefabs, copied for each item the bar shows.
         GameObject invSlot = inventory.preSlotInv;
@@ -51,10 +57,11 @@ public static partial class Scenes
 
         inventory.scrollSound = click;
         inventory.scrollPageSound = click;
-        // The scroll buttons lie in front of the bar; the right ones are placed after the last
-        // slot by their inset, like the slots.
-        inventory.btnScrollLeft.transform.localPosition = new Vector3(0.05f, 0, 2);
-        inventory.btnScrollLeftTwo.transform.localPosition = new Vector3(0.05f, 0, 2);
+        // The scroll buttons lie in front of the bar; the left ones before the first slot, the
+        // page button outside the step button; the right ones are placed after the last slot by
+        // their inset, like the slots.
+        inventory.btnScrollLeft.transform.localPosition = new Vector3(0.115f, 0, 2);
+        inventory.btnScrollLeftTwo.transform.localPosition = new Vector3(0.08f, 0, 2);
         inventory.btnScrollRight.transform.localPosition = new Vector3(0, 0, 2);
         inventory.btnScrollRightTwo.transform.localPosition = new Vector3(0, 0, 2);
         inventory.btnScrollLeft.GetComponent<GUI_ScrollButton_Functions>().ScrollValue = -1;
@@ -67,13 +74,21 @@ public static partial class Scenes
         pageRight.pageScroll = true;
 
         // The bar opens by its button and stays open until a script, a held item carried out of
-        // it or the close button shuts it.
+        // it or the close button shuts it. It opens over the row of interface buttons: the menu and
+        // diary buttons lie in front of it, right of its slots, and, as only the large inventory
+        // switches the interface's close button on (Hide(Inv)), the bar has its own close button
+        // just above its left end.
         mgs.showInvButton = true;
         foreach (InterfaceManager.InterfaceData set in im.interfaces)
         {
             set.showInvButton.AddComponent<ShowInvButton_Functions>();
             set.closeInvButton.AddComponent<ShowInvButton_Functions>().close = true;
+            set.menuButton.transform.position = new Vector3(0.95f, 0.02f, 2);
+            set.diaryButton.transform.position = new Vector3(0.88f, 0.02f, 2);
         }
+        GameObject close = GuiTexture("InvCloseButton", 0.02f, 0.14f, new Rect(0, 0, 64, 64), inventory.gameObject, true);
+        close.transform.localPosition = new Vector3(0.02f, 0.14f, 2);
+        close.AddComponent<ShowInvButton_Functions>().close = true;
     }
 
     static Texture2D Cursor(string name)

@@ -24,6 +24,7 @@ public class MenuTests
     public void InGameMenuOpensFromItsButtonsAndEscapeAndItsOptionsAreKeptOnContinue()
     {
         Play.Boot();
+        Assert.False(Shown("MultiFunctionButton"));
         EnterMenuRoom();
 
         Play.Do("click BottomSmallMenuButton");
@@ -43,7 +44,8 @@ public class MenuTests
         Assert.Equal(GameStateManager.GameState.Normal, CData.gameStateManager.gameState);
         Assert.Equal(1f, Time.timeScale);
 
-        // The multi-function button: down on it, slide onto its menu option, lift.
+        // The multi-function button, part of the interface that the main menu hides: down on it,
+        // slide onto its menu option, lift.
         Play.Do("drag MultiFunctionButton to MFABMenu");
         Assert.Equal(GameStateManager.GameState.InGameMenu, CData.gameStateManager.gameState);
     }

@@ -7,7 +7,7 @@ using Xunit;
 /// </summary>
 public class RoomTests
 {
-    const int shelf = 182, bell = 183, crate = 184, crateHammer = 185, crateRope = 186, drawer = 187, basket = 188;
+    const int workshop = 181, shelf = 182, bell = 183, crate = 184, crateHammer = 185, crateRope = 186, drawer = 187, basket = 188;
     const int rope = 189, hammer = 190, board = 191, boardNails = 192, nails = 193, birdhouse = 194, trinket1 = 195;
 
     static void EnterWorkshop()
@@ -46,16 +46,28 @@ public class RoomTests
         Play.Do("wait 8", "click " + bell, "wait 3");
         Assert.Equal(Data.scrollCamManager.scrollSpeed, scroll.scrollSpeed);
 
-        // The walk is a run (the player's run distance is 0): its looped steps, then one stop step.
-        // Near the right edge the camera scrolls after the player.
+        // Across the room the walk is a run, over frames, with its looped steps; then one stop
+        // step. Near the right edge the camera scrolls after the player.
         float scrolled = Data.MGS.ActiveCamera.projectionMatrix.m02;
-        Play.Do("click WalkMesh6Right", "wait 3");
-        Assert.True(Vector3.Distance(new Vector3(7, 0, 3), Hero().transform.position) < 1);
+        Play.Do("click WalkMesh6Right", "wait 1.5");
         AudioSource steps = Hero().GetComponent<AudioSource>();
+        Assert.Equal("Run", Hero().GetComponent<SetCharacterAnimations>().playingAnimation);
         Assert.Equal("run", steps.clip.name);
+        Assert.True(steps.loop);
+        Assert.True(Vector3.Distance(new Vector3(7, 0, 3), Hero().transform.position) > 3);
+        Play.Do("wait 3");
+        Assert.True(Vector3.Distance(new Vector3(7, 0, 3), Hero().transform.position) < 1);
         Assert.False(steps.loop);
         Assert.Equal(WalkSoundPlayer.WalkSoundAction.Stop, Hero().GetComponent<WalkSoundPlayer>().activeAction);
         Assert.True(Data.MGS.ActiveCamera.projectionMatrix.m02 > scrolled + 0.2f);
+
+        // A drag to the left over the swipe bar scrolls the view back by hand, and the hero stays
+        // where it is.
+        Vector3 standing = Hero().transform.position;
+        scrolled = Data.MGS.ActiveCamera.projectionMatrix.m02;
+        Play.Do("drag GUI-TextPanel to SwipeToggleButton", "wait 1");
+        Assert.True(Data.MGS.ActiveCamera.projectionMatrix.m02 < scrolled - 0.05f);
+        Assert.Equal(standing, Hero().transform.position);
     }
 
     [Fact]
@@ -77,7 +89,7 @@ public class RoomTests
     {
         EnterWorkshop();
 
-        Play.Do("rclick " + shelf, "wait 5");
+        Play.Do("rclick " + shelf, "wait 8");
         Assert.True(Play.Logged("A shelf full of tools."));
         Assert.Equal(new Vector3(-6, 0, -2), Hero().transform.position);
         Assert.False(Data.MGS.inventory.IsInInv(hammer));
@@ -120,6 +132,18 @@ public class RoomTests
         Assert.Equal(new int[] { nails, trinket1 + 2, trinket1 + 3, trinket1 + 4, trinket1 + 5 }, Data.MGS.inventory.aInv.ToArray());
         Assert.Equal("false", Data.aObj[trinket1 + 1, 3]);
         Assert.True(Data.MGS.invVisible);
+
+        // With eight items, paging right and back left shows the first page again; the bar's
+        // close button shuts it, and the menu button opens the menu over the open bar.
+        Data.MGS.interpreter.PushOrder(workshop, workshop, workshop, "addInv(190)#addInv(191)#addInv(194)");
+        Play.Do("wait 1", "click ScrollRightTwo", "wait 1");
+        Assert.Null(GameObject.Find("!" + nails));
+        Play.Do("click ScrollLeftTwo", "wait 1");
+        Assert.NotNull(GameObject.Find("!" + nails));
+        Play.Do("click InvCloseButton", "wait 1");
+        Assert.False(Data.MGS.invVisible);
+        Play.Do("click BottomSmallShowInvButton", "wait 1", "click BottomSmallMenuButton");
+        Assert.Equal(GameStateManager.GameState.InGameMenu, CData.gameStateManager.gameState);
     }
 
     [Fact]
@@ -128,9 +152,9 @@ public class RoomTests
         EnterWorkshop();
         Play.Do("click " + shelf, "wait 8", "click BottomSmallShowInvButton", "click !" + hammer, "click " + crate, "wait 0.2");
         Assert.True(Sounded("kombisuccess"));
-        Play.Do("wait 7");
+        Play.Do("wait 9");
         Assert.True(Play.Logged("You break the crate open and find a board."));
-        Assert.Equal(new Vector3(-3.4f, 0, -2), Hero().transform.position);
+        Assert.True(Vector3.Distance(new Vector3(-3.4f, 0, -2), Hero().transform.position) < 0.001f);
         Assert.Equal(new int[] { nails, board }, Data.MGS.inventory.aInv.ToArray());
 
         Play.Do("click BottomSmallShowInvButton", "click !" + board, "click !" + nails, "wait 0.2");
@@ -233,7 +257,13 @@ public class RoomTests
         Assert.True(Play.Logged("Ding!"));
         Assert.Equal(Vector3.zero, Hero().transform.position);
 
-        Play.Do("wait 3", "click " + crate, "wait 5");
+        // The few steps to the crate are a walk, over frames, with its looped steps.
+        Play.Do("wait 3", "click " + crate, "wait 1.5");
+        Assert.Equal("Walk", Hero().GetComponent<SetCharacterAnimations>().playingAnimation);
+        Assert.Equal("steps", Hero().GetComponent<AudioSource>().clip.name);
+        Assert.True(Hero().GetComponent<AudioSource>().loop);
+        Assert.True(Vector3.Distance(new Vector3(-3.4f, 0, -2), Hero().transform.position) > 0.5f);
+        Play.Do("wait 4");
         Assert.True(Play.Logged("It does not open by hand."));
         Assert.Equal(new Vector3(-3.4f, 0, -2), Hero().transform.position);
         Assert.NotEqual("Interact_m_01", Hero().GetComponent<SetCharacterAnimations>().playingAnimation);

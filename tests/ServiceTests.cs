@@ -202,6 +202,12 @@ public class ServiceTests
         Device.cloudAvailable = false;
         NativeFunctionsManager.iOS.ConnectToCloud();
         Assert.False(NativeFunctionsManager.iOS.cloudManager.connected);
+
+        // The buttons leave the quit requester of the menu free: cancel closes it, no-save quits.
+        Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click CancelBackToMenuButton", "wait 1");
+        Assert.Null(GameObject.Find("QuitRequester"));
+        Play.Do("click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 4");
+        Assert.NotNull(GameObject.Find("StartButton"));
     }
 
     [Fact]

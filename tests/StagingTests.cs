@@ -142,6 +142,11 @@ public class StagingTests
         Assert.NotNull(GameObject.Find("SwitchToHero8"));
         Assert.Null(GameObject.Find("SwitchToSidekick8"));
         Assert.False(Play.Logged("Exception"));
+
+        // The diary button beside the open bar opens the diary, not the switch button.
+        Play.Do("click BottomSmallDiaryButton", "wait 1");
+        Assert.Equal(GameStateManager.GameState.Diary, CData.gameStateManager.gameState);
+        Assert.Equal("Sidekick", Data.MGS.Player.name);
     }
 
     // ---------------------------------------------------------------------------------------
