@@ -56,9 +56,9 @@ public class DebugTests
     public void TheSkipWalkingBoxMakesThePlayerSkipWalks()
     {
         Play.Boot();
-        Play.Do("click StartButton", "wait 2", "click 13", "wait 2", "click 19", "wait 5");
         DebugModeOn();
         Play.Do("key Alpha1", "wait 1.5", "click SkipWalkingBox", "key Alpha0", "wait 1.5");
+        Play.Do("click StartButton", "wait 2", "click 13", "wait 2", "click 19", "wait 5");
         Vector3 start = Data.Player.transform.position;
 
         // The shelf (row 182 of the workshop) is used from where the player stands.

@@ -142,15 +142,15 @@ public class StagingTests
         Assert.NotNull(GameObject.Find("SwitchToHero8"));
         Assert.Null(GameObject.Find("SwitchToSidekick8"));
 
-        // A new game after leaving without saving has no switch button.
-        Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3", "click BottomSmallShowInvButton", "wait 1");
-        Assert.Null(GameObject.Find("SwitchToHero8"));
-        Assert.False(Play.Logged("Exception"));
-
         // The diary button beside the open bar opens the diary, not the switch button.
         Play.Do("click BottomSmallDiaryButton", "wait 1");
         Assert.Equal(GameStateManager.GameState.Diary, CData.gameStateManager.gameState);
         Assert.Equal("Sidekick", Data.MGS.Player.name);
+
+        // A new game after leaving without saving has no switch button.
+        Play.Do("click DiaryContinueButton", "wait 1", "key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3", "click BottomSmallShowInvButton", "wait 1");
+        Assert.Null(GameObject.Find("SwitchToHero8"));
+        Assert.False(Play.Logged("Exception"));
     }
 
     // ---------------------------------------------------------------------------------------
