@@ -35,8 +35,10 @@ public class CameraAspect : MonoBehaviour {
            
             actualValue = (thisCamera.orthographic) ? (thisCamera.orthographicSize) : (thisCamera.fieldOfView);
             // Example: designed 16/9 ≈ 1.78 on a 4/3 ≈ 1.33 window with orthographic size 5 gives
-            // 1.78 / 1.33 × 5 ≈ 6.67. Each call scales the camera's current value again.
-            desiredValue = originalAspect / currentAspect * actualValue;
+            // 1.78 / 1.33 × 5 ≈ 6.67. The field of view is an angle, so the tangent of its half is
+            // scaled: 60° becomes 2 × atan(1.33 × tan 30°) ≈ 75.2°. Each call scales the camera's
+            // current value again.
+            desiredValue = (thisCamera.orthographic) ? (originalAspect / currentAspect * actualValue) : (2 * Mathf.Atan(originalAspect / currentAspect * Mathf.Tan(actualValue * Mathf.Deg2Rad / 2)) * Mathf.Rad2Deg);
 
             if (setAspectMode == aspectMode.seeWidth)
             {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MoveObj : MonoBehaviour {
 	
 	public GameObject mainObj;
-	public float speed = -4f;
+	public float speed = 4f;
 	public Vector3 target;
 	public bool active1;
 	

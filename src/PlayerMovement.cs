@@ -920,6 +920,7 @@ public class PlayerMovement : MonoBehaviour {
 	{
 		if (!dontMove)
 		{
+			if (phase == 2) oldDirection = dirVector;
 			target = pObj.gameObject.transform.position;
 			target = new Vector3(target.x, 0, target.z);
 			target2 = pClickObj.gameObject.transform.position;

@@ -411,8 +411,7 @@ public class PlayerMovementNordabex : MonoBehaviour
 	            target.y = 0;
 	            navAgent.enabled = true;
         	    navAgent.transform.position = new Vector3(navAgent.transform.position.x, 0, navAgent.transform.position.z);
-	            // CalcPath may pull the target toward the agent or return Vector3.zero, so y is
-	            // cleared again.
+	            // CalcPath may pull the target toward the agent, so y is cleared again.
 	            target = CalcPath(target);
                 target.y = 0;
 	            navAgent.SetDestination(target);
@@ -572,13 +571,14 @@ public class PlayerMovementNordabex : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Picks a turn clip from the planar angle to target: under 45° NW/NO, under 90° W/O, under
-	/// 135° SW/SO, otherwise S1/S2. A target at 100° gives Turn_SW or Turn_SO. The sign of the
-	/// cross product's up part chooses the side. The last band tests the opposite sign.
+	/// Picks a turn clip from the planar angle to target, or to the clicked object in target2 when
+	/// called on arrival in phase 2: under 45° NW/NO, under 90° W/O, under 135° SW/SO, otherwise
+	/// S1/S2. A target at 100° gives Turn_SW or Turn_SO. The sign of the cross product's up part
+	/// chooses the side. The last band tests the opposite sign.
 	/// </summary>
 	public void SetTurnAni() 
 	{
-		dirVector = target - navAgent.transform.position;
+		dirVector = ((phase == 2) ? target2 : target) - navAgent.transform.position;
         dirVector.y = 0;
 		float Angle = Vector3.Angle(dirVector, transform.forward);
 		float direction = Vector3.Dot(Vector3.Cross(dirVector, transform.forward), transform.up);
@@ -625,8 +625,8 @@ public class PlayerMovementNordabex : MonoBehaviour
     /// <summary>
     /// Tries the target, then moves it 10 units at a time toward the agent, up to
     /// floor(distance/10) tries. It returns the first point CalculatePath accepts. A point 35 units
-    /// away is tried at 35, 25 and 15. Under 10 units the loop never runs and Vector3.zero is
-    /// returned. dist is only printed.
+    /// away is tried at 35, 25 and 15, and else 5 is returned. Under 10 units the loop never runs
+    /// and the target comes back unchanged. dist is only printed.
     /// </summary>
     public Vector3 CalcPath(Vector3 target) 
     {
@@ -657,6 +657,6 @@ public class PlayerMovementNordabex : MonoBehaviour
             Vector3 temp2 = Vector3.ClampMagnitude(temp, 10);
             target = target - temp2;
         }
-        return Vector3.zero;
+        return target;
 	}
 }

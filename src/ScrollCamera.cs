@@ -405,7 +405,8 @@ public class ScrollCamera : MonoBehaviour {
 					inZoneZooming(true);
 				}
 				// zoom out
-				if ((deltaDistance <= -beginZoomingDepth || !script.blackBands) && zoomout_enabled == true) {
+				// Without black bands the zoom-in call above already zooms either way.
+				if (deltaDistance <= -beginZoomingDepth && script.blackBands && zoomout_enabled == true) {
 					inZoneZooming(false);
 				}
 				#endregion
@@ -532,8 +533,8 @@ public class ScrollCamera : MonoBehaviour {
         }
 
 
-        // get the distance between the center of the mouse and the player
-        float viewport = (currentMousePosition.x - lastPlayerPosition.x) / Screen.width;
+        // get the distance between the center of the mouse and the player, both in screen pixels
+        float viewport = (currentMousePosition.x - cam.WorldToScreenPoint(lastPlayerPosition).x) / Screen.width;
 
         mat_scroll = cam.projectionMatrix.m02;
 

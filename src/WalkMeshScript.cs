@@ -7,7 +7,7 @@ using UnityEngine;
 public class WalkMeshScript : MonoBehaviour{
     
 
-    public float stepLength = 0.05f ;
+    public float stepLength = 5f ;
     [System.Serializable]
     public class WalkMesh{
         public Camera _cam;
@@ -290,7 +290,8 @@ public class WalkMeshScript : MonoBehaviour{
     
     /// <summary>
     /// Recursive search in screen pixels: each call moves by step and fires a ray. Steps are
-    /// stepLength pixels (0.05), so crossing 10 pixels takes 200 nested calls.
+    /// stepLength pixels (5), so crossing 100 pixels takes 20 nested calls. Beside the box at a
+    /// height inside it, each column is searched downward and then upward.
     /// </summary>
     public bool Approximination(Vector3 clickPoint, Vector2 relativePosition, out RaycastHit info, bool changeDirection, Vector3 step) {
         RaycastHit raycastHit ;
@@ -328,11 +329,17 @@ public class WalkMeshScript : MonoBehaviour{
             if (Approximination(newPosition, relativePosition, out info, false, new Vector3(0,1,0) * - (stepLength))) {
                 return true;
             }
+            if (changeDirection && relativePosition.y == 0 && Approximination(newPosition, new Vector2(0, -1), out info, false, new Vector3(0,1,0) * (stepLength))) {
+                return true;
+            }
             return changeDirection && Approximination(clickPoint + new Vector3(1, 0, 0) * -stepLength, relativePosition, out info, true, new Vector3(0, 0, 0));
         }
         else if (relativePosition.x < 0 && relativePosition.y > -1) {
 
             if (Approximination(newPosition, relativePosition, out info, false, new Vector3(0, 1, 0) * -(stepLength))) {
+                return true;
+            }
+            else if (changeDirection && relativePosition.y == 0 && Approximination(newPosition, new Vector2(0, -1), out info, false, new Vector3(0, 1, 0) * (stepLength))) {
                 return true;
             }
             else if (changeDirection && Approximination(clickPoint + new Vector3(1, 0, 0) * (stepLength), relativePosition, out info, true, new Vector3(0, 0, 0) )) {

@@ -67,10 +67,12 @@ public class WalkSoundPlayer : MonoBehaviour
         {
             activeAction = action;
 
-            // Stop has no case here, so switching to Stop plays the previous clip again; use
-            // Stop() instead.
+            // Stop only halts the loop; Stop() also plays the last step sound.
             switch (action)
             {
+                case WalkSoundAction.Stop:
+                    GetComponent<AudioSource>().Stop();
+                    return;
                 case WalkSoundAction.Walk:
                     GetComponent<AudioSource>().clip = Data.walkSoundManager.GetWalkSound(walkSoundSet, (int)MGS.walkSoundType);                    
                     break;

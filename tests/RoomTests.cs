@@ -71,6 +71,22 @@ public class RoomTests
     }
 
     [Fact]
+    public void AClickRightOfTheWalkAreaFindsTheFloorAboveTheClickRow()
+    {
+        // The floor lies behind the strip, higher on the screen; the strip is no walk mesh and the
+        // walk area's box ends left of it.
+        EnterWorkshop();
+        GameObject.Find("WalkMesh6").transform.position = new Vector3(0, -0.5f, 25);
+        GameObject.Find("WalkMesh6Right").layer = 0;
+        Data.MGS.walkMesh.walkMesh.screenXMax = 0.6f;
+        Data.MGS.walkMesh.walkMesh.camAdjusted = false;
+
+        Play.Do("click WalkMesh6Right", "wait 5");
+        Assert.False(Play.Logged("WalkMesh!"));
+        Assert.True(Hero().transform.position.z > 4.5f);
+    }
+
+    [Fact]
     public void InTheScrollRoomScrollCamera2ScrollsAfterThePlayer()
     {
         // Room2's window leads to the scroll room (scene row 213), whose camera has ScrollCamera2.
