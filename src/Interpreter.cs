@@ -71,6 +71,7 @@ public partial class Interpreter : MonoBehaviour {
 	public float musicVolume2;
     public float atmoVolume1;
     public float atmoVolume2;
+    public float videoVolume = 1f;
 	
 	// SoundTimer
 	public float soundTimer = -1;
@@ -325,8 +326,8 @@ public partial class Interpreter : MonoBehaviour {
   public void Update()
     {
 	
-		// Releasing keypad 0 deletes every PlayerPrefs entry, in any build.
-		if (Input.GetKeyUp(KeyCode.Keypad0))
+		// Releasing keypad 0 deletes every PlayerPrefs entry, only in editor mode.
+		if (CData.editorMode && Input.GetKeyUp(KeyCode.Keypad0))
 		{
 
 			PlayerPrefs.DeleteAll();
@@ -2411,6 +2412,7 @@ public partial class Interpreter : MonoBehaviour {
 					// Volume is factor × soundStrength / 15. A setting of 6 with factor 0.5 gives
 					// 0.2.
 					videoSound.volume = factor * (Data.soundStrength / 15f);
+					videoVolume = factor;
 
 					// The script resumes 0.055 s before the audio ends: a 20 s clip resumes after
 					// 19.945 s.
@@ -3529,8 +3531,8 @@ public partial class Interpreter : MonoBehaviour {
 		
 			int sign = 1;
 		
-			// args[2] is read here, before the length test, so three fields are always needed.
-			print ("parameter = " + args [2]);
+			// The third field is optional and is read only after the length test.
+			print ("parameter = " + para);
 		
 			if (args.Length > 2) {
 				
@@ -3605,7 +3607,7 @@ public partial class Interpreter : MonoBehaviour {
 			int sign = 1;
 		
 			
-			print ("parameter = " + args [2]);
+			print ("parameter = " + para);
 			
 			if (args.Length > 2) {
 				
@@ -5048,10 +5050,10 @@ public	void KillObj (string para)
 		
 		int integer = 0;
 
-		// "&&" is split first. If it is present, every part must be true, and a part containing
-		// "||" is not evaluated as an or. Mixing the two therefore needs parentheses.
+		// "&&" binds tighter than "||": "&&" is split only when no "||" is present. Otherwise
+		// every "||" part is evaluated on its own, so "5||6&&7" is "5||(6&&7)".
 		s1 = s.Split(new string []{"&&"},System.StringSplitOptions.None);
-		if (s1.Length > 1) {
+		if (s1.Length > 1 && s.IndexOf ("||") < 0) {
 
 			for (int i = 0; i < s1.Length; i++) {
 
@@ -5078,7 +5080,7 @@ public	void KillObj (string para)
 				
 				for (int i = 0; i < s1.Length; i++) {
 					
-					if (varWertBool (s1 [i])) {
+					if (undOder (s1 [i])) {
 						
 						integer++;
 					}
@@ -5180,7 +5182,7 @@ public	void KillObj (string para)
 		
 		string var = "";
 		
-		int i = int.Parse(s);
+		int i = s == "test" ? -1 : int.Parse(s);
 		
 		// Negative indices read no column and return an empty string.
 		if (i > -1) {
@@ -5240,11 +5242,11 @@ public	void KillObj (string para)
 			
 			if (s == "true") {
 				
-				return true;
+				return !gasfDasLoch;
 				
 			} else if (s == "false") {
 				
-				return false;
+				return gasfDasLoch;
 				
 			} else if (s == "!true") {
 				
@@ -5276,7 +5278,7 @@ public	void KillObj (string para)
 					var = true;	
 				}
 			} else if(s == "test"){
-				if(CData.testMode)
+				if(CData.testMode != gasfDasLoch)
 				{
 					var = true;
 				}else
@@ -5589,7 +5591,7 @@ public	void loadSoundOptions ()
 		atmo1.volume = atmoVolume1 * (Data.soundStrength / 15f) * atmoFactor;
 		atmo2.volume = atmoVolume2 * (Data.soundStrength / 15f) * atmoFactor;
 
-		videoSound.volume = Data.musicStrength / 15f;
+		videoSound.volume = videoVolume * (Data.soundStrength / 15f);
 
 	}
 

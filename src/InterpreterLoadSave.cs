@@ -770,7 +770,7 @@ public class InterpreterLoadSave : MonoBehaviour {
 			//Klammerausdruck ausrechnen
 			for (int j = 0; j < 10; j++) {
 				index1 = -1;
-				for (int i = index2; i < s.Length; i++) {
+				for (int i = 0; i < s.Length; i++) {
 					if (s[i] == '(') {
 						index1 = i + 1;
 						for (int k = index1; k < s.Length; k++) {
@@ -813,7 +813,7 @@ public class InterpreterLoadSave : MonoBehaviour {
 		
 		//"&&"
 		ss = s.Split(new[] {"&&"}, System.StringSplitOptions.None);
-		if (ss.Length > 1) {
+		if (ss.Length > 1 && s.IndexOf("||") < 0) {
 			for (int i = 0; i < ss.Length; i++) {
 				if (varWertBool(ss[i])) {
 					ii++;
@@ -829,7 +829,7 @@ public class InterpreterLoadSave : MonoBehaviour {
 			ss = s.Split(new[] {"||"}, System.StringSplitOptions.None);
 			if (ss.Length > 1) {
 				for (int i = 0; i < ss.Length; i++) {
-					if (varWertBool(ss[i])) {
+					if (undOder(ss[i])) {
 						ii++;
 					}
 				}
@@ -912,10 +912,10 @@ public class InterpreterLoadSave : MonoBehaviour {
 			erg2 = true;
 		}
 		if (s == "true") {
-			return true;
+			return !erg2;
 		}
 		if (s == "false") {
-			return false;
+			return erg2;
 		}
 		if (s == "!true") {
 			return false;

@@ -120,6 +120,9 @@ public class DebugTests
 
         DebugModeOn();
         Play.Do("key Keypad0");
+        Assert.True(PlayerPrefs.HasKey("DebugMode"));
+        // Only in editor mode, switched on in the overlay.
+        Play.Do("key Alpha1", "wait 1.5", "click EditorBreakBox", "key Alpha0", "wait 1.5", "key Keypad0");
         Assert.False(PlayerPrefs.HasKey("DebugMode"));
         DebugModeOn();
         Play.Do("click " + slate, "wait 3");

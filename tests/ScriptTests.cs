@@ -229,6 +229,10 @@ public class ScriptTests
     [InlineData("7", "if(67==1)#set(68,a)#elseif(67<5)#set(68,b)#else#set(68,c)#endif#set(69,after)", "c")]
     // An if inside a skipped block is not read, and its endif ends the outer skip.
     [InlineData("1", "if(67==9)#if(67==1)#set(68,a)#endif#set(68,b)#endif#set(69,after)", "b")]
+    // A negated literal and the test keyword; "&&" binds tighter than "||".
+    [InlineData("1", "if(!(67==2)&&!test)#set(68,a)#else#set(68,b)#endif#set(69,after)", "a")]
+    [InlineData("1", "if(test==false)#set(68,a)#else#set(68,b)#endif#set(69,after)", "a")]
+    [InlineData("true", "if(67==2||true&&67)#set(68,a)#else#set(68,b)#endif#set(69,after)", "a")]
     public void Branches(string value, string script, string taken)
     {
         Play.Boot();

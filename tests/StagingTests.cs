@@ -199,6 +199,8 @@ public class StagingTests
     [InlineData("playAni(74,Bow,false)", 0.5f, 1.5f)]
     [InlineData("goTo(74,p1,false,false)", 0.5f, 3f)]
     [InlineData("playTextureAni(75,false,1)", 0.5f, 1.5f)]
+    [InlineData("playTextureAni(75,false)", 0.5f, 1.5f)]
+    [InlineData("playTextureAni2(75,false)", 0.5f, 1.5f)]
     [InlineData("playSound(Sounds/stage8/bell,false)", 0.5f, 1f)]
     [InlineData("blend(1)", 0.5f, 1f)]
     [InlineData("wait(1)", 0.5f, 1f)]
