@@ -180,10 +180,10 @@ public class DetectKlickMasks : MonoBehaviour
         textureMap = (Texture2D)hit.transform.GetComponent<Renderer>().material.mainTexture;
         pixelUV = hit.textureCoord;
         // textureCoord is in the 0..1 range; scaling by the size gives pixels, e.g. (0.5, 0.25) on
-        // a 256x256 map reads pixel (128, 64) after rounding up.
+        // a 256x256 map reads pixel (128, 64) after rounding down.
         pixelUV.x *= textureMap.width;
         pixelUV.y *= textureMap.height;
-        maskHitColor = textureMap.GetPixel(Mathf.CeilToInt(pixelUV.x), Mathf.CeilToInt(pixelUV.y));
+        maskHitColor = textureMap.GetPixel(Mathf.FloorToInt(pixelUV.x), Mathf.FloorToInt(pixelUV.y));
     }
 
     private void GetNextRayHit()

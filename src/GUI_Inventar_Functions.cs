@@ -99,6 +99,7 @@ public class GUI_Inventar_Functions : MonoBehaviour
 
                 if (Input.GetMouseButtonUp(0))
                 {
+                    holdTimer = -1f;
                     OnMouseLeftUp();
                 }
                 else if (Input.GetMouseButtonUp(1))

@@ -361,7 +361,7 @@ public class Inventory : MonoBehaviour
         aInv.Add(index);
         aInvOwner.Add(player);
         Data.aObj[index, 3] = "true";
-        aIconAdd.Add("+#" + Data.aObj[index, 2]);
+        aIconAdd.Add("+#" + index);
 
         int l = getCurrentInvLength();
         if (l > scrollWidth)

@@ -1130,7 +1130,7 @@ public void checkAndRunKombination(int ObjToGoToIndex)
 				GameObject ActionController = GameObject.Find(Data.aObj[ObjToGoToIndex, 4]);
     
 				if (ActionController != null) {
-                    if (int.Parse(Data.aObj[interactableObjIndex, 9]) != 3 || int.Parse(Data.aObj[interactableObjIndex, 9]) != 2) {
+                    if (int.Parse(Data.aObj[interactableObjIndex, 9]) != 3 && int.Parse(Data.aObj[interactableObjIndex, 9]) != 2) {
 						// Type 4 in column 0 runs the walk without the action animation.
 						if (int.Parse(Data.aObj[ObjToGoToIndex, 0]) == 4) {
 							Player.GetComponent<PlayerMovement>().combiIndex = indexOfKombination;
@@ -1902,7 +1902,7 @@ public bool checkForInteractableObject (int layer)
 				}
 			
 		} else {
-							ray = ActiveCamera.ScreenPointToRay (Input.mousePosition);
+							ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 							if (Get2DObject (ray, layer)) {
 				cur2DObj = interactableObjIndex;
 							return true;
@@ -2016,8 +2016,8 @@ public bool checkForInteractableObject (int layer)
 		  pixelUV = hit.textureCoord;
 		  pixelUV.x *= textureMap.width;
 		  pixelUV.y *= textureMap.height;
-		  maskHitColor = textureMap.GetPixel(Mathf.CeilToInt(pixelUV.x), Mathf.CeilToInt(pixelUV.y));
-		  maskHitAlpha = textureMap.GetPixel(Mathf.CeilToInt(pixelUV.x), Mathf.CeilToInt(pixelUV.y)).a;
+		  maskHitColor = textureMap.GetPixel(Mathf.FloorToInt(pixelUV.x), Mathf.FloorToInt(pixelUV.y));
+		  maskHitAlpha = textureMap.GetPixel(Mathf.FloorToInt(pixelUV.x), Mathf.FloorToInt(pixelUV.y)).a;
 		  }
 		
 		}
@@ -2793,9 +2793,9 @@ public bool checkForInteractableObject (int layer)
 		public string GetPlayerPosition2()
 		{
 			if (Player != null) {
-				// Format is ",x,z,rotY!!", for example ",1.5,-2,90!!". The numbers use the current
+				// Format is ",x,z,rotY!!", for example ",1.5,-2,90!!". The numbers use the invariant
 				// culture. The result is empty without a player.
-				string christmasTreePart = ","+Player.transform.position.x+","+Player.transform.position.z+","+Player.transform.eulerAngles.y+"!!";
+				string christmasTreePart = ","+Player.transform.position.x.ToString(CultureInfo.InvariantCulture)+","+Player.transform.position.z.ToString(CultureInfo.InvariantCulture)+","+Player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture)+"!!";
 		return christmasTreePart;		
 			}
 		return "";
@@ -3034,6 +3034,8 @@ public void LoadFromSlot(int index)
 
 	public void LoadAutoSave()
 		{
+		Data.timerName.Clear ();
+		Data.timer.Clear ();
 		String[] slots = Data.autoSave.Split("|"[0]);
 		String curSceneIndex = slots[0];
 		Data.aObj = (string[,]) Data.aObjBackUp.Clone();
@@ -3121,7 +3123,10 @@ public void HideInterfaceStage02()
 public void HideInterfaceFull()
     {
 	CData.interfaceManager.Hide (InterfaceManager_Base.HideStage.Everything);
-	Data.highlightManager.HideHighlights();
+	if (Data.highlightManager) 
+		{
+		Data.highlightManager.HideHighlights();
+		}
         print("HideInterfaceFull");
     }
 	
@@ -3191,12 +3196,12 @@ public void BlockPlayerInput(Boolean block)
 	//RateRequest
 
 	public void RatingRequest(){
-		BlockPlayerInput (true);
 		// A stored rating flag of 1 means the player has already been asked for good. A content
 		// path of "ge" selects the German text.
 		if (PlayerPrefs.GetInt ("rating") == 1) {
 				return;
 		}
+		BlockPlayerInput (true);
 		if (LocalizationManager.locaManager.GetContentPath("text") == "ge") {	
 			NativeFunctionsManager.ShowAlert ("Bewerten", "Bitte bewerten Sie Lost Horizon im App Store!", RatingAnswer, new string[]{ "Bewerten", "Nein, Danke.", "Später erinnern." });
 				

@@ -63,8 +63,11 @@ public class SaveRequest : MonoBehaviour
 			Data.MGS.GetComponent<MainGameScript>().GoToMainMenu();
 		}
         gameObject.SetActive(false);
-        Data.menu = false;
-        Data.MGS.playMode = true;
+        if (!Data.wantsToMenu)
+        {
+            Data.menu = false;
+            Data.MGS.playMode = true;
+        }
     }
     public void Delete()
     {

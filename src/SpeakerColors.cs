@@ -88,7 +88,7 @@ public class SpeakerColors : MonoBehaviour {
     public void ChangeName(string name, int index) {
         if (reverseSpeakerTable.ContainsKey(name)) {
             name = reverseSpeakerTable[name] as string;
-            (tempSpeakerTable[name] as Character).unityName = ""+index;
+            tempSpeakerTable[name] = new Character((tempSpeakerTable[name] as Character).displayName, ""+index);
         }
     }
 }

@@ -38,6 +38,8 @@ public class MenuTests
         Assert.True(Data.MGS.playMode);
         Assert.StartsWith("4|5|", PlayerPrefs.GetString("gameProps"));
 
+        // As in a scene without a highlight manager.
+        Data.highlightManager = null;
         Play.Do("key Escape");
         Assert.Equal(GameStateManager.GameState.InGameMenu, CData.gameStateManager.gameState);
         Play.Do("key Escape");

@@ -249,6 +249,19 @@ public class RoomTests
     }
 
     [Fact]
+    public void ACombinationOnAnObjectOfColumnNineThreeRunsInPlace()
+    {
+        EnterWorkshop();
+        Data.aObj[crate, 9] = "3";
+        Data.MGS.interpreter.PushOrder(workshop, workshop, workshop, "addInv(190)");
+        Play.Do("wait 1", "click BottomSmallShowInvButton", "click !" + hammer, "click " + crate, "wait 0.2");
+        Assert.True(Sounded("kombisuccess"));
+        Play.Do("wait 9");
+        Assert.True(Play.Logged("You break the crate open and find a board."));
+        Assert.Equal(Vector3.zero, Hero().transform.position);
+    }
+
+    [Fact]
     public void TypeOneActsWithoutWalkingAndTypeFourWalksWithoutAnimation()
     {
         EnterWorkshop();

@@ -101,6 +101,10 @@ public class SaveTests
         TakeCoinPageAndBell();
         Play.Do("click 99", "wait 2");
         Assert.NotEqual("", Data.autoSave);
+        // Loaded while its timer runs, the autosave's timer takes the running one's place.
+        Data.LoadAutoSave();
+        Play.Do("wait 4");
+        Assert.Single(Data.timerName);
 
         Play.Boot(dir);
         Play.Do("click GUI_M_AutoSaveButton", "wait 4");
@@ -131,6 +135,19 @@ public class SaveTests
         Play.Do("click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 4");
         Assert.Single(Data.aSaveGames);
         Assert.NotNull(GameObject.Find("StartButton"));
+    }
+
+    [Fact]
+    public void OverwritingASlotOnTheWayToTheMenuStaysInTheMenu()
+    {
+        Play.Boot();
+        EnterArchive();
+        Play.Do("key Escape", "wait 1", "click NewSlotButton", "wait 1", "key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click SaveOnQuitButton", "wait 1", "click SaveButton", "wait 1", "click RequestSaveButton");
+        Assert.True(Data.menu);
+
+        Play.Do("wait 4");
+        Assert.NotNull(GameObject.Find("StartButton"));
+        Assert.False(Data.MGS.playMode);
     }
 
     [Fact]
