@@ -19,7 +19,7 @@ public class ExampleLoadingBundle : MonoBehaviour {
     private AudioClip[] downloadedClips;
     private string actSong = "";
     public List<String> soundTable = new List<String>();
-    public Hashtable jukebox; public int percent;
+    public Hashtable jukebox = new Hashtable(); public int percent;
 
     public string[] listeNames;
 

@@ -28,6 +28,8 @@ public class HoldBtn : MonoBehaviour, IPointerDownHandler, IPointerExitHandler, 
         {
             CheckField();
             pw_Field.gameObject.SetActive(false);
+            // Emptied, so the next showing asks for the password again.
+            pw_Field.text = "";
         }
         actionActive = true;
         timeActive = 0;

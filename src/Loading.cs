@@ -94,9 +94,9 @@ public class Loading : MonoBehaviour
 		}
 
 		// Only rows from Global onward are searched for the currentScene and timers variables.
+		int found = 0;
 		for(int i = globalSceneIndex; i < rows; i++)
 		{
-			int found = 0;
 			if (Data.aObj[i, 1] == "currentScene")
 			{
 				currentSceneIndex = i;
@@ -169,7 +169,11 @@ public class Loading : MonoBehaviour
 
 		AsyncOperation async = Application.LoadLevelAsync(Data.gameData.gameInitializeScene);
 		yield return async;
-		// Set only after the initialize scene has finished loading.
+		// Checked again after the initialize scene has finished loading, as waitFor2Sec may have
+		// set it meanwhile; set only then.
+		if (loadComplete) {
+			startGame ();
+		}
 		loadComplete = true;
 	}
 
@@ -515,6 +519,7 @@ public class Loading : MonoBehaviour
 				
 				lines.Add (s);
 			}
+			fileReader.Close ();
 			
 			string[] codeAktuell = new string[lines.Count];
 			for (int i = 0; i < lines.Count; i++) {
@@ -584,6 +589,7 @@ public class Loading : MonoBehaviour
 				s = fileReader.ReadLine ();
 				lines.Add (s);
 			}
+			fileReader.Close ();
 			aLines = new string[lines.Count];
 			for (int i = 0; i < lines.Count; i++) 
 			{
@@ -630,8 +636,11 @@ public class Loading : MonoBehaviour
 
 		string screenplayPath = Application.dataPath + "/Resources/Screenplays/screenplay.txt";
 		print (screenplayPath);
-		// The raw bytes are stored unchanged, while the in-memory lines are decoded as UTF-16.
-		System.IO.File.WriteAllBytes (screenplayPath, w.bytes);
+		// The raw bytes are stored unchanged, while the in-memory lines are decoded as UTF-16. A
+		// failed download keeps the stored file.
+		if (w.error == null) {
+			System.IO.File.WriteAllBytes (screenplayPath, w.bytes);
+		}
 		
 		string[] zeile = s.Split('\n');
 		print ("Lines: " + zeile.Length);
@@ -646,6 +655,10 @@ public class Loading : MonoBehaviour
 	private IEnumerator DownloadLoca()
 	{
 		yield return w;
+		// A failed download leaves the file and the texts as they are.
+		if (w.error != null) {
+			yield break;
+		}
 		print ("Download abgeschlossen");
 		string s = System.Text.Encoding.Unicode.GetString (w.bytes);
 		string natureloca = Application.dataPath + "/Resources/Screenplays/loca_ge.txt";

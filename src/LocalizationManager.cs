@@ -105,6 +105,11 @@ public class LocalizationManager : MonoBehaviour
             {
 				locaSpeechBundle.Unload(true);
             }
+			// A request still pending for another directory gives up its bundle too.
+			if(bundleRequest != null && bundleRequest.assetBundle != null)
+			{
+				bundleRequest.assetBundle.Unload(true);
+			}
 
 			activeSpeechBundleShort = TargetBundleShort;
 			Debug.Log("[Load Bundle]: " + (string)Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort);
@@ -112,7 +117,9 @@ public class LocalizationManager : MonoBehaviour
 			bundleRequest = AssetBundle.LoadFromFileAsync((string)Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort); // LOAD ASYNC
 			
 		}
-        else
+        // While the request for this directory is pending, LocaManagerEdit.Update fires the
+        // listeners once it has opened the bundle.
+        else if(bundleRequest == null)
         {
 		
 			Debug.Log("[Load Bundle]: " + TargetBundleShort + " already loaded");
@@ -182,10 +189,12 @@ public class LocalizationManager : MonoBehaviour
 	public static string[] LoadLocaText()
 	{
 
-            // Reads Resources "Screenplays/loca_<text directory>". Splitting on '\n' alone keeps
-            // '\r' in CRLF files: "a\r\nb" gives "a\r" and "b".
+            // Reads Resources "Screenplays/loca_<text directory>", or in its place the texts
+            // downloaded into the data folder as "loca_<text directory>.txt". Splitting on '\n'
+            // alone keeps '\r' in CRLF files: "a\r\nb" gives "a\r" and "b".
             TextAsset myTextFile = (TextAsset)Resources.Load("Screenplays/loca_" + locaManager.GetContentPath("text"),typeof(TextAsset));
-            string s = System.Text.Encoding.UTF8.GetString(myTextFile.bytes);
+            string downloaded = Application.persistentDataPath + "/loca_" + locaManager.GetContentPath("text") + ".txt";
+            string s = System.IO.File.Exists(downloaded) ? System.IO.File.ReadAllText(downloaded) : System.Text.Encoding.UTF8.GetString(myTextFile.bytes);
             string[] separators = { "\n" };
 
        return s.Split(separators[0][0]);

@@ -65,9 +65,12 @@ public class MASC_Connect : MASC_DataElement
     public IEnumerator DownloadScreenplay()
     {
         
-        w = new WWW(url);
-        // Yielding the WWW object suspends the coroutine until the request completes.
-        yield return w;
+        WWW screenplay = new WWW(url);
+        // Yielding the WWW object suspends the coroutine until the request completes. A failed
+        // download keeps the saved file. Both downloads share w, so it is set only when done.
+        yield return screenplay;
+        if (screenplay.error != null) yield break;
+        w = screenplay;
 
         DownloadFile();
     }
@@ -76,8 +79,10 @@ public class MASC_Connect : MASC_DataElement
     public IEnumerator DownloadLoca()
     {
         
-        w = new WWW(urlLoca);
-        yield return w;
+        WWW loca = new WWW(urlLoca);
+        yield return loca;
+        if (loca.error != null) yield break;
+        w = loca;
 
         DownloadFileLoca();
     }

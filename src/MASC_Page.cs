@@ -42,7 +42,7 @@ public class MASC_Page : MonoBehaviour
         for (int i = 0; i < textFields.Length; i++)
         {
             textFields[i].page = this;
-            textFields[i].fieldIndex = 0;
+            textFields[i].fieldIndex = i;
         }
 
         for (int i = 0; i < buttons.Length; i++)

@@ -36,7 +36,7 @@ public class MASC_Page02 : MASC_Page
         for (int i = 0; i < textFields.Length; i++)
         {
             textFields[i].page = this;
-            textFields[i].fieldIndex = 0; 
+            textFields[i].fieldIndex = i; 
         }
         
         for (int i = 0; i < buttons.Length; i++)

@@ -47,11 +47,14 @@ public class SIFunctions_System_ZENRIRIO : SIFunctions {
 
 	public IEnumerator DownloadLocaReal() {
 		yield return w;
+		// A failed download leaves the kept file and the texts as they are.
+		if (w.error != null) yield break ;
 
 		print ("Download abgeschlossen");
 		// Encoding.Unicode is UTF-16, so the downloaded text file must be stored as UTF-16.
 		string t = ASCIIEncoding.Unicode.GetString (w.bytes);
-		string path = Application.dataPath + @"/Resources/Screenplays/loca_ge.txt";
+		// Kept in the data folder, which a built player can write to; LoadLocaText reads it there.
+		string path = Application.persistentDataPath + @"/loca_ge.txt";
 		print(path);
 		System.IO.File.WriteAllText(path, t);
 

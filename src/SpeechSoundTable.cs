@@ -69,10 +69,15 @@ public class SpeechSoundTable : MonoBehaviour {
        
         	print (www.bytesDownloaded);
         	assetBundle = www.assetBundle;
+        	www.Dispose();
             print(path + "Soundfiles/Kapitel0" + episode + "Sounds_" + LocalizationManager.locaManager.GetContentPath("speech") + ".unity3d");
             if (assetBundle != null) {
     	        print("Assetbundle " +  assetBundle.name);
 			}	
+			else {
+				// A file that is no bundle loads nothing either.
+				yield break;
+			}
 			
 		
         	// Trimming drops the '\r' that CRLF lines keep after the split on '\n'.

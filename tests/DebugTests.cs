@@ -1,3 +1,6 @@
+using System.Collections;
+using System.IO;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -163,5 +166,38 @@ public class DebugTests
         Play.Do("key Escape", "wait 1", "click BackToMenuButton", "wait 1", "click NoSaveOnQuitButton", "wait 3", "click StartButton", "wait 3");
         Assert.Equal(12, Data.currentSceneIndex);
         Assert.Equal("195", Data.aObj[notice, 6]);
+    }
+
+    [Fact]
+    public void AFailedDownloadKeepsTheSavedScreenplay()
+    {
+        EnterToolsRoom();
+        DebugModeOn();
+        Play.Do("key Alpha2", "wait 1.5", "click DownloadScriptButton", "wait 1");
+        string saved = Path.Combine(Play.dataDir, "screenplayUpdate.txt");
+        byte[] before = File.ReadAllBytes(saved);
+
+        MASC_Connect connect = (MASC_Connect)MASC_Global.Data["Connect"];
+        connect.url += ".gone";
+        Play.Do("click DownloadScriptButton", "wait 1");
+
+        Assert.Equal(before, File.ReadAllBytes(saved));
+        Assert.Equal("195", Data.aObj[notice, 13]);
+        Assert.False(Play.Logged("Exception"));
+    }
+
+    [Fact]
+    public void TheScreenplayAndTheTextsDownloadedTogetherEachKeepTheirOwn()
+    {
+        Play.Boot();
+        DebugModeOn();
+        MASC_Global.Data["Connect"].ExecuteRoutine(2, new ArrayList());
+        MASC_Global.Data["Connect"].ExecuteRoutine(3, new ArrayList());
+        Play.Do("wait 1");
+
+        string server = Path.Combine(Host.dataPath, "StreamingAssets");
+        Assert.Equal(File.ReadAllText(Path.Combine(server, "screenplay.txt"), Encoding.Unicode), File.ReadAllText(Path.Combine(Play.dataDir, "screenplayUpdate.txt"), Encoding.Unicode));
+        Assert.Equal(File.ReadAllText(Path.Combine(server, "loca_ge.txt"), Encoding.Unicode), File.ReadAllText(Path.Combine(Play.dataDir, "locaUpdate.txt")));
+        Assert.Equal("195", Data.aObj[notice, 13]);
     }
 }

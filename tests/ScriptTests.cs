@@ -152,18 +152,29 @@ public class ScriptTests
     public void AFunctionLibraryDownloadsTheTextsFromItsAddress()
     {
         EnterScriptRoom();
-        // downloadLoca stores the download in the game's Assets; here a copy of them takes it.
-        string assets = Path.Combine(Play.dataDir, "Assets");
-        Directory.CreateDirectory(Path.Combine(assets, "Resources", "Screenplays"));
+        SIFunctions_System_ZENRIRIO library = Data.MGS.interpreter.GetComponent<SIFunctions_System_ZENRIRIO>();
         string downloaded = Path.Combine(Host.dataPath, "StreamingAssets", "loca_ge.txt");
-        Host.dataPath = assets;
+        string kept = Path.Combine(Play.dataDir, "loca_ge.txt");
+        // As in a built player, the game's data folder has no Resources to write into.
+        Host.dataPath = Path.Combine(Play.dataDir, "Assets");
+        // A failed download changes nothing.
+        library.locaAddress = "file://" + downloaded + ".gone";
+        Play.Do("click " + radio, "wait 5");
+        Assert.Equal("The radio is silent.", Data.aText[72]);
+        Assert.False(File.Exists(kept));
 
+        library.locaAddress = "file://" + downloaded;
         Play.Do("click " + radio, "wait 5");
 
         Assert.True(Play.Logged("text GUI-Text: The radio is silent."));
         Assert.True(Play.Logged("text GUI-Text: Das Radio spielt neue Texte."));
-        // It is kept in the encoding that the texts are read in at the next start.
-        Assert.Equal(File.ReadAllText(downloaded, System.Text.Encoding.Unicode), System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(Path.Combine(assets, "Resources", "Screenplays", "loca_ge.txt"))));
+        // It is kept in the encoding that the texts are read in, and read as the German texts
+        // from the next start on.
+        Assert.Equal(File.ReadAllText(downloaded, System.Text.Encoding.Unicode), System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(kept)));
+        LocalizationManager.locaManager.SetContentLanguage("text", LocaManagerEdit.Language.German);
+        Data.SaveGameProperties();
+        Play.Boot(Play.dataDir);
+        Assert.Equal("Das Radio spielt neue Texte.", Data.aText[72].Trim());
     }
 
     [Fact]

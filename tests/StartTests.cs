@@ -47,4 +47,19 @@ public class StartTests
         Assert.Null(Play.Row(13));
         Assert.True(Play.Logged("A long hall."));
     }
+
+    [Fact]
+    public void SavedLanguagesAppliedAtOnceCallTheListenersWithTheSpeechBundleOpen()
+    {
+        Play.Boot();
+        LocalizationManager.blockLoadingOfAssetBundle = false;
+        AudioClip clip = null;
+        LocalizationManager.locaManager.OnAssetBundleLoaded += () => clip = LocalizationManager.GetSpeechClip("hello01");
+
+        // Each content set asks for the speech bundle again while it is loading.
+        LocalizationManager.LoadData(LocalizationManager.GetSaveData());
+        Play.Do("wait 1");
+
+        Assert.Equal("hello01", clip.name);
+    }
 }
