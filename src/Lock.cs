@@ -160,9 +160,9 @@ public class Lock : MonoBehaviour
                 // stored direction.
                 if ((aPara[index, 2] + winkel > winkelX) && (aPara[index, 2] - winkel < winkelX) && (aPara[index, 3] + winkel > winkelY) && (aPara[index, 3] - winkel < winkelY))
                 {
-                    // A swap only happens if the piece in the target slot has the state "hide" in
-                    // Data.aObj.
-                    if (Data.aObj[aMerker[aPara[index, 6]], 3] == "hide")
+                    // A swap only happens if the target slot is empty (-1) or its piece has the
+                    // state "hide" in Data.aObj.
+                    if (aMerker[aPara[index, 6]] == -1 || Data.aObj[aMerker[aPara[index, 6]], 3] == "hide")
                     {
                         merker = aMerker[index];
                         go2 = GameObject.Find(merker.ToString());
@@ -172,7 +172,7 @@ public class Lock : MonoBehaviour
                         // slot, while the other piece is placed immediately.
                         aMerker[index] = aMerker[aPara[index, 6]];
                         go3 = GameObject.Find(aMerker[index].ToString());
-                        go3.transform.localPosition = new Vector3(aPara[index, 0], aPara[index, 1], go3.transform.localPosition.z);
+                        if (aMerker[index] != -1) go3.transform.localPosition = new Vector3(aPara[index, 0], aPara[index, 1], go3.transform.localPosition.z);
 
                         aMerker[aPara[index, 6]] = merker;
                         Save();
@@ -184,7 +184,7 @@ public class Lock : MonoBehaviour
 
                 if ((aPara[index, 4] + winkel > winkelX) && (aPara[index, 4] - winkel < winkelX) && (aPara[index, 5] + winkel > winkelY) && (aPara[index, 5] - winkel < winkelY))
                 {
-                    if (Data.aObj[aMerker[aPara[index, 7]], 3] == "hide")
+                    if (aMerker[aPara[index, 7]] == -1 || Data.aObj[aMerker[aPara[index, 7]], 3] == "hide")
                     {
                         merker = aMerker[index];
 
@@ -193,7 +193,7 @@ public class Lock : MonoBehaviour
 
                         aMerker[index] = aMerker[aPara[index, 7]];
                         go3 = GameObject.Find(aMerker[index].ToString());
-                        go3.transform.localPosition = new Vector3(aPara[index, 0], aPara[index, 1], go3.transform.localPosition.z);
+                        if (aMerker[index] != -1) go3.transform.localPosition = new Vector3(aPara[index, 0], aPara[index, 1], go3.transform.localPosition.z);
 
                         aMerker[aPara[index, 7]] = merker;
 

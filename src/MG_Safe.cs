@@ -23,7 +23,7 @@ public class MG_Safe : MonoBehaviour
     {
         // Finds the Data.aObj row whose name matches ObjOnA3Name. That index becomes the name of
         // every light.
-        for (int i = Data.currentSceneIndex; i > 0; i++)
+        for (int i = Data.currentSceneIndex; i < Data.aObj.GetLength(0); i++)
         {
             if (Data.aObj[i, 1] == ObjOnA3Name)
             {
@@ -38,11 +38,11 @@ public class MG_Safe : MonoBehaviour
         {
             for (int j = 0; j < Zeilen; j++)
             {
-                goArray[j, i] = Instantiate(ObjOn);
-                goArray[j, i].transform.localPosition = new Vector3(OffsetStartS + (i*SpaceSpalten), OffsetStartZ + (j * SpaceZeilen), -2);
-                goArray[j, i].name = ObjOnIndex.ToString();
+                goArray[i, j] = Instantiate(ObjOn);
+                goArray[i, j].transform.localPosition = new Vector3(OffsetStartS + (i*SpaceSpalten), OffsetStartZ + (j * SpaceZeilen), -2);
+                goArray[i, j].name = ObjOnIndex.ToString();
                 // The first argument becomes the first myArray index in ReportClick.
-                goArray[j, i].GetComponent<MG_Safe_Button>().SetValues(j, i);
+                goArray[i, j].GetComponent<MG_Safe_Button>().SetValues(i, j);
             }
         }
     }
@@ -70,7 +70,7 @@ public class MG_Safe : MonoBehaviour
             }
 
             y++;
-            if (y == Spalten)
+            if (y == Zeilen)
             {
                 y = 0;
                 x++;
@@ -101,7 +101,7 @@ public class MG_Safe : MonoBehaviour
             temp += myArray[x, y] + ".";
 
             y++;
-            if (y == Spalten)
+            if (y == Zeilen)
             {
                 y = 0;
                 x++;

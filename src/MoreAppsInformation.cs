@@ -43,6 +43,12 @@ public class MoreAppsInformation : MonoBehaviour {
         
         WWW w = new WWW(GetRandomFileExtension(url + dataName.Trim() + ".txt"));
         yield return w;
+        // A failed download hides the entry.
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            gameObject.SetActive(false);
+            yield break;
+        }
         data = w.text.Split('\n');
         Display(url);
     }

@@ -118,6 +118,7 @@ public class MoreAppsInterface : MonoBehaviour
         yield return w;
         // A failed download closes the panel and shows the alert instead of building entries.
         if (w == null || !string.IsNullOrEmpty(w.error)) {
+            w.Dispose ();
             Close();
             NoConnection();
             yield break;
@@ -125,7 +126,7 @@ public class MoreAppsInterface : MonoBehaviour
         loadedFile = w.text;
 
         w.Dispose ();
-        appDatas = loadedFile.Split('\n');
+        appDatas = loadedFile.TrimEnd('\n').Split('\n');
         startFrom = 0;
         Open(0);
     }
@@ -259,7 +260,7 @@ public class MoreAppsInterface : MonoBehaviour
         }
         else
         {
-            float pixelWidht = bundles.Count * (Screen.height * bundleWidth) + (bundles.Count-1)*spacing;
+            float pixelWidht = bundles.Count * (Screen.height * bundleWidth) + (bundles.Count-1)*spacing*CanvasScaleFactor;
             float unitywidth = pixelWidht / CanvasScaleFactor;
 
             bundleListPanel.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, unitywidth);
@@ -310,6 +311,9 @@ public class MoreAppsInterface : MonoBehaviour
     public void Close()
     {
         MoreAppsOverall.ClosePanel();
+        // A build still under way is not resumed.
+        startFrom = 0;
+        move = false;
         // Entries are destroyed right away while the panel animates to "away".
         DeleteInfos();
         mainEPanel.SwitchTo("away");

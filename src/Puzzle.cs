@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -63,7 +64,7 @@ public class Puzzle : MonoBehaviour {
 
         varIndexGewinn = int.Parse(paras[2]);
 
-        string[] tempPuzzle = tempIst.Split('#');
+        string[] tempPuzzle = tempIst.TrimEnd('#').Split('#');
         anzTiles = tempPuzzle.Length;
         for (int i = 0; i < tempPuzzle.Length; i++)
         {
@@ -73,7 +74,7 @@ public class Puzzle : MonoBehaviour {
                 // An empty field keeps the value the row already holds.
                 if (temp[j] != "")
                 {
-                    parameterIst[i, j] = float.Parse(temp[j]);
+                    parameterIst[i, j] = float.Parse(temp[j], CultureInfo.InvariantCulture);
                     // zPos becomes the smallest tile z, but never above its starting value.
                     // Starting from 0.1 with z values 0.3 and -0.2, it becomes -0.2.
                     if (j == 3 && tiefe)
@@ -97,7 +98,7 @@ public class Puzzle : MonoBehaviour {
             {
                 if (temp[j] != "")
                 {
-                    parameterSoll[i, j] = float.Parse(temp[j]);
+                    parameterSoll[i, j] = float.Parse(temp[j], CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -146,7 +147,7 @@ public class Puzzle : MonoBehaviour {
                 parameterIst[i, 3] = para4;
                 parameterIst[i, 4] = para5;
             }
-            temp += parameterIst[i, 0] + "," + parameterIst[i, 1] + "," + parameterIst[i, 2] + "," + parameterIst[i, 3] + "," + parameterIst[i, 4] + "#";
+            temp += parameterIst[i, 0].ToString(CultureInfo.InvariantCulture) + "," + parameterIst[i, 1].ToString(CultureInfo.InvariantCulture) + "," + parameterIst[i, 2].ToString(CultureInfo.InvariantCulture) + "," + parameterIst[i, 3].ToString(CultureInfo.InvariantCulture) + "," + parameterIst[i, 4].ToString(CultureInfo.InvariantCulture) + "#";
         }
         Data.aObj[varIndexIst,3] = temp;
         Gewinn();

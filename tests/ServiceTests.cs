@@ -238,4 +238,30 @@ public class ServiceTests
         Assert.True(Play.Logged("[Toast] Saved"));
         Assert.True(Play.Logged("[Notification] Chapter 2: Come back"));
     }
+
+    /// <summary>
+    /// A server's list of two bundles, the second naming an app without a file, ending in a new
+    /// line: closed while its second bundle waits, the panel stays closed; opened again, it is built.
+    /// </summary>
+    [Fact]
+    public void TheMoreAppsPanelClosedWhileBuildingStaysClosedAndAServersListIsBuilt()
+    {
+        Play.Boot(Phone("{\"internetReachable\": true}"));
+        string server = Path.Combine(Path.GetTempPath(), "advserver-" + Path.GetRandomFileName());
+        CopyFolder(Path.Combine("Assets", "StreamingAssets", "MoreApps"), server);
+        File.WriteAllText(Path.Combine(server, "appData.txt"), "*bundle_games\napp_samplequest\n*bundle_games\napp_samplepuzzle\napp_missing\n");
+        MoreAppsOverall.moreAppData.url = "file://" + server + "/";
+        // The list is read in the frame of the tap, its first entry shown in the next.
+        Play.Do("click MoreAppsButton", "wait 0.03", "click MoreAppsCloseButton", "wait 1");
+
+        Assert.True(Play.Logged("text AppName: Sample Quest"));
+        Assert.False(Play.Logged("text AppName: Sample Puzzle"));
+        Assert.NotNull(GameObject.Find("MoreAppsButton"));
+
+        Play.Do("click MoreAppsButton", "wait 1");
+
+        Assert.True(Play.Logged("text AppName: Sample Puzzle"));
+        Assert.Null(GameObject.Find("MoreAppsButton"));
+        Assert.False(Play.Logged("Exception"));
+    }
 }
