@@ -45,7 +45,7 @@ public class MG_Coin : MonoBehaviour
     {
         // Scans Data.aObj rows upward from the current scene index and stops as soon as all four
         // coin names have been matched.
-        for(int i = Data.currentSceneIndex, hit = 0; i > 0; i++)
+        for(int i = Data.currentSceneIndex, hit = 0; i < Data.aObj.GetLength(0); i++)
         {
             if (Data.aObj[i, 1] == Coin1_Name)
             {

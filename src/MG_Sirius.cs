@@ -32,7 +32,7 @@ public class MG_Sirius : MonoBehaviour
     {
         // Finds the Data.aObj rows for the lit and unlit star names. These indices become the
         // object names.
-        for (int i = Data.currentSceneIndex; i > 0; i++)
+        for (int i = Data.currentSceneIndex; i < Data.aObj.GetLength(0); i++)
         {
             if (Data.aObj[i, 1] == ObjOnA3Name)
             {
@@ -41,7 +41,7 @@ public class MG_Sirius : MonoBehaviour
             }
         }
 
-        for (int i = Data.currentSceneIndex; i > 0; i++)
+        for (int i = Data.currentSceneIndex; i < Data.aObj.GetLength(0); i++)
         {
             if (Data.aObj[i, 1] == ObjOffA3Name)
             {
