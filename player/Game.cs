@@ -120,7 +120,7 @@ public static class Game
     }
 
     /// <summary>
-    /// Runs one command line: click, rclick, drag, hold, type, key, wait, answer, screen or quit.
+    /// Runs one command line: click, rclick, drag, hold, tap, type, key, wait, answer, screen or quit.
     /// </summary>
     public static void Run(string command)
     {
@@ -141,6 +141,9 @@ public static class Game
                 break;
             case "hold":
                 Hold(arg);
+                break;
+            case "tap":
+                Tap(arg);
                 break;
             case "type":
                 Type(arg);
@@ -275,6 +278,26 @@ public static class Game
         Frame();
         Wait(seconds);
         Host.SetMouseButton(0, false);
+        Frame();
+    }
+
+    /// <summary>
+    /// A finger touches NAME and lifts there the next frame; it sends no mouse events.
+    /// </summary>
+    public static void Tap(string name)
+    {
+        GameObject go = FindShown(name);
+        if (go == null)
+        {
+            Host.output("no object " + name);
+            return;
+        }
+        Vector3 p = ScreenPoint(go);
+        Host.SetTouch(TouchPhase.Began, p);
+        Frame();
+        Host.SetTouch(TouchPhase.Ended, p);
+        Frame();
+        Host.LiftTouch();
         Frame();
     }
 

@@ -80,6 +80,20 @@ namespace UnityEngine
             Input.keys.Set((int)key, down);
         }
 
+        // One finger on the screen at p in the given phase, until the next SetTouch or LiftTouch.
+        public static void SetTouch(TouchPhase phase, Vector3 p)
+        {
+            Touch touch = new Touch();
+            touch.touchPhase = phase;
+            touch.touchPosition = p;
+            Input.fingers = new Touch[] { touch };
+        }
+
+        public static void LiftTouch()
+        {
+            Input.fingers = new Touch[0];
+        }
+
         // One frame in Unity's order.
         public static void Frame(float deltaTime)
         {
@@ -177,10 +191,10 @@ namespace UnityEngine
             Application.loadedLevelName = name;
         }
 
-        // Legacy mouse events for the collider or GUI element under the mouse.
+        // Legacy mouse events for the collider or GUI element under the mouse; a finger sends none.
         static void SendMouseMessages()
         {
-            GameObject hit = MousePick.Pick(Input.mousePosition);
+            GameObject hit = MousePick.Pick(Input.mouse);
             if (hit != mouseOver)
             {
                 SendToObject(mouseOver, "OnMouseExit");
@@ -188,12 +202,12 @@ namespace UnityEngine
                 SendToObject(hit, "OnMouseEnter");
             }
             SendToObject(hit, "OnMouseOver");
-            if (Input.GetMouseButtonDown(0) && hit != null)
+            if (Input.mouseButtons.down.Contains(0) && hit != null)
             {
                 mouseDownOn = hit;
                 SendToObject(hit, "OnMouseDown");
             }
-            if (Input.GetMouseButtonUp(0) && mouseDownOn != null)
+            if (Input.mouseButtons.up.Contains(0) && mouseDownOn != null)
             {
                 GameObject target = mouseDownOn;
                 mouseDownOn = null;

@@ -1,4 +1,6 @@
-// Part of the Unity engine stand-in: Input, the mouse and key state that the player sets through Host; no touches.
+// Part of the Unity engine stand-in: Input, the mouse, key and touch state that the player sets
+// through Host. One finger at most; as on a phone, it also moves and presses the left mouse button
+// that scripts read, but sends no mouse events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +10,7 @@ namespace UnityEngine
         internal static Vector3 mouse;
         internal static Buttons mouseButtons = new Buttons();
         internal static Buttons keys = new Buttons();
+        internal static Touch[] fingers = new Touch[0];
 
         // Held buttons, and the presses and releases since the frame before, seen for one frame.
         internal class Buttons
@@ -41,17 +44,17 @@ namespace UnityEngine
 
         public static Vector3 mousePosition
         {
-            get { return mouse; }
+            get { return fingers.Length > 0 ? (Vector3)fingers[0].position : mouse; }
         }
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return fingers.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return (Touch[])fingers.Clone(); }
         }
 
         public static bool GetKey(KeyCode key)
@@ -71,17 +74,23 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button)
         {
-            return mouseButtons.held.Contains(button);
+            return mouseButtons.held.Contains(button) || Finger(button, TouchPhase.Began) || Finger(button, TouchPhase.Moved) || Finger(button, TouchPhase.Stationary);
         }
 
         public static bool GetMouseButtonDown(int button)
         {
-            return mouseButtons.down.Contains(button);
+            return mouseButtons.down.Contains(button) || Finger(button, TouchPhase.Began);
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return mouseButtons.up.Contains(button);
+            return mouseButtons.up.Contains(button) || Finger(button, TouchPhase.Ended);
+        }
+
+        // The finger in that phase, read as the left button.
+        static bool Finger(int button, TouchPhase phase)
+        {
+            return button == 0 && fingers.Length > 0 && fingers[0].phase == phase;
         }
 
         internal static void NextFrame()
@@ -95,6 +104,7 @@ namespace UnityEngine
             mouse = Vector3.zero;
             mouseButtons = new Buttons();
             keys = new Buttons();
+            fingers = new Touch[0];
         }
     }
 

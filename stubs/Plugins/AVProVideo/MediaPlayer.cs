@@ -1,7 +1,8 @@
 // Stands in for AVPro Video's MediaPlayer (RenderHeads.Media.AVProVideo). A video "plays" without a
 // picture for the length held by its placeholder file: the file (e.g. StreamingAssets/Intro.mp4)
 // holds the length in seconds as text, such as "12.5". Events: Started on the first frame of
-// playback, FinishedPlaying at the end, Error (LoadFailed) when the file is missing.
+// playback, FinishedPlaying at the end, Error (LoadFailed) on the next frame when the file is missing
+// (the plug-in reports its errors from its update).
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -30,6 +31,7 @@ namespace RenderHeads.Media.AVProVideo
 		bool m_Opened;
 		bool m_Playing;
 		bool m_Started;
+		bool m_Failed;
 		float m_Duration;
 		float m_Time;
 
@@ -68,7 +70,7 @@ namespace RenderHeads.Media.AVProVideo
 			if (!File.Exists(file))
 			{
 				Debug.LogError("[AVProVideo] cannot open " + file);
-				Events.Invoke(this, MediaPlayerEvent.EventType.Error, ErrorCode.LoadFailed);
+				m_Failed = true;
 				return false;
 			}
 			m_Duration = float.Parse(File.ReadAllText(file).Trim(), CultureInfo.InvariantCulture);
@@ -99,12 +101,18 @@ namespace RenderHeads.Media.AVProVideo
 			m_Opened = false;
 			m_Playing = false;
 			m_Started = false;
+			m_Failed = false;
 			m_Control.paused = false;
 			m_Time = 0f;
 		}
 
 		void Update()
 		{
+			if (m_Failed)
+			{
+				m_Failed = false;
+				Events.Invoke(this, MediaPlayerEvent.EventType.Error, ErrorCode.LoadFailed);
+			}
 			if (!m_Playing)
 			{
 				return;
