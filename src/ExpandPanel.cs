@@ -68,8 +68,9 @@ public class ExpandPanel : MonoBehaviour
 
 
     /// <summary>
-    /// Jumps straight to the anchors without animating. activeState and nextState end up equal, so
-    /// a SwitchTo with the same name afterwards does nothing.
+    /// Jumps straight to the anchors without animating, ending any switch still animating.
+    /// activeState and nextState end up equal, so a SwitchTo with the same name afterwards does
+    /// nothing.
     /// </summary>
     public void SwitchToHard(string name)
     {
@@ -81,6 +82,7 @@ public class ExpandPanel : MonoBehaviour
             button.enabled = expandStates[name].buttonOn;
         }
         activeState = nextState;
+        moving = false;
         if (!trans)
         {
             trans = GetComponent<RectTransform>();

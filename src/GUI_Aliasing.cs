@@ -14,12 +14,12 @@ public class GUI_Aliasing : MonoBehaviour {
     public GameObject checkSymbol;
 
     /**
-     * Show diactiveted shade icon
+     * Show the shade icon as the option stands
      */
     public void Start()
     {
-        check = false;
-        checkSymbol.SetActive(false);
+        check = (optionIndex == 0 && QualitySettings.antiAliasing > 0) || (optionIndex == 3 && Data.subtitles);
+        checkSymbol.SetActive(check);
 
     }
 
@@ -101,7 +101,7 @@ public class GUI_Aliasing : MonoBehaviour {
 
             return;
         }
-        // The box starts unchecked in Start, so the first tap turns it on.
+        // An unchecked box is turned on by the tap.
         check = true;
         checkSymbol.SetActive(true);
 

@@ -55,9 +55,9 @@ public class GUI_CloseUpBack_Button : MonoBehaviour {
 				touchBeganHere = false;
 				over = false;
 				
-				// Unlike OnMouseUp below, this path does not check free, so it can fire in the
-				// frames just after the menu closes.
-				if (Data.MGS.playMode == true && Data.clickRecognized == false && gameObject.GetComponent <GUITexture> ().enabled == true) {
+				// As in OnMouseUp below, free keeps this from firing in the frames just after the
+				// menu closes.
+				if (Data.MGS.playMode == true && Data.clickRecognized == false && free == true && gameObject.GetComponent <GUITexture> ().enabled == true) {
 					Data.clickRecognized = true;
 					Data.MGS.startInvMouseAction (int.Parse(sName));
 

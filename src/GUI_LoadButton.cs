@@ -43,7 +43,6 @@ public class GUI_LoadButton : MonoBehaviour
             if (over && touch.phase == TouchPhase.Ended)
             {
                 touchBeganHere = false;
-                over = false;
                 OnMouseUp();
                 OnMouseExit();
             }

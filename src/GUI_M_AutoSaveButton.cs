@@ -58,7 +58,6 @@ public class GUI_M_AutoSaveButton : MonoBehaviour {
 			// before OnMouseExit clears over, because the click requires over.
 			if(over && touch.phase==TouchPhase.Ended){
 				touchBeganHere=false;
-				over=false;
 				OnMouseUp();
 				OnMouseExit();
 			}

@@ -91,11 +91,11 @@ public class GUI_M_CreditsButton : MonoBehaviour
 			touch = Input.touches[0];
 		}
 		// Without a touch the default Touch position is tested, together with the mouse position.
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (Data.blockMenuInput || !over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
-		// Unlike the other panel buttons this one does not check blockMenuInput.
+		// As in the other panel buttons, nothing opens while blockMenuInput is set.
 		GameObject.Find("PanelCredits").GetComponent<CreditsPanel>().Show();
 		buttons.SetActive(value: false);
 		backButton.SetActive(value: true);

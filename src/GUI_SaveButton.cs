@@ -53,7 +53,6 @@ public class GUI_SaveButton : MonoBehaviour
 
                 //The player lifts their finger from the touch button
                 touchBeganHere = false;
-                over = false;
                 OnMouseUp();
                 OnMouseExit();
             }

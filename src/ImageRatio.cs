@@ -33,7 +33,7 @@ public class ImageRatio : MonoBehaviour
                 if(GetComponent<RectTransform>().rect.height / (mainCanvas.transform.localScale.x) < Screen.height)
                 {
                     // ist die Höhe kleiner als der Bildschirm
-                    factor = (Screen.height) / (GetComponent<RectTransform>().rect.height); //WICHTIG
+                    factor = (Screen.height) / (GetComponent<RectTransform>().rect.height) / (mainCanvas.transform.localScale.x); //WICHTIG
 					transform.GetComponent<RectTransform>().localScale = new Vector3(factor, factor, factor);
                 }
                 break;
@@ -54,6 +54,12 @@ public class ImageRatio : MonoBehaviour
                     trans.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (trans.anchorMax.x - trans.anchorMin.x) * Screen.width * factor);
                  }
                  Debug.Log(factor + "  " + (trans.anchorMax.x - trans.anchorMin.x));
+                break;
+            case State.KeepRatioOnHeight: // keeps the vertical height and sizes the width to it
+                 // Width follows the anchored height span in screen pixels times the texture aspect
+                 // as width over height.
+                 factor = (float)GetComponent<Image>().mainTexture.width * 1f / (GetComponent<Image>().mainTexture.height * 1f);
+                 trans.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, (trans.anchorMax.y - trans.anchorMin.y) * Screen.height * factor);
                 break;
         }
 

@@ -87,7 +87,7 @@ public class MenuLoadSavePanel : MonoBehaviour {
         GetSaveGames();
 
         // Only touch scrolling depends on this check, because the arrow keys scroll regardless.
-        if (testArray.Count > 5)
+        if (Data.aSaveGames.Count > 5)
             isScrollable = true;
     }
 

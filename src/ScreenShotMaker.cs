@@ -62,6 +62,7 @@ public class ScreenShotMaker : MonoBehaviour {
 			
 		//convert image into PNG format to save
 		byte[] bytes = image.EncodeToPNG();
+		Destroy (image);
 			
 		//decide whether the target folder is avaliable, if not make it.
 		string path1="";

@@ -31,8 +31,8 @@ public class StartButton : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-        // Touch input gets no mouse events, so a finished first touch over the texture is routed
-        // into OnMouseUp by hand.
+        // Touch input gets no mouse events, so a finished first touch over the texture marks the
+        // button as over and is routed into OnMouseUp by hand.
         if (Input.touchCount > 0)
         {
             Touch touch = Input.touches[0];
@@ -41,6 +41,7 @@ public class StartButton : MonoBehaviour {
                 if (gameObject.GetComponent<GUITexture>().HitTest(touch.position))
                 {
                     Data.MGS.playMode = true;
+                    over = true;
                     OnMouseUp();
                 }
             }

@@ -147,7 +147,7 @@ public class VideoManager_v2 : MonoBehaviour {
     }
 
     public void PlayVideo ( string name, bool _resumeInterpreter ) {
-        PlayVideo ( name, true, -1.0f );
+        PlayVideo ( name, _resumeInterpreter, -1.0f );
     }
 
     /// <summary>
@@ -316,6 +316,7 @@ public class VideoManager_v2 : MonoBehaviour {
                 Debug.Log ( "######################-----VIDEO ERROR-----#########################" );
                 Debug.Log ( "CODE: " + ( code ).ToString () );
                 Debug.Log ( "######################-----VIDEO ERROR-----#########################" );
+                EndVideo ();
                 break;
             case MediaPlayerEvent.EventType.FinishedPlaying:
 

@@ -185,7 +185,7 @@ public class VideoSubtitles : MonoBehaviour {
 
             Rect rect = textSubtitle.GetComponent<GUIText>().GetScreenRect();
 
-            if (rect.width > Screen.width)
+            if (rect.width > Screen.width && i > 0)
             {
                 gutString = gutString + laszLabelTextPart + "\n";
                 labelTextPart = textParaSplit[i] + " ";

@@ -278,4 +278,20 @@ public class MenuTests
         Assert.Equal(new bool[] { chapter1, chapter2, chapter3, chapter4, cinema },
             new bool[] { Shown("ChapterButton1"), Shown("ChapterButton2"), Shown("ChapterButton3"), Shown("ChapterButton4"), Shown("GUI_M_CinemaButton") });
     }
+
+    [Fact]
+    public void APanelSetHardWhileItSlidesStaysWhereItWasSet()
+    {
+        Play.Boot();
+        ExpandPanel panel = GameObject.Find("MoreAppsCanvas").transform.Find("MoreAppsPanel").GetComponent<ExpandPanel>();
+        panel.SwitchTo("large");
+        Play.Do("wait 3");
+        panel.SwitchTo("away");
+        Play.Do("wait 0.5");
+        panel.SetLargeHard();
+        Play.Do("wait 2");
+
+        Assert.Equal(new Vector2(1, 1), panel.GetComponent<RectTransform>().anchorMax);
+        Assert.True(panel.gameObject.activeSelf);
+    }
 }

@@ -234,4 +234,22 @@ public class SaveTests
         Assert.False(Data.subtitles);
         Assert.True(Data.GameProgressArray[3]);
     }
+
+    [Fact]
+    public void TheSlotButtonsAndTheContinueButtonAnswerATap()
+    {
+        Play.Boot();
+        string dir = Play.dataDir;
+        EnterArchive();
+        TakeCoinPageAndBell();
+        Play.Do("click 99", "wait 2", "key Escape", "wait 1", "click NewSlotButton", "wait 1", "key Escape", "wait 1", "tap SaveButton", "wait 1");
+        Assert.NotNull(GameObject.Find("RequestSaveButton"));
+
+        Play.Boot(dir);
+        Play.Do("tap GUI_M_AutoSaveButton", "wait 4");
+        AssertArchiveState();
+        Play.Boot(dir);
+        Play.Do("click GUI_M_LoadButton", "wait 1", "tap LoadButton", "wait 4");
+        AssertArchiveState();
+    }
 }

@@ -47,4 +47,13 @@ public class StartTests
         Assert.Null(Play.Row(13));
         Assert.True(Play.Logged("A long hall."));
     }
+
+    [Fact]
+    public void ATapOnTheStartButtonStartsTheGame()
+    {
+        Play.Boot();
+        Play.Do("tap StartButton", "wait 2");
+
+        Assert.Equal("12", Data.aObj[2, 3]);
+    }
 }

@@ -99,4 +99,17 @@ public class VideoTests
         Assert.True(GameObject.Find("PanelCinema").transform.position.x >= 12000f);
         Assert.False(Play.Logged("Exception"));
     }
+
+    [Fact]
+    public void AVideoThatCannotOpenIsEndedAndItsSettingsRestored()
+    {
+        EnterScreeningRoom();
+        Data.aObj[177, 13] = "playVideo(missing13,intro13)#181";
+        Play.Do("click 177", "wait 5");
+
+        Assert.True(Play.Logged("text GUI-Text: " + afterVideo));
+        Assert.Equal(VideoManager_v2.VideoState.Off, Data.videoManager.videoState);
+        Assert.Equal(4, QualitySettings.pixelLightCount);
+        Assert.Null(GameObject.Find("VidPlane0"));
+    }
 }
