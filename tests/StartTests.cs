@@ -62,4 +62,13 @@ public class StartTests
 
         Assert.Equal("hello01", clip.name);
     }
+
+    [Fact]
+    public void ATapOnTheStartButtonStartsTheGame()
+    {
+        Play.Boot();
+        Play.Do("tap StartButton", "wait 2");
+
+        Assert.Equal("12", Data.aObj[2, 3]);
+    }
 }
