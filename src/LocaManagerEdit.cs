@@ -82,7 +82,7 @@ public class LocaManagerEdit : MonoBehaviour
         }
 
 		// Assigned after Initialize, so Initialize only uses this instance's own fields.
-		LocalizationManager.locaManager = (LocaManagerEdit)this;
+		LocalizationManager.locaManager = this;
     }
 
 	public delegate void AfterAssetBundleLoaded();

@@ -112,9 +112,9 @@ public class LocalizationManager : MonoBehaviour
 			}
 
 			activeSpeechBundleShort = TargetBundleShort;
-			Debug.Log("[Load Bundle]: " + (string)Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort);
+			Debug.Log("[Load Bundle]: " + Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort);
 			// LocaManagerEdit.Update polls this request, opens the bundle and fires the listeners.
-			bundleRequest = AssetBundle.LoadFromFileAsync((string)Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort); // LOAD ASYNC
+			bundleRequest = AssetBundle.LoadFromFileAsync(Application.streamingAssetsPath + "/locaspeech." + TargetBundleShort); // LOAD ASYNC
 			
 		}
         // While the request for this directory is pending, LocaManagerEdit.Update fires the
@@ -155,8 +155,8 @@ public class LocalizationManager : MonoBehaviour
 			}
 
 			activeGraphicBundleShort = TargetBundleShort;
-			Debug.Log("[Load Bundle]: " + (string)Application.streamingAssetsPath + "/locagraphic." + TargetBundleShort);
-			locaGraphicsBundle = AssetBundle.LoadFromFile((string)Application.streamingAssetsPath + "/locagraphic." + TargetBundleShort);
+			Debug.Log("[Load Bundle]: " + Application.streamingAssetsPath + "/locagraphic." + TargetBundleShort);
+			locaGraphicsBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/locagraphic." + TargetBundleShort);
 
 		}
 		else
@@ -195,9 +195,8 @@ public class LocalizationManager : MonoBehaviour
             TextAsset myTextFile = (TextAsset)Resources.Load("Screenplays/loca_" + locaManager.GetContentPath("text"),typeof(TextAsset));
             string downloaded = Application.persistentDataPath + "/loca_" + locaManager.GetContentPath("text") + ".txt";
             string s = System.IO.File.Exists(downloaded) ? System.IO.File.ReadAllText(downloaded) : System.Text.Encoding.UTF8.GetString(myTextFile.bytes);
-            string[] separators = { "\n" };
 
-       return s.Split(separators[0][0]);
+       return s.Split('\n');
 	}
 
     /// <summary>
