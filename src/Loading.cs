@@ -266,12 +266,12 @@ public class Loading : MonoBehaviour
 
 			// Created after the scene load, because loading a level destroys objects of the
 			// previous scene that are not kept with DontDestroyOnLoad.
-			GameObject ss = new GameObject ();
-			SpeechSoundTable sst = ss.AddComponent<SpeechSoundTable> ();
-			Data.speechSoundTable = sst;
-			ss.gameObject.AddComponent<AudioSource> ();
+			GameObject speechObject = new GameObject ();
+			SpeechSoundTable speechTable = speechObject.AddComponent<SpeechSoundTable> ();
+			Data.speechSoundTable = speechTable;
+			speechObject.gameObject.AddComponent<AudioSource> ();
 
-			yield return StartCoroutine (sst.Load (unitySzene, episode));
+			yield return StartCoroutine (speechTable.Load (unitySzene, episode));
 		} else {
 			
 			AsyncOperation async = Application.LoadLevelAsync (unitySzene);
@@ -280,11 +280,11 @@ public class Loading : MonoBehaviour
 
 		Resources.UnloadUnusedAssets ();
 
-		Interpreter pfIn = Data.MGS.interpreter;
+		Interpreter interpreter = Data.MGS.interpreter;
 
 		MGS = Data.MGS;
-		pfIn.videoSound.Stop ();
-		pfIn.videoTimer = -1;
+		interpreter.videoSound.Stop ();
+		interpreter.videoTimer = -1;
 		MGS.videoPlaying = false;
 		startOrder = -1;
 		objLength = Data.aObj.Length / 16;
@@ -454,13 +454,13 @@ public class Loading : MonoBehaviour
 			CData.interfaceManager.Show ();
 		}
 
-		pfIn.inLoadScene = false;
-		pfIn.setCutscene(false);
+		interpreter.inLoadScene = false;
+		interpreter.setCutscene(false);
 
-		pfIn.orderThatBlocksInv = false;
-		pfIn.playerAnimation = false;
-		pfIn.startNewCutscene = true;
-		pfIn.SetAction (int.Parse (aPara [0]), 13);
+		interpreter.orderThatBlocksInv = false;
+		interpreter.playerAnimation = false;
+		interpreter.startNewCutscene = true;
+		interpreter.SetAction (int.Parse (aPara [0]), 13);
 
 		if (Data.menu)
 		{
@@ -661,10 +661,10 @@ public class Loading : MonoBehaviour
 		}
 		print ("Download abgeschlossen");
 		string s = System.Text.Encoding.Unicode.GetString (w.bytes);
-		string natureloca = Application.dataPath + "/Resources/Screenplays/loca_ge.txt";
-		print (natureloca);
+		string locaPath = Application.dataPath + "/Resources/Screenplays/loca_ge.txt";
+		print (locaPath);
 		
-		System.IO.File.WriteAllBytes (natureloca, w.bytes);
+		System.IO.File.WriteAllBytes (locaPath, w.bytes);
 		
 		// One entry per line; GUIText objects later read it by row index.
 		Data.aText = s.Split ('\n');

@@ -92,7 +92,7 @@ public class MASC_Connect : MASC_DataElement
     {
 
         // The downloaded bytes are decoded as UTF-16, so the server file must be UTF-16 encoded.
-        string temp = new UnicodeEncoding().GetString(w.bytes); //UTF-16
+        string text = new UnicodeEncoding().GetString(w.bytes); //UTF-16
         
         string fPath = "";
 
@@ -114,7 +114,7 @@ public class MASC_Connect : MASC_DataElement
             System.IO.Directory.CreateDirectory(fPath);
 
         // Overwrites any earlier file of the same name.
-        System.IO.File.WriteAllText(fPath + fileName + ".txt", temp, Encoding.Unicode);
+        System.IO.File.WriteAllText(fPath + fileName + ".txt", text, Encoding.Unicode);
 
         UpdateScreenplay();
     }
@@ -123,7 +123,7 @@ public class MASC_Connect : MASC_DataElement
     public void DownloadFileLoca()
     {
 
-        string temp = new UnicodeEncoding().GetString(w.bytes); //UTF-16
+        string text = new UnicodeEncoding().GetString(w.bytes); //UTF-16
 
 
         string fPath = "";
@@ -142,7 +142,7 @@ public class MASC_Connect : MASC_DataElement
         if (!System.IO.Directory.Exists(fPath))
             System.IO.Directory.CreateDirectory(fPath);
 
-        System.IO.File.WriteAllText(fPath + fileNameLoca + ".txt", temp);
+        System.IO.File.WriteAllText(fPath + fileNameLoca + ".txt", text);
         // Reloads the screenplay and the localisation alike after saving.
         UpdateScreenplay();
     }

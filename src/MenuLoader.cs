@@ -43,25 +43,25 @@ public class MenuLoader : MonoBehaviour
             if(CData.editorMode)
             {
                 print("EditorMode");
-                string strRead = CData.SceneToLoad;
-                print(strRead);
-                int lastSlash = strRead.LastIndexOf("/");
+                string sceneName = CData.SceneToLoad;
+                print(sceneName);
+                int lastSlash = sceneName.LastIndexOf("/");
                 // Keeps the file name after the last "/" and drops its last 6 characters. For
                 // example "Assets/Scenes/Room.unity" becomes "Room". With no "/", lastSlash is -1
                 // and the name starts at index 0.
-                strRead = strRead.Substring(lastSlash + 1, strRead.Length - lastSlash - 1 - 6);
+                sceneName = sceneName.Substring(lastSlash + 1, sceneName.Length - lastSlash - 1 - 6);
                 
                 int index = 0;
                 // Index stays 0 for the intro, initialize and main-menu scenes. The loop is then
                 // skipped and the video scene is loaded instead.
-                if (strRead!="Intro" && strRead!=Data.gameData.gameInitializeScene && strRead != Data.gameData.mainMenuScene)
+                if (sceneName!="Intro" && sceneName!=Data.gameData.gameInitializeScene && sceneName != Data.gameData.mainMenuScene)
                 {
                     index = Data.aObj.Length / 16;                          // Intro wird übersprungen!!
                 }
 
                 for (int i = 0; i < index; i++)
                 {
-                    if (Data.aObj[i, 2] == strRead)
+                    if (Data.aObj[i, 2] == sceneName)
                     {
                         Data.menu = false;
                         MGS.playMode = true;
@@ -80,9 +80,9 @@ public class MenuLoader : MonoBehaviour
             else
             {
                 // Row count of the 16-column object table.
-                int lenght = Data.aObj.Length / 16;
+                int rowCount = Data.aObj.Length / 16;
 
-                for (int i = 0; i < lenght; i++)
+                for (int i = 0; i < rowCount; i++)
                 {
                     if (Data.aObj[i, 2] == Data.gameData.mainMenuScene)
                     {
