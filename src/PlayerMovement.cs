@@ -1119,8 +1119,7 @@ public class PlayerMovement : MonoBehaviour {
 
 		float dist = 0;
 		for (int i = 0; i < distance; i++) {
-			bool ac = navAgent.CalculatePath(target, path);
-			if (ac) {
+			if (navAgent.CalculatePath(target, path)) {
 				Vector3[] points = new Vector3[path.corners.Length + 2];
 				points [0] = origin;
 				points [points.Length - 1] = target;

@@ -654,8 +654,7 @@ public class PlayerMovementNordabex : MonoBehaviour
                 print("dist = " + dist);
                 return target;
             }
-            Vector3 temp2 = Vector3.ClampMagnitude(temp, 10);
-            target = target - temp2;
+            target = target - Vector3.ClampMagnitude(temp, 10);
         }
         return target;
 	}

@@ -305,9 +305,7 @@ public class WalkMeshScript : MonoBehaviour{
             return false;
         }
 
-        Vector3 pos = newPosition;
-
-       if (TryShot(pos,out raycastHit)) {
+       if (TryShot(newPosition,out raycastHit)) {
             info = raycastHit;
 
             return true;
