@@ -167,36 +167,36 @@ public class PlayerMovementNordabex : MonoBehaviour
 				}
 			} else if (phase == 4) {
                 // set animation
-				string s;
+				string anim;
 				// Field 7 of the object entry holds "clip,percent". All spaces are dropped first,
 				// so " Pick_up , 40" becomes clip "Pick_up" and percent "40".
 				string[] sub = Data.aObj[interactObjectIndex,7].Split(' ');
-				s = string.Join("",sub);
-				sub = s.Split(',');
+				anim = string.Join("",sub);
+				sub = anim.Split(',');
 				string[] sub2 = sub[0].Split(' ');
 				sub[0] = string.Join("",sub2);
 				// An empty clip name falls back to Interact_m_01.
 				if (sub[0] == "") {
-					s = "Interact_m_01";
+					anim = "Interact_m_01";
 				} else {
-					s = sub[0];
+					anim = sub[0];
 				}
 				
 				// "NoAni" skips the animation and timers and hands action 13 over at once.
-				if (s != "NoAni")
+				if (anim != "NoAni")
 				{
-					navAgent.GetComponent<Animation>().CrossFade(s);
-    				navAgent.GetComponent<SetCharacterAnimations>().SetPlayingAnimation(s);
+					navAgent.GetComponent<Animation>().CrossFade(anim);
+    				navAgent.GetComponent<SetCharacterAnimations>().SetPlayingAnimation(anim);
                     
 					// set timer
-					AnimationClip action = navAgent.GetComponent<Animation>()[s].clip;
+					AnimationClip clip = navAgent.GetComponent<Animation>()[anim].clip;
 					if (sub.Length > 1 && sub[1] != ""){
 						// The percent marks where in the clip the action fires. A 2.5 s clip with
 						// "40" gives timer1 1.0 s and timer2 1.5 s. The invariant culture makes
 						// "40.5" parse the same under every locale.
-						timer1 = action.length * (float.Parse(sub[1], CultureInfo.InvariantCulture) / 100);
-						timer2 = action.length * ((100 - float.Parse(sub[1], CultureInfo.InvariantCulture)) / 100);
-					}else {timer1 = action.length/2; timer2 = action.length/2;}			
+						timer1 = clip.length * (float.Parse(sub[1], CultureInfo.InvariantCulture) / 100);
+						timer2 = clip.length * ((100 - float.Parse(sub[1], CultureInfo.InvariantCulture)) / 100);
+					}else {timer1 = clip.length/2; timer2 = clip.length/2;}			
 					phase = 5;
 				} else {
 					phase = 0;  
@@ -631,12 +631,12 @@ public class PlayerMovementNordabex : MonoBehaviour
     public Vector3 CalcPath(Vector3 target) 
     {
         NavMeshPath path = new NavMeshPath();
-        Vector3 temp = target - navAgent.transform.position;
-        float uccount = Vector3.Distance(target, navAgent.transform.position);
-        uccount = Mathf.FloorToInt(uccount / 10.0f);
+        Vector3 toTarget = target - navAgent.transform.position;
+        float tries = Vector3.Distance(target, navAgent.transform.position);
+        tries = Mathf.FloorToInt(tries / 10.0f);
         float dist = 0;
 
-        for (int i = 0; i < uccount; i++) {
+        for (int i = 0; i < tries; i++) {
             if (navAgent.CalculatePath(target, path))
             {
                 Vector3[] allWayPoints = new Vector3[path.corners.Length + 2];
@@ -654,7 +654,7 @@ public class PlayerMovementNordabex : MonoBehaviour
                 print("dist = " + dist);
                 return target;
             }
-            target = target - Vector3.ClampMagnitude(temp, 10);
+            target = target - Vector3.ClampMagnitude(toTarget, 10);
         }
         return target;
 	}
