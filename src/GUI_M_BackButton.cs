@@ -30,7 +30,7 @@ public class GUI_M_BackButton : MonoBehaviour
 	public void Start()
 	{
 		MGS = Data.MGS;
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
 		{
 			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
 		}
@@ -113,10 +113,10 @@ public class GUI_M_BackButton : MonoBehaviour
 		// ignored until other code resets it.
 		if (!Data.clickRecognized && !Data.blockMenuInput)
 		{
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					MGS.interpreter.PlaySound(highlighting.clickSound);
 				}

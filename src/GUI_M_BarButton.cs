@@ -21,7 +21,7 @@ public class GUI_M_BarButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<Plane_Button_Feedback>())
+		if (base.gameObject.GetComponent<Plane_Button_Feedback>())
 		{
 			highlighting = base.gameObject.GetComponent<Plane_Button_Feedback>();
 		}
@@ -51,10 +51,10 @@ public class GUI_M_BarButton : MonoBehaviour
 	{
 		if (!Data.blockMenuInput)
 		{
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					Data.MGS.interpreter.PlaySound(highlighting.clickSound);
 				}

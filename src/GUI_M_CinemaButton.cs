@@ -27,7 +27,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
 		{
 			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
 		}
@@ -76,7 +76,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 	public void OnMouseOver()
 	{
 		// Highlight shows only while pressed (touch or left button), not on plain hover.
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -92,7 +92,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -110,10 +110,10 @@ public class GUI_M_CinemaButton : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Click();
-			if ((bool)highlighting.clickSound)
+			if (highlighting.clickSound)
 			{
 				MGS.interpreter.PlaySound(highlighting.clickSound);
 			}

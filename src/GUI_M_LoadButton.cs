@@ -24,7 +24,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
 		{
 			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
 		}
@@ -74,7 +74,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void OnMouseOver()
 	{
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -90,7 +90,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -113,10 +113,10 @@ public class GUI_M_LoadButton : MonoBehaviour
 		{
 			// Hides the more-apps entry while the panel is open.
 			MoreAppsOverall.HideEnterButton();
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					MGS.interpreter.PlaySound(highlighting.clickSound);
 				}

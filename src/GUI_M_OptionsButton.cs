@@ -28,7 +28,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
 		{
 			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
 		}
@@ -79,7 +79,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 	public void OnMouseOver()
 	{
 		// Highlight only while a touch or the left mouse button is held.
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -95,7 +95,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -117,10 +117,10 @@ public class GUI_M_OptionsButton : MonoBehaviour
 		if (!Data.blockMenuInput)
 		{
 			MoreAppsOverall.HideEnterButton();
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					MGS.interpreter.PlaySound(highlighting.clickSound);
 				}
