@@ -30,9 +30,9 @@ public class GUI_M_BackButton : MonoBehaviour
 	public void Start()
 	{
 		MGS = Data.MGS;
-		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 	}
 
@@ -48,7 +48,7 @@ public class GUI_M_BackButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -65,14 +65,14 @@ public class GUI_M_BackButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -105,7 +105,7 @@ public class GUI_M_BackButton : MonoBehaviour
 		{
 			touch = Input.touches[0];
 		}
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -128,9 +128,9 @@ public class GUI_M_BackButton : MonoBehaviour
 				GameObject.Find("PanelCredits").GetComponent<CreditsPanel>().Hide();
 				GameObject.Find("PanelMOptions").GetComponent<MenuOptionsPanel>().Hide();
 				GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().Hide();
-				buttons.SetActive(value: true);
-				base.gameObject.SetActive(value: false);
-				MoreGamesBtn.SetActive(value: true);
+				buttons.SetActive(true);
+				gameObject.SetActive(false);
+				MoreGamesBtn.SetActive(true);
 				Data.SaveGameProperties();
 			}
 			else
@@ -138,8 +138,8 @@ public class GUI_M_BackButton : MonoBehaviour
 				// Log text, in German: a language that is not downloaded was chosen; download it
 				// or choose another.
 				print("Eine nicht heruntergeladene Sprache wurde gewählt. Laden sie sie herunter oder wählen sie ein andere.");
-				requester.SetActive(value: true);
-				blackPlane.SetActive(value: true);
+				requester.SetActive(true);
+				blackPlane.SetActive(true);
 			}
 		}
 	}

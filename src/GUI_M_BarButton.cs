@@ -21,9 +21,9 @@ public class GUI_M_BarButton : MonoBehaviour
 
 	public void Start()
 	{
-		if (base.gameObject.GetComponent<Plane_Button_Feedback>())
+		if (gameObject.GetComponent<Plane_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<Plane_Button_Feedback>();
+			highlighting = gameObject.GetComponent<Plane_Button_Feedback>();
 		}
 	}
 

@@ -27,9 +27,9 @@ public class GUI_M_CinemaButton : MonoBehaviour
 
 	public void Start()
 	{
-		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -43,7 +43,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -58,14 +58,14 @@ public class GUI_M_CinemaButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -106,7 +106,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 		}
 		// Passes if the button is still flagged as over, or the last touch or the mouse lies on
 		// it.
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -119,8 +119,8 @@ public class GUI_M_CinemaButton : MonoBehaviour
 			}
 		}
 		GameObject.Find("PanelCinema").GetComponent<CinemaPanel>().Show();
-		buttons.SetActive(value: false);
-		backButton.SetActive(value: true);
+		buttons.SetActive(false);
+		backButton.SetActive(true);
 		// Reset so a later release elsewhere is not taken as a click on this button.
 		over = false;
 	}

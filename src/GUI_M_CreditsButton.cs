@@ -32,7 +32,7 @@ public class GUI_M_CreditsButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -47,14 +47,14 @@ public class GUI_M_CreditsButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -91,14 +91,14 @@ public class GUI_M_CreditsButton : MonoBehaviour
 			touch = Input.touches[0];
 		}
 		// Without a touch the default Touch position is tested, together with the mouse position.
-		if (Data.blockMenuInput || !over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (Data.blockMenuInput || !over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
 		// As in the other panel buttons, nothing opens while blockMenuInput is set.
 		GameObject.Find("PanelCredits").GetComponent<CreditsPanel>().Show();
-		buttons.SetActive(value: false);
-		backButton.SetActive(value: true);
+		buttons.SetActive(false);
+		backButton.SetActive(true);
 		over = false;
 	}
 }

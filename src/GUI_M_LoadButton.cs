@@ -24,9 +24,9 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void Start()
 	{
-		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -42,7 +42,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -57,14 +57,14 @@ public class GUI_M_LoadButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -104,7 +104,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 			// use an old position.
 			touch = Input.touches[0];
 		}
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -123,8 +123,8 @@ public class GUI_M_LoadButton : MonoBehaviour
 			}
 			// over is not reset here, unlike the cinema and options buttons.
 			GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().Show();
-			buttons.SetActive(value: false);
-			backButton.SetActive(value: true);
+			buttons.SetActive(false);
+			backButton.SetActive(true);
 		}
 	}
 }

@@ -28,9 +28,9 @@ public class GUI_M_OptionsButton : MonoBehaviour
 
 	public void Start()
 	{
-		if (base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -44,7 +44,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -61,14 +61,14 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -109,7 +109,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			touch = Input.touches[0];
 		}
 		// Proceeds if still over, or if the touch or the mouse position hits the button.
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -126,8 +126,8 @@ public class GUI_M_OptionsButton : MonoBehaviour
 				}
 			}
 			GameObject.Find("PanelMOptions").GetComponent<MenuOptionsPanel>().Show();
-			buttons.SetActive(value: false);
-			backButton.SetActive(value: true);
+			buttons.SetActive(false);
+			backButton.SetActive(true);
 			// Cleared only when the panel opened; a blocked click leaves over set.
 			over = false;
 		}

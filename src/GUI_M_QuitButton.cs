@@ -32,7 +32,7 @@ public class GUI_M_QuitButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -49,14 +49,14 @@ public class GUI_M_QuitButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -88,7 +88,7 @@ public class GUI_M_QuitButton : MonoBehaviour
 			touch = Input.touches[0];
 		}
 		// A default Touch is tested when no touch is active, so the mouse test decides on desktop.
-		if (over || base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) || base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (over || gameObject.GetComponent<GUITexture>().HitTest(touch.position) || gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			Application.Quit();
 		}
