@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// Back button of the main menu: closes the cinema, options and load/save panels and brings the

@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// One step button of a volume bar; optionIndex selects which value it changes and in which
