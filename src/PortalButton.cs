@@ -30,6 +30,6 @@ public class PortalButton : MonoBehaviour {
 		if (!Data.MGS.fullScreen) Data.MGS.TooltipTopAlwaysVisible = true;
 		// The object's name must parse as an integer; it becomes the action target, with 13 as the
 		// action code.
-		GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(int.Parse(gameObject.name), 13);
+		GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(int.Parse(gameObject.name), (int)Enums.ActionTypes.OnMouse);
 	}
 }

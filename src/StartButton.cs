@@ -107,6 +107,6 @@ public class StartButton : MonoBehaviour {
     }
 
     private void StartGameFromBeginning() {
-        Data.MGS.interpreter.SetAction(index, 13);
+        Data.MGS.interpreter.SetAction(index, (int)Enums.ActionTypes.OnMouse);
     }
 }
