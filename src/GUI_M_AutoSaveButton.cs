@@ -93,9 +93,6 @@ public class GUI_M_AutoSaveButton : MonoBehaviour {
 	}
 	
 	public void OnMouseUp () {
-		if (Input.touchCount > 0) {
-			Touch checkTouch=Input.touches [0];
-		}
 		if (over &&!Data.blockMenuInput) {
 			if (highlighting) {
 				highlighting.Click();

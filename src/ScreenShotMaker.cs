@@ -15,11 +15,9 @@ public class ScreenShotMaker : MonoBehaviour {
 	void Update() {
 	}
 
-	Rect rect3;
 		public int resWidth = 2048; 
 		public int resHeight = 1344;
 		Rect rect;
-		Rect rect2;
 		
 		public void TakeShot(string path, Camera cam)
 		{
@@ -75,7 +73,7 @@ public class ScreenShotMaker : MonoBehaviour {
 			} else {
 		// Cuts five characters, then everything after the last "/". For example, "/a/b/Game_Data"
 		// becomes "/a/b/Game" and then "/a/b/", and "/Documents" is appended.
-		path1 = Application.dataPath.Substring (0, (int)(Application.dataPath.Length - 5));
+		path1 = Application.dataPath.Substring (0, Application.dataPath.Length - 5);
 		int find_sp=path1.LastIndexOf("/"[0])+1;
 		path1=path1.Substring(0,find_sp);
 		path1+="/Documents";
