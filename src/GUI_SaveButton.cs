@@ -127,10 +127,10 @@ public class GUI_SaveButton : MonoBehaviour
             }
 
             // Find skips inactive objects, so null just means the slot chooser is already hidden.
-            GameObject chosenSaveSlot = GameObject.Find("Btn_ChooseSaveSlot");
-            if (chosenSaveSlot != null)
+            GameObject chooseSaveSlotButton = GameObject.Find("Btn_ChooseSaveSlot");
+            if (chooseSaveSlotButton != null)
             {
-                chosenSaveSlot.SetActive(false);
+                chooseSaveSlotButton.SetActive(false);
             }
 
             requester.SetActive(true);

@@ -63,29 +63,29 @@ public class ScreenShotMaker : MonoBehaviour {
 		Destroy (image);
 			
 		//decide whether the target folder is avaliable, if not make it.
-		string path1="";
-		string strpath="";
+		string folderPath="";
+		string filePath="";
 		if (Application.platform == RuntimePlatform.IPhonePlayer||Application.platform == RuntimePlatform.Android||Application.platform == RuntimePlatform.LinuxPlayer) {
-			path1 = Application.persistentDataPath;
-            strpath = path1 + "/" + path;
+			folderPath = Application.persistentDataPath;
+            filePath = folderPath + "/" + path;
 
 
 			} else {
 		// Cuts five characters, then everything after the last "/". For example, "/a/b/Game_Data"
 		// becomes "/a/b/Game" and then "/a/b/", and "/Documents" is appended.
-		path1 = Application.dataPath.Substring (0, Application.dataPath.Length - 5);
-		int find_sp=path1.LastIndexOf("/"[0])+1;
-		path1=path1.Substring(0,find_sp);
-		path1+="/Documents";
-        strpath = path1 + "/" + path;
+		folderPath = Application.dataPath.Substring (0, Application.dataPath.Length - 5);
+		int afterLastSlash=folderPath.LastIndexOf("/"[0])+1;
+		folderPath=folderPath.Substring(0,afterLastSlash);
+		folderPath+="/Documents";
+        filePath = folderPath + "/" + path;
 			}
 
 		// Only the base folder is created, so any subfolder named in path must already exist.
-		if (!System.IO.Directory.Exists(path1))        
+		if (!System.IO.Directory.Exists(folderPath))        
 		{
-		    System.IO.Directory.CreateDirectory(path1);
+		    System.IO.Directory.CreateDirectory(folderPath);
 		}
-		    System.IO.File.WriteAllBytes(strpath, bytes);
+		    System.IO.File.WriteAllBytes(filePath, bytes);
 
 		}
 			
