@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// One step button of a volume bar; optionIndex selects which value it changes and in which
@@ -21,9 +18,9 @@ public class GUI_M_BarButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<Plane_Button_Feedback>())
+		if (gameObject.GetComponent<Plane_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<Plane_Button_Feedback>();
+			highlighting = gameObject.GetComponent<Plane_Button_Feedback>();
 		}
 	}
 
@@ -51,10 +48,10 @@ public class GUI_M_BarButton : MonoBehaviour
 	{
 		if (!Data.blockMenuInput)
 		{
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					Data.MGS.interpreter.PlaySound(highlighting.clickSound);
 				}

@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// Opens the cinema panel and swaps the main buttons for the back button.
@@ -27,9 +24,9 @@ public class GUI_M_CinemaButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -43,7 +40,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -58,14 +55,14 @@ public class GUI_M_CinemaButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -76,7 +73,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 	public void OnMouseOver()
 	{
 		// Highlight shows only while pressed (touch or left button), not on plain hover.
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -92,7 +89,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -106,21 +103,21 @@ public class GUI_M_CinemaButton : MonoBehaviour
 		}
 		// Passes if the button is still flagged as over, or the last touch or the mouse lies on
 		// it.
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Click();
-			if ((bool)highlighting.clickSound)
+			if (highlighting.clickSound)
 			{
 				MGS.interpreter.PlaySound(highlighting.clickSound);
 			}
 		}
 		GameObject.Find("PanelCinema").GetComponent<CinemaPanel>().Show();
-		buttons.SetActive(value: false);
-		backButton.SetActive(value: true);
+		buttons.SetActive(false);
+		backButton.SetActive(true);
 		// Reset so a later release elsewhere is not taken as a click on this button.
 		over = false;
 	}

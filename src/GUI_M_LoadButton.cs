@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// Opens the load/save panel and swaps the main buttons for the back button.
@@ -24,9 +21,9 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -42,7 +39,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -57,14 +54,14 @@ public class GUI_M_LoadButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -74,7 +71,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void OnMouseOver()
 	{
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -90,7 +87,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -104,7 +101,7 @@ public class GUI_M_LoadButton : MonoBehaviour
 			// use an old position.
 			touch = Input.touches[0];
 		}
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -113,18 +110,18 @@ public class GUI_M_LoadButton : MonoBehaviour
 		{
 			// Hides the more-apps entry while the panel is open.
 			MoreAppsOverall.HideEnterButton();
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					MGS.interpreter.PlaySound(highlighting.clickSound);
 				}
 			}
 			// over is not reset here, unlike the cinema and options buttons.
 			GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().Show();
-			buttons.SetActive(value: false);
-			backButton.SetActive(value: true);
+			buttons.SetActive(false);
+			backButton.SetActive(true);
 		}
 	}
 }

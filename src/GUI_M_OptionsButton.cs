@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 /// <summary>
 /// Opens the options panel; slotIndex and sName are not read in this class.
@@ -28,9 +25,9 @@ public class GUI_M_OptionsButton : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)base.gameObject.GetComponent<GUI_Button_Feedback>())
+		if (gameObject.GetComponent<GUI_Button_Feedback>())
 		{
-			highlighting = base.gameObject.GetComponent<GUI_Button_Feedback>();
+			highlighting = gameObject.GetComponent<GUI_Button_Feedback>();
 		}
 		MGS = Data.MGS;
 	}
@@ -44,7 +41,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			{
 				OnMouseOver();
 			}
-			if (touch.phase == TouchPhase.Began && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase == TouchPhase.Began && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				touchBeganHere = true;
@@ -61,14 +58,14 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			}
 			if (over)
 			{
-				if (touch.phase == TouchPhase.Stationary && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+				if (touch.phase == TouchPhase.Stationary && !gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					over = false;
 					touchBeganHere = false;
 					OnMouseExit();
 				}
 			}
-			else if (touch.phase == TouchPhase.Stationary && base.gameObject.GetComponent<GUITexture>().HitTest(touch.position))
+			else if (touch.phase == TouchPhase.Stationary && gameObject.GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				over = true;
 				OnMouseOver();
@@ -79,7 +76,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 	public void OnMouseOver()
 	{
 		// Highlight only while a touch or the left mouse button is held.
-		if ((bool)highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
+		if (highlighting && (Input.touchCount > 0 || Input.GetMouseButton(0)))
 		{
 			highlighting.Over();
 		}
@@ -95,7 +92,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 
 	public void OnMouseExit()
 	{
-		if ((bool)highlighting)
+		if (highlighting)
 		{
 			highlighting.Exit();
 		}
@@ -109,7 +106,7 @@ public class GUI_M_OptionsButton : MonoBehaviour
 			touch = Input.touches[0];
 		}
 		// Proceeds if still over, or if the touch or the mouse position hits the button.
-		if (!over && !base.gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !base.gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+		if (!over && !gameObject.GetComponent<GUITexture>().HitTest(touch.position) && !gameObject.GetComponent<GUITexture>().HitTest(Input.mousePosition))
 		{
 			return;
 		}
@@ -117,17 +114,17 @@ public class GUI_M_OptionsButton : MonoBehaviour
 		if (!Data.blockMenuInput)
 		{
 			MoreAppsOverall.HideEnterButton();
-			if ((bool)highlighting)
+			if (highlighting)
 			{
 				highlighting.Click();
-				if ((bool)highlighting.clickSound)
+				if (highlighting.clickSound)
 				{
 					MGS.interpreter.PlaySound(highlighting.clickSound);
 				}
 			}
 			GameObject.Find("PanelMOptions").GetComponent<MenuOptionsPanel>().Show();
-			buttons.SetActive(value: false);
-			backButton.SetActive(value: true);
+			buttons.SetActive(false);
+			backButton.SetActive(true);
 			// Cleared only when the panel opened; a blocked click leaves over set.
 			over = false;
 		}
