@@ -113,8 +113,7 @@ public class MoreAppsInterface : MonoBehaviour
 
     IEnumerator LoadMainFile(string file)
     {
-        string filename = file;
-        WWW w = new WWW(GetRandomFileExtension( moreAppData.url + filename.Trim() + ".txt"));
+        WWW w = new WWW(GetRandomFileExtension( moreAppData.url + file.Trim() + ".txt"));
         yield return w;
         // A failed download closes the panel and shows the alert instead of building entries.
         if (w == null || !string.IsNullOrEmpty(w.error)) {
@@ -378,9 +377,7 @@ public class MoreAppsInterface : MonoBehaviour
                 NativeFunctionsManager.ShowAlert("Połaczenia", "Nie można było utworzyć połaczenia.");
                 break;
             default:
-                string a = "Connection";
-                string b = "The connection could not be established.";
-                NativeFunctionsManager.ShowAlert(a, b);
+                NativeFunctionsManager.ShowAlert("Connection", "The connection could not be established.");
                 break;
         }
     }
