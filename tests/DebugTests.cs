@@ -133,8 +133,6 @@ public class DebugTests
         Assert.False(PlayerPrefs.HasKey("DebugMode"));
     }
 
-    // Rules beneath.
-
     [Fact]
     public void ADoubleTapTurnsThePageAndTheLastOneCloses()
     {

@@ -215,9 +215,6 @@ public class MenuTests
         Assert.True(Data.GameProgressArray[2]);
     }
 
-    // ------------------------------------------------------------------------------------------
-    // Rules
-
     [Fact]
     public void VolumeStepsByOneBetweenZeroAndFive()
     {

@@ -42,9 +42,6 @@ public class SaveTests
         Assert.Contains("102", Data.timerName);
     }
 
-    // ------------------------------------------------------------------------------------------
-    // Jobs
-
     [Fact]
     public void ASlotSavedInTheGameLoadsFromTheMainMenuOfANewStart()
     {
@@ -161,9 +158,6 @@ public class SaveTests
         Assert.Equal("1:0:0:0", State(Data.autoSave, 101));
         Assert.NotNull(GameObject.Find("GUI_M_AutoSaveButton"));
     }
-
-    // ------------------------------------------------------------------------------------------
-    // Rules
 
     [Fact]
     public void TheSaveStringReadsBackToTheSameState()

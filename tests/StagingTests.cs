@@ -31,9 +31,6 @@ public class StagingTests
         get { return Data.MGS.interpreter; }
     }
 
-    // ---------------------------------------------------------------------------------------
-    // Jobs
-
     [Fact]
     public void ADialogShowsItsOptionsRunsThePickedOneAndEnds()
     {
@@ -153,9 +150,6 @@ public class StagingTests
         Assert.False(Play.Logged("Exception"));
     }
 
-    // ---------------------------------------------------------------------------------------
-    // Rules
-
     /// <summary>
     /// The options of a dialog are the run of type-6 rows up to the type-7 row, or up to a row of
     /// another type, each shown when its column 3 is "true"; checkDialogOptions counts the shown
@@ -216,7 +210,7 @@ public class StagingTests
     }
 
     /// <summary>
-    /// Issue 4: playTextureAni to half of four pages flips to page 2, stops there, and the script
+    /// playTextureAni to half of four pages flips to page 2, stops there, and the script
     /// goes on.
     /// </summary>
     [Fact]
