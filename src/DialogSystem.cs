@@ -112,12 +112,12 @@ public class DialogSystem : MonoBehaviour
 
                 for (int i = 0; i < dialogOptions.Count; i++)
                 {
-                    go = Instantiate(preSlotInv, new Vector3(0, 0, 2.1f), Quaternion.identity) as GameObject;
+                    go = Instantiate(preSlotInv, new Vector3(0, 0, 2.1f), Quaternion.identity);
                     go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + char_spacer, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
                     go.transform.parent = transform;
                     go.name = "!slot";
                     go.transform.localPosition = new Vector3(0, go.transform.localPosition.y, go.transform.localPosition.z);
-                    GameObject goIcon = (GameObject)Instantiate(preIconInv, new Vector3(0, 0, 2.2f), Quaternion.identity);
+                    GameObject goIcon = Instantiate(preIconInv, new Vector3(0, 0, 2.2f), Quaternion.identity);
 
                     // Centres the icon in its slot. x adds half the slot width minus half the icon
                     // width, and y uses the width difference because both are square; at 1080
@@ -152,7 +152,7 @@ public class DialogSystem : MonoBehaviour
 
                 for (int i = 0; i < dialogOptions.Count; i++)
                 {
-                    go = Instantiate(preSlotText, new Vector3(0, 0, 2.1f), Quaternion.identity) as GameObject;
+                    go = Instantiate(preSlotText, new Vector3(0, 0, 2.1f), Quaternion.identity);
 
                     go.transform.parent = transform;
                     go.name = "!" + dialogOptions[i];

@@ -135,8 +135,8 @@ public class Inventory : MonoBehaviour
         //Reset freeSpaceLeft if the screen size has been changed
         if (freeSpaceLeft == -1)
         {
-            if (Data.usedAspectRatioMode == Enums.AspectRatioMode.NativeAspectRatio){ freeSpaceLeft = (int)((float)Screen.width * freeSpaceLeftPercent); }
-            else { freeSpaceLeft = (int)((float)Screen.width * freeSpaceLeftPercentWide); }
+            if (Data.usedAspectRatioMode == Enums.AspectRatioMode.NativeAspectRatio){ freeSpaceLeft = (int)(Screen.width * freeSpaceLeftPercent); }
+            else { freeSpaceLeft = (int)(Screen.width * freeSpaceLeftPercentWide); }
         }
 
         /*
@@ -174,7 +174,7 @@ public class Inventory : MonoBehaviour
 
         // GUITexture positions are in viewport units, so the mouse pixel position is divided by
         // the screen size.
-        iconOnMouse.transform.position = new Vector3((float)Input.mousePosition.x / (float)Screen.width, (float)Input.mousePosition.y / (float)Screen.height, 4.0f);
+        iconOnMouse.transform.position = new Vector3(Input.mousePosition.x / Screen.width, Input.mousePosition.y / Screen.height, 4.0f);
         if (Data.curIconOnMouse == -1)
         {
             iconOnMouse.GetComponent<GUITexture>().texture = iconEmpty;
@@ -545,7 +545,7 @@ public class Inventory : MonoBehaviour
                 // scrollIndex to scrollIndex + stopIndex over that filtered list, not over aInv.
                 for (int i = scrollIndex; i < (stopIndex + scrollIndex); i++)
                 {
-                    go = (GameObject)Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity);
+                    go = Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity);
                     // Slots are spaced by offset alone via pixelInset x; localPosition x is reset
                     // to 0 so the parent's x offset is the only horizontal shift.
                     go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
@@ -553,7 +553,7 @@ public class Inventory : MonoBehaviour
                     go.transform.localPosition = new Vector3(0, go.transform.localPosition.y, go.transform.localPosition.z);
                     go.name = "!slot";
 
-                    GameObject goIcon = (GameObject)Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity);
+                    GameObject goIcon = Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity);
                     // The icon is centred horizontally in its slot; the y uses the slot and icon
                     // widths, which initInv makes equal to their heights.
                     goIcon.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l + go.GetComponent<GUITexture>().pixelInset.width / 2 - goIcon.GetComponent<GUITexture>().pixelInset.width / 2, (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2, goIcon.GetComponent<GUITexture>().pixelInset.width, goIcon.GetComponent<GUITexture>().pixelInset.height);
@@ -561,11 +561,11 @@ public class Inventory : MonoBehaviour
                     goIcon.transform.localPosition = new Vector3(0, goIcon.transform.localPosition.y, goIcon.transform.localPosition.z);
 
                     // Load Texture dynamically if not present in iconsTable
-                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[temp[i], 2]) as Texture2D;
+                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[temp[i], 2]);
 
                     if (Data.aObj[temp[i], 2].Trim() == "" || IconTexture == null)
                     {
-                        IconTexture = (Texture2D)Resources.Load("Inventory/NoInvTex") as Texture2D;
+                        IconTexture = (Texture2D)Resources.Load("Inventory/NoInvTex");
                     }
                     // Existing table entries win over the freshly loaded texture, so only missing
                     // icons are filled in.
@@ -656,13 +656,13 @@ public class Inventory : MonoBehaviour
 
 
         
-        invWidth = Data.widthPercentUsedInSafeFrame * (float)Screen.width;
+        invWidth = Data.widthPercentUsedInSafeFrame * Screen.width;
 
         // Slot and icon sizes follow screen height, 12% and 10%, so a 1080 pixel screen gives
         // 129.6 and 108 pixel squares.
-        preSlotInv.GetComponent<GUITexture>().pixelInset = new Rect(preSlotInv.GetComponent<GUITexture>().pixelInset.x, preSlotInv.GetComponent<GUITexture>().pixelInset.y, (float)Screen.height * 0.12f, (float)Screen.height * 0.12f);
-        preIconInv.GetComponent<GUITexture>().pixelInset = new Rect(preIconInv.GetComponent<GUITexture>().pixelInset.x, preIconInv.GetComponent<GUITexture>().pixelInset.y, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
-        MGS.InventoryActionHeight = (int)((float)Screen.height * 0.125);
+        preSlotInv.GetComponent<GUITexture>().pixelInset = new Rect(preSlotInv.GetComponent<GUITexture>().pixelInset.x, preSlotInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.12f, Screen.height * 0.12f);
+        preIconInv.GetComponent<GUITexture>().pixelInset = new Rect(preIconInv.GetComponent<GUITexture>().pixelInset.x, preIconInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.1f, Screen.height * 0.1f);
+        MGS.InventoryActionHeight = (int)(Screen.height * 0.125);
         bool t = MGS.showInvButton;
         this.gameObject.transform.position = new Vector3(initXPosition, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
     }

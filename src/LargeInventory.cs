@@ -161,7 +161,7 @@ public class LargeInventory : MonoBehaviour {
 				}
 				inventoryData.aIconsTable.Add(key, loaded);
 			}
-			iconTex.texture = (Texture)inventoryData.aIconsTable[key];
+			iconTex.texture = inventoryData.aIconsTable[key];
 			icon.name = "!" + item;
 			icon.GetComponent<GUI_Inventar_Functions>().holdTime = invCloseHoldTime;
 			inventoryData.aInventory.Add(icon);

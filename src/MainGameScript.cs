@@ -232,7 +232,7 @@ public class MainGameScript : MonoBehaviour {
 
 		Data.scaleFactor = Screen.height / 768.0f;
 
-		Data.widthPercentUsedInSafeFrame = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = ((Screen.height * (4f / 3f)) / (float) Screen.width);
+		Data.widthPercentUsedInSafeFrame = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = ((Screen.height * (4f / 3f)) / Screen.width);
 		
 		if (Data.widthPercentUsedInSafeFrame < 0.75) {
 			if (touchLayout != Enums.TouchLayouts.OneButton)
