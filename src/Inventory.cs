@@ -663,7 +663,6 @@ public class Inventory : MonoBehaviour
         preSlotInv.GetComponent<GUITexture>().pixelInset = new Rect(preSlotInv.GetComponent<GUITexture>().pixelInset.x, preSlotInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.12f, Screen.height * 0.12f);
         preIconInv.GetComponent<GUITexture>().pixelInset = new Rect(preIconInv.GetComponent<GUITexture>().pixelInset.x, preIconInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.1f, Screen.height * 0.1f);
         MGS.InventoryActionHeight = (int)(Screen.height * 0.125);
-        bool t = MGS.showInvButton;
         this.gameObject.transform.position = new Vector3(initXPosition, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
     }
 

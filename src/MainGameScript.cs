@@ -2795,8 +2795,7 @@ public bool checkForInteractableObject (int layer)
 			if (Player != null) {
 				// Format is ",x,z,rotY!!", for example ",1.5,-2,90!!". The numbers use the invariant
 				// culture. The result is empty without a player.
-				string christmasTreePart = ","+Player.transform.position.x.ToString(CultureInfo.InvariantCulture)+","+Player.transform.position.z.ToString(CultureInfo.InvariantCulture)+","+Player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture)+"!!";
-		return christmasTreePart;		
+				return ","+Player.transform.position.x.ToString(CultureInfo.InvariantCulture)+","+Player.transform.position.z.ToString(CultureInfo.InvariantCulture)+","+Player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture)+"!!";
 			}
 		return "";
 		}
@@ -2977,7 +2976,6 @@ public void LoadFromSlot(int index)
 	}
 
 
-		string testCurrentScene = ""+curSceneIndex;
 		
 		// Row timersArray, column 3 holds "false" or '$'-separated name/time pairs. For example,
 		// "12$5.5$40$3" sets row 12 to fire in 5.5 s and row 40 in 3 s. A trailing odd element is
@@ -2994,7 +2992,7 @@ public void LoadFromSlot(int index)
 
 	interpreter.StopMusic();
 
-	interpreter.LoadScene(testCurrentScene, true);
+	interpreter.LoadScene(curSceneIndex, true);
 	}
 
 	/// <summary>
@@ -3062,7 +3060,6 @@ public void LoadFromSlot(int index)
 			}
 			}
 		
-		string tmpId = ""+curSceneIndex;
 		if (_aObj[Data.timersArray, 3] != "false") {
 			string[] splitter = _aObj [Data.timersArray, 3].Split ("$" [0]);
 			Data.timersActive = true;
@@ -3073,7 +3070,7 @@ public void LoadFromSlot(int index)
 		}
 
 		interpreter.StopMusic();
-		interpreter.LoadScene(tmpId, true);
+		interpreter.LoadScene(curSceneIndex, true);
 		Debug.Log("AutoSave geladen");
 		
 	}

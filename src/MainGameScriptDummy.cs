@@ -14,9 +14,7 @@ public class MainGameScriptDummy : MonoBehaviour {
 
             RaycastHit hit;
             hit = new RaycastHit();
-            bool flag = walkMeshScript.TryShot(Input.mousePosition, out hit);
-
-            if (flag)
+            if (walkMeshScript.TryShot(Input.mousePosition, out hit))
             {
              
                 // Y is set to 0, so the target is assumed to lie on the ground plane at height
@@ -28,8 +26,7 @@ public class MainGameScriptDummy : MonoBehaviour {
             {
                 // Fallback when the direct ray misses the walk mesh; this hit point is used with
                 // its own height.
-                bool flag2 = walkMeshScript.FindWalkMeshVia2D(Input.mousePosition, out hit);
-                if (flag2)
+                if (walkMeshScript.FindWalkMeshVia2D(Input.mousePosition, out hit))
                 {
                    
                     character.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(hit.point);
