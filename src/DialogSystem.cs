@@ -67,7 +67,7 @@ public class DialogSystem : MonoBehaviour
         {
           
 
-            if( int.Parse(Data.aObj[index, 0]) == 7)
+            if( int.Parse(Data.aObj[index, 0]) == (int)CData.OrderIndex.dialogEndOption)
             {
                 if(Data.aObj[index, 3] == "true")
                     dialogOptions.Add(index);
@@ -75,7 +75,7 @@ public class DialogSystem : MonoBehaviour
                 index = -2;
             }
 
-            else if (int.Parse(Data.aObj[index, 0]) == 6)
+            else if (int.Parse(Data.aObj[index, 0]) == (int)CData.OrderIndex.dialogOption)
             {
                 if (Data.aObj[index, 3] == "true")
                     dialogOptions.Add(index);

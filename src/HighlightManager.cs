@@ -80,8 +80,8 @@ public class HighlightManager : MonoBehaviour
                     continue;
 
                 // Which layers count depends on camMove and viewActive; layer 19 always qualifies.
-                if ((Data.camMove == 2 && Data.aSceneObj[i].layer == 11) ||
-                    (Data.camMove != 2 && Data.aSceneObj[i].layer == 10) ||
+                if ((Data.camMove == (int)CData.CamStates.Closeup && Data.aSceneObj[i].layer == 11) ||
+                    (Data.camMove != (int)CData.CamStates.Closeup && Data.aSceneObj[i].layer == 10) ||
                     (Data.viewActive && Data.aSceneObj[i].layer == 9) ||
                      Data.aSceneObj[i].layer == 19)
                 {

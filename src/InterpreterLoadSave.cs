@@ -586,10 +586,10 @@ public class InterpreterLoadSave : MonoBehaviour {
 		// closeupBack.
 		if (para == "scenerot") {
 			Data.camMoveSave = Data.camMove;
-			Data.camMove = 1;
+			Data.camMove = (int)CData.CamStates.SceneRot;
 		} else if (para == "closeup") {
 			Data.camMoveSave = Data.camMove;
-			Data.camMove = 2;
+			Data.camMove = (int)CData.CamStates.Closeup;
 		} else {
 			print("SetCamMove = " + para + " nicht erkannt!");
 		}

@@ -1386,7 +1386,7 @@ public void startPlayerAction()
 			Debug.Log (touchLayout);
 			if (rightClick && touchLayout != Enums.TouchLayouts.OneButton && checkForLookAt (interactableObjIndex)) {
 								//Interact with LookActionButton
-				if (Data.camMove == 2) {
+				if (Data.camMove == (int)CData.CamStates.Closeup) {
 								interpreter.SetAction (interactableObjIndex, (int)Enums.ActionTypes.OnTouch);
 							} else {
 
@@ -1426,7 +1426,7 @@ public void startPlayerAction()
 
 				}else{
 				
-					if (Data.camMove == 2) {
+					if (Data.camMove == (int)CData.CamStates.Closeup) {
 								interpreter.SetAction (interactableObjIndex, (int)Enums.ActionTypes.OnMouse);
 					} else {
 									GameObject Teleport = GameObject.Find (Data.aObj [interactableObjIndex, 4]);
@@ -2379,7 +2379,7 @@ public bool checkForInteractableObject (int layer)
 					ray = ActiveCamera.ScreenPointToRay (Input.mousePosition);
 					//Version mit Plane
 					if (Physics.Raycast (ray, out hit, 100000.0f) && hit.collider.gameObject.name == WalkMeshPlane.name) {
-						if (Player != null && Data.camMove != 2) {
+						if (Player != null && Data.camMove != (int)CData.CamStates.Closeup) {
 
 							interpreter.PlaySound (walkButtonClickSound);
 							Player.GetComponent<PlayerMovement> ().ActionBG (hit.point);
