@@ -4686,14 +4686,14 @@ public void PlaySoundDelayed (string para)
 		// muss text / strings - float unterstuetzen -
 		
 		// immer an Stelle 3, 2 im Ordner, default
-		int l = 3;
+		int column = 3;
 		
 		// falls nicht, dann den entsprechenden Ordner verwenden
 		if (attributesSetObj.Length > 2) {
 			// The optional third field picks the column; the default is 3. A plain value is
 			// written to that column. "+n" and "-n" read that column but always write the result
 			// to column 3.
-			l = int.Parse (attributesSetObj [2]);
+			column = int.Parse (attributesSetObj [2]);
 		}
 		
 		int m = -1;
@@ -4716,7 +4716,7 @@ public void PlaySoundDelayed (string para)
 				
 				s = s.Substring (1, s.Length - 1);
 				
-				v = int.Parse (Data.aObj [index, l]) + int.Parse (s);
+				v = int.Parse (Data.aObj [index, column]) + int.Parse (s);
 				
 				Data.aObj [index, 3] = v.ToString ();
 				
@@ -4726,13 +4726,13 @@ public void PlaySoundDelayed (string para)
 				
 				s = s.Substring (1, s.Length - 1);
 				
-				v = int.Parse (Data.aObj [index, l]) - int.Parse (s);
+				v = int.Parse (Data.aObj [index, column]) - int.Parse (s);
 				
 				Data.aObj [index, 3] = v.ToString ();
 				
 			} else {
 				
-				Data.aObj [index, l] = s;
+				Data.aObj [index, column] = s;
 				
 			}
 			
@@ -5048,7 +5048,7 @@ public	void KillObj (string para)
 		
 		string[] s1;
 		
-		int integer = 0;
+		int trueCount = 0;
 
 		// "&&" binds tighter than "||": "&&" is split only when no "||" is present. Otherwise
 		// every "||" part is evaluated on its own, so "5||6&&7" is "5||(6&&7)".
@@ -5059,12 +5059,12 @@ public	void KillObj (string para)
 
 				if (varWertBool (s1 [i])) {
 					
-					integer++;
+					trueCount++;
 				
 				}
 			}
 			
-			if (s1.Length == integer) {
+			if (s1.Length == trueCount) {
 				
 				var = true;
 			} else {
@@ -5082,11 +5082,11 @@ public	void KillObj (string para)
 					
 					if (undOder (s1 [i])) {
 						
-						integer++;
+						trueCount++;
 					}
 				}
 				
-				if (integer > 0) {
+				if (trueCount > 0) {
 					
 					var = true;
 					
@@ -5230,23 +5230,23 @@ public	void KillObj (string para)
 		
 			bool var = false;
 			
-			bool gasfDasLoch = false;
+			bool negated = false;
 			
 			if (s.Substring (0, 1) == "!") {
 				
 				s = s.Substring (1, s.Length - 1);
 				
-				gasfDasLoch = true;
+				negated = true;
 			}
 			
 			
 			if (s == "true") {
 				
-				return !gasfDasLoch;
+				return !negated;
 				
 			} else if (s == "false") {
 				
-				return gasfDasLoch;
+				return negated;
 				
 			} else if (s == "!true") {
 				
@@ -5265,20 +5265,20 @@ public	void KillObj (string para)
 			if (int.TryParse (s, out i) && i > -1) {
 				
 				if (Data.aObj [i, 3] == "true") {
-					if(!gasfDasLoch)
+					if(!negated)
 					{
 						var = true;		
 					}else
 					{
 						var = false;	
 					}
-				} else if(!gasfDasLoch){
+				} else if(!negated){
 					var = false;		
 				} else {
 					var = true;	
 				}
 			} else if(s == "test"){
-				if(CData.testMode != gasfDasLoch)
+				if(CData.testMode != negated)
 				{
 					var = true;
 				}else
@@ -5329,19 +5329,19 @@ public	void KillObj (string para)
 		
 		// um den text an die Blasenbreite anzupassen
 		
-		string[] ts1 = PanelInfos [0].Split (" " [0]);
+		string[] words = PanelInfos [0].Split (" " [0]);
 		
 		string genText = "";
 		
-		string j1 = "";
+		string lastLine = "";
 		
-		string j2 = "";
+		string wrappedText = "";
 
 		
 		if (Data.subtitles) {
-			for (int i = 0; i < ts1.Length; i++) {
+			for (int i = 0; i < words.Length; i++) {
 			
-				genText = genText + ts1 [i] + " ";
+				genText = genText + words [i] + " ";
 			
 				goText.GetComponent<GUIText> ().text = genText;
 			
@@ -5352,19 +5352,19 @@ public	void KillObj (string para)
 				// overflowed starts the next line.
 				if (rect.width > Screen.height * 1.3333334f) {
 					
-					j2 = j2 + j1 + "\n";
+					wrappedText = wrappedText + lastLine + "\n";
 					
-					genText = ts1 [i] + " ";
+					genText = words [i] + " ";
 					
 				}
 				
-				j1 = genText;
+				lastLine = genText;
 				
 			}
 			
 
 			
-			j2 = j2 + j1;
+			wrappedText = wrappedText + lastLine;
 
 		} else {
 			// With subtitles off, nothing is displayed, but the display time below is still worked
@@ -5404,10 +5404,10 @@ public	void KillObj (string para)
 				{
 					if(PanelInfos[3].Contains("~"))
 					{
-						MGS.SetPanelText(j2,"");
+						MGS.SetPanelText(wrappedText,"");
 					}else
 					{
-						MGS.SetPanelText(j2, (spearkerTable[(PanelDetails [0])]as Character).displayName);
+						MGS.SetPanelText(wrappedText, (spearkerTable[(PanelDetails [0])]as Character).displayName);
 
 					}
 				}
@@ -5491,7 +5491,7 @@ public	void KillObj (string para)
 			// Text without a '|' section shows for twice the character time: 40 characters give 4
 			// s.
 			timer2 = 2 * TextTime (PanelInfos [0]);
-			MGS.SetPanelText (j2, "");
+			MGS.SetPanelText (wrappedText, "");
 		}
 		
 		
@@ -5652,17 +5652,17 @@ public	void loadSoundOptions ()
 		
 		}
 
-		bool tt = false;
+		bool timerExists = false;
         for (int i = 0; i < Data.timer.Count; i++) {
 
             // A timer name that already exists is ignored; the first duration stays.
             if (Data.timerName[i] == attributesStartTimer[0]) {
 
-                tt = true;
+                timerExists = true;
 
             }
         }
-		if (!tt) {
+		if (!timerExists) {
 
 			print ("Push Timer");
 			Data.timersActive = true;                            

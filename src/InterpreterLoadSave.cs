@@ -945,21 +945,21 @@ public class InterpreterLoadSave : MonoBehaviour {
 		string[] help = para.Split(new char[] {"|"[0]});
 		string[] ss = help[0].Split(new char[] {" "[0]});
 		
-		string s01 = "";
-		string s02 = "";
-		string s03 = "";
+		string line = "";
+		string lastLine = "";
+		string wrappedText = "";
 		for (int i = 0; i < ss.Length; i++) {
-			s01 += ss[i] + " ";
-			goText.GetComponent<GUIText>().text = s01;
+			line += ss[i] + " ";
+			goText.GetComponent<GUIText>().text = line;
 			rect = goText.GetComponent<GUIText>().GetScreenRect();
 			if (rect.width > Screen.width) {
-				s03 += s02 + "\n";
-				s01 = ss[i] + " ";
+				wrappedText += lastLine + "\n";
+				line = ss[i] + " ";
 			}
-			s02 = s01;
+			lastLine = line;
 		}
-		s03 += s02;
-		Data.MGS.SetPanelText(s03);
+		wrappedText += lastLine;
+		Data.MGS.SetPanelText(wrappedText);
 		
 		if (help.Length > 1) {
 			aClip = Resources.Load("Sounds/" + help[1]) as AudioClip;

@@ -501,7 +501,7 @@ public class Inventory : MonoBehaviour
                 this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
                 aInventory = new List<GameObject>();
                 // The clamps below must run before stopIndex is computed, or the loop could read
-                // past the end of temp after an item was removed or a scroll overshot.
+                // past the end of playerItems after an item was removed or a scroll overshot.
                 if (scrollIndex < 0)
                 {
                     scrollIndex = 0;
@@ -518,7 +518,7 @@ public class Inventory : MonoBehaviour
                     scrollIndex = 0;
                 }
 
-                float l = 0;
+                float slotOffset = 0;
                 int stopIndex;
                 // stopIndex counts slots to draw, not an end index. With 3 items, scrollIndex 0
                 // and scrollWidth 5 it is 3; with 12 items, scrollIndex 7 and scrollWidth 5 it is
@@ -531,24 +531,24 @@ public class Inventory : MonoBehaviour
                 {
                     stopIndex = scrollWidth;
                 }
-                List<int> temp = new List<int>();
+                List<int> playerItems = new List<int>();
                 for (int i = 0; i < aInv.Count; i++)
                 {
                     if (aInvOwner[i] == MGS.currentPlayerIndex)
                     {
-                        temp.Add(aInv[i]);
+                        playerItems.Add(aInv[i]);
                     }
                 }
                 SetSwitchButton();
                 print("Vorhanden: " + aIconsTable.Count);
-                // Slot i indexes temp, the current player's items only, so a visible window is
+                // Slot i indexes playerItems, the current player's items only, so a visible window is
                 // scrollIndex to scrollIndex + stopIndex over that filtered list, not over aInv.
                 for (int i = scrollIndex; i < (stopIndex + scrollIndex); i++)
                 {
                     go = Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity);
                     // Slots are spaced by offset alone via pixelInset x; localPosition x is reset
                     // to 0 so the parent's x offset is the only horizontal shift.
-                    go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
+                    go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
                     go.transform.parent = (this.gameObject.transform);
                     go.transform.localPosition = new Vector3(0, go.transform.localPosition.y, go.transform.localPosition.z);
                     go.name = "!slot";
@@ -556,30 +556,30 @@ public class Inventory : MonoBehaviour
                     GameObject goIcon = Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity);
                     // The icon is centred horizontally in its slot; the y uses the slot and icon
                     // widths, which initInv makes equal to their heights.
-                    goIcon.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l + go.GetComponent<GUITexture>().pixelInset.width / 2 - goIcon.GetComponent<GUITexture>().pixelInset.width / 2, (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2, goIcon.GetComponent<GUITexture>().pixelInset.width, goIcon.GetComponent<GUITexture>().pixelInset.height);
+                    goIcon.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset + go.GetComponent<GUITexture>().pixelInset.width / 2 - goIcon.GetComponent<GUITexture>().pixelInset.width / 2, (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2, goIcon.GetComponent<GUITexture>().pixelInset.width, goIcon.GetComponent<GUITexture>().pixelInset.height);
                     goIcon.transform.parent = (this.gameObject.transform);
                     goIcon.transform.localPosition = new Vector3(0, goIcon.transform.localPosition.y, goIcon.transform.localPosition.z);
 
                     // Load Texture dynamically if not present in iconsTable
-                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[temp[i], 2]);
+                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[playerItems[i], 2]);
 
-                    if (Data.aObj[temp[i], 2].Trim() == "" || IconTexture == null)
+                    if (Data.aObj[playerItems[i], 2].Trim() == "" || IconTexture == null)
                     {
                         IconTexture = (Texture2D)Resources.Load("Inventory/NoInvTex");
                     }
                     // Existing table entries win over the freshly loaded texture, so only missing
                     // icons are filled in.
-                    if (!aIconsTable.ContainsKey(temp[i].ToString()))
+                    if (!aIconsTable.ContainsKey(playerItems[i].ToString()))
                     {
-                        aIconsTable.Add(temp[i].ToString(), IconTexture);
+                        aIconsTable.Add(playerItems[i].ToString(), IconTexture);
                     }
 
-                    goIcon.GetComponent<GUITexture>().texture = aIconsTable[temp[i].ToString()];
-                    goIcon.name = "!" + temp[i].ToString();
+                    goIcon.GetComponent<GUITexture>().texture = aIconsTable[playerItems[i].ToString()];
+                    goIcon.name = "!" + playerItems[i].ToString();
 
 
                     aInventory.Add(goIcon);
-                    l = l + invIconOffset * Data.scaleFactor;
+                    slotOffset = slotOffset + invIconOffset * Data.scaleFactor;
                 }
                 if (this.rightScrollButtonVisible)
                 {
@@ -588,10 +588,10 @@ public class Inventory : MonoBehaviour
                     btnScrollRight.GetComponent<GUI_ScrollButton_Functions>().Init();
                     btnScrollRightTwo.GetComponent<GUI_ScrollButton_Functions>().Init();
 
-                    // The right buttons sit just after the last drawn slot, since l now holds the
+                    // The right buttons sit just after the last drawn slot, since slotOffset now holds the
                     // total width of the drawn slots.
-                    btnScrollRight.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l - 5, btnScrollRight.GetComponent<GUITexture>().pixelInset.y, btnScrollRight.GetComponent<GUITexture>().pixelInset.width, btnScrollRight.GetComponent<GUITexture>().pixelInset.height);
-                    btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.y, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.width, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.height);
+                    btnScrollRight.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset - 5, btnScrollRight.GetComponent<GUITexture>().pixelInset.y, btnScrollRight.GetComponent<GUITexture>().pixelInset.width, btnScrollRight.GetComponent<GUITexture>().pixelInset.height);
+                    btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.y, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.width, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.height);
                     btnScrollRightTwo.SetActive(true);
                     btnScrollRight.SetActive(true);
                 }

@@ -2734,16 +2734,16 @@ public bool checkForInteractableObject (int layer)
 		{
 		currentPlayerIndex = int.Parse(index);
 
-			GameObject tmp = Instantiate(
+			GameObject newPlayer = Instantiate(
 			Resources.Load("PlayerCharacters/" + PlayableCharacters[int.Parse(index)]),
 			Player.transform.position, 
 			Player.transform.rotation) as GameObject;
-            tmp.name = PCNames[currentPlayerIndex];
-			tmp.transform.parent = GameObject.Find("3D").transform;
-			tmp.transform.position = Player.transform.position;
+            newPlayer.name = PCNames[currentPlayerIndex];
+			newPlayer.transform.parent = GameObject.Find("3D").transform;
+			newPlayer.transform.position = Player.transform.position;
 			Destroy (Player);
 			GameObject.Find("Loading").GetComponent<Loading>().SearchForGlobalObjects();
-			Player = tmp;
+			Player = newPlayer;
 		}
 
 	public void SetPlayerPosition(String wayPointIndex)
@@ -3010,9 +3010,9 @@ public void LoadFromSlot(int index)
 		if (!inInventory && interpreter.timer1 <= 0 && interpreter.timer3 <= 0 && interpreter.timer2 <= 0 && !interpreter.cutscene && !interpreter.playerAnimation) {
 			for (int i = 0; i < Data.timer.Count; i++) {
 					if (float.Parse (Data.timer [i]) >= 0) {
-									float tmp = float.Parse (Data.timer [i]);
-									tmp -= Time.deltaTime;
-									Data.timer [i] = tmp.ToString ();
+									float remaining = float.Parse (Data.timer [i]);
+									remaining -= Time.deltaTime;
+									Data.timer [i] = remaining.ToString ();
 								print (Data.timer [i]);
 									if (float.Parse (Data.timer [i]) <= 0) {
 											string functIndex = Data.timerName [i];

@@ -19,8 +19,8 @@ public class MainGameScriptDummy : MonoBehaviour {
              
                 // Y is set to 0, so the target is assumed to lie on the ground plane at height
                 // zero.
-                Vector3 vector2 = new Vector3(hit.point.x, 0f, hit.point.z);
-                character.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(vector2);
+                Vector3 destination = new Vector3(hit.point.x, 0f, hit.point.z);
+                character.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(destination);
             }
             else
             {

@@ -53,15 +53,15 @@ public class SpeakerColors : MonoBehaviour {
 			int textCount = Data.aText.Length;
 			// Column 13 holds '#'-separated names: numbers index Data.aText, other text is used as
 			// is, so "4#Guard" sets names 0 and 1. An out-of-range number keeps the previous name.
-			string[] what = Data.aObj[index,13].Split('#');
+			string[] names = Data.aObj[index,13].Split('#');
 			
-			for (int v = 0; v < what.Length; v++) {
-				if (int.TryParse(what[v], out toInt)) {
+			for (int v = 0; v < names.Length; v++) {
+				if (int.TryParse(names[v], out toInt)) {
 					if (toInt >= 0 && textCount > toInt) {
 						displayNames[v] = Data.aText[toInt];
 					}
 				} else {
-					displayNames[v] = what[v];
+					displayNames[v] = names[v];
 				}
 			}
 		}
