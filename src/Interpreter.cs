@@ -2274,13 +2274,13 @@ public partial class Interpreter : MonoBehaviour {
 				Data.subtitlesNames += texts [i].ToString ().Split ("|" [0]) [1] + "$";
 
 				// bekommt die Zeitabstände
-				string[] e = texts[i].ToString().Split ("|"[0])[3].Split("-"[0]);
+				string[] times = texts[i].ToString().Split ("|"[0])[3].Split("-"[0]);
 				
-				print ("TH2: " + (e[0]));
+				print ("TH2: " + (times[0]));
 
 				// Example: a fourth field of "3-7" stores "3" and "7" for this line.
-				Data.subtitlesTimes[i,0] = e[0];
-				Data.subtitlesTimes[i,1] = e[1];
+				Data.subtitlesTimes[i,0] = times[0];
+				Data.subtitlesTimes[i,1] = times[1];
 							
 
 				print ("DST:" + Data.subtitlesTimes[0,1]);

@@ -809,17 +809,17 @@ public class InterpreterLoadSave : MonoBehaviour {
 	private bool undOder(string s) {
 		bool erg = false;
 		string[] ss;
-		int ii = 0;
+		int trueCount = 0;
 		
 		//"&&"
 		ss = s.Split(new[] {"&&"}, System.StringSplitOptions.None);
 		if (ss.Length > 1 && s.IndexOf("||") < 0) {
 			for (int i = 0; i < ss.Length; i++) {
 				if (varWertBool(ss[i])) {
-					ii++;
+					trueCount++;
 				}
 			}
-			if (ss.Length == ii) {
+			if (ss.Length == trueCount) {
 				erg = true;
 			} else {
 				erg = false;
@@ -830,10 +830,10 @@ public class InterpreterLoadSave : MonoBehaviour {
 			if (ss.Length > 1) {
 				for (int i = 0; i < ss.Length; i++) {
 					if (undOder(ss[i])) {
-						ii++;
+						trueCount++;
 					}
 				}
-				if (ii > 0) {
+				if (trueCount > 0) {
 					erg = true;
 				} else {
 					erg = false;
@@ -905,17 +905,17 @@ public class InterpreterLoadSave : MonoBehaviour {
 	//hole varWert als bool
 	public bool varWertBool(string s) {
 		bool erg = false;
-		bool erg2 = false;
+		bool negated = false;
 		print(s);
 		if (s.Substring(0, 1) == "!") {
 			s = s.Substring(1);
-			erg2 = true;
+			negated = true;
 		}
 		if (s == "true") {
-			return !erg2;
+			return !negated;
 		}
 		if (s == "false") {
-			return erg2;
+			return negated;
 		}
 		if (s == "!true") {
 			return false;
@@ -927,12 +927,12 @@ public class InterpreterLoadSave : MonoBehaviour {
 		int nr = int.Parse(s);
 		if (nr > -1) {
 			if (Data.aObj[nr, 3] == "true") {
-				if (erg2 == false) {
+				if (negated == false) {
 					erg = true;
 				} else {
 					erg = false;
 				}
-			} else if (erg2 == false) {
+			} else if (negated == false) {
 				erg = false;
 			} else {
 				erg = true;
