@@ -373,7 +373,7 @@ public partial class Interpreter : MonoBehaviour {
 
 						// Both targets are cleared before the jump, so the new script starts with
 						// no swipe pending.
-						SetAction(ind,13);
+						SetAction(ind,(int)Enums.ActionTypes.OnMouse);
 					}else if(waitForSwipeLeft != -1 && dist >= swipeLength && mpos2.x > swipeStart.x)
 					{
 						swipeStart = Vector3.zero;
@@ -385,7 +385,7 @@ public partial class Interpreter : MonoBehaviour {
 						waitForSwipeLeft = -1;
 						waitForSwipeRight = -1;
 						
-						SetAction(ind,13);
+						SetAction(ind,(int)Enums.ActionTypes.OnMouse);
 					}
 				}
 				
@@ -5740,7 +5740,7 @@ public	void loadSoundOptions ()
 
 		int i = int.Parse (para);
 		
-		SetAction (i, 13);
+		SetAction (i, (int)Enums.ActionTypes.OnMouse);
 	}
 	
 	// gibt den Variablennamen in Textform ?ber "setTextPanel" aus
