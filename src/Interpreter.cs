@@ -5390,7 +5390,7 @@ public	void KillObj (string para)
 			
 			string[] PanelDetails = PanelInfos [1].Split (("/")[0]);
 
-			Hashtable spearkerTable = GameObject.Find ("Main").GetComponent<SpeakerColors> ().tempSpeakerTable;
+			Hashtable speakerTable = GameObject.Find ("Main").GetComponent<SpeakerColors> ().tempSpeakerTable;
 
 			
 			
@@ -5407,7 +5407,7 @@ public	void KillObj (string para)
 						MGS.SetPanelText(wrappedText,"");
 					}else
 					{
-						MGS.SetPanelText(wrappedText, (spearkerTable[(PanelDetails [0])]as Character).displayName);
+						MGS.SetPanelText(wrappedText, (speakerTable[(PanelDetails [0])]as Character).displayName);
 
 					}
 				}
@@ -5421,15 +5421,15 @@ public	void KillObj (string para)
 					goText.GetComponent<GUIText> ().fontStyle = FontStyle.Normal;
 					
 					// gibt es diesen? nur dann weiter
-					if (spearkerTable.ContainsKey (PanelDetails [0])) {
+					if (speakerTable.ContainsKey (PanelDetails [0])) {
 						
 						speakingCharacter = null;
 
 						// Speaker entries whose unityName starts with '!' are never looked up in
 						// the scene, so they never animate.
-						if ((spearkerTable [(PanelDetails [0])]as Character).unityName.Substring (0, 1) != "!") {
+						if ((speakerTable [(PanelDetails [0])]as Character).unityName.Substring (0, 1) != "!") {
 
-							speakingCharacter = GameObject.Find ((spearkerTable [PanelDetails [0]]as Character).unityName);
+							speakingCharacter = GameObject.Find ((speakerTable [PanelDetails [0]]as Character).unityName);
 
 							// wegen FarShotMani Viadeosaal GameObject ist n???
 							if (speakingCharacter != null && speakingCharacter.GetComponent<SetCharacterAnimations> ()) {

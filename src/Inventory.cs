@@ -224,25 +224,25 @@ public class Inventory : MonoBehaviour
     {
         if (aIconAdd.Count > 0)
         {
-            String tmp = aIconAdd[0];
+            String entry = aIconAdd[0];
             aIconAdd.RemoveAt(0);
             // Queue entries have the form "+#key"; key is "diary", "help" or an aIconsTable key.
-            // An entry with no '#' would make a[1] throw.
-            string[] a = tmp.Split(new char[] { '#' });
+            // An entry with no '#' would make parts[1] throw.
+            string[] parts = entry.Split(new char[] { '#' });
             bool found = false;
-            if (a[1] == "diary")
+            if (parts[1] == "diary")
             {
                 iconAddIcon.GetComponent<GUITexture>().texture = diaryFeedbackIcon;
                 found = true;
             }
-            else if (a[1] == "help")
+            else if (parts[1] == "help")
             {
                 iconAddIcon.GetComponent<GUITexture>().texture = helpFeedbackIcon;
                 found = true;
             }
-            else if (aIconsTable.ContainsKey(a[1]))
+            else if (aIconsTable.ContainsKey(parts[1]))
             {
-                iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[a[1]];
+                iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[parts[1]];
                 found = true;
             }
             if (found)
@@ -699,18 +699,18 @@ public class Inventory : MonoBehaviour
 
     public string Save()
     {
-        string temp = "";
-        string temp2 = "";
+        string items = "";
+        string owners = "";
         for (int i = 0; i < aInv.Count; i++)
         {
-            temp = temp + aInv[i] + ",";
-            temp2 = temp2 + aInvOwner[i] + ",";
+            items = items + aInv[i] + ",";
+            owners = owners + aInvOwner[i] + ",";
         }
-        if (temp.Trim() != "")
+        if (items.Trim() != "")
         {
             // Format is "items|owners", each a comma list in the same order, e.g. aInv [3,7] with
             // owners [0,1] gives "3,7|0,1". An empty inventory gives "|".
-            return temp.Substring(0, temp.Length - 1) + "|" + temp2.Substring(0, temp2.Length - 1);
+            return items.Substring(0, items.Length - 1) + "|" + owners.Substring(0, owners.Length - 1);
         }
         else
         {
