@@ -340,18 +340,18 @@ public class Inventory : MonoBehaviour
         // Only the first matching entry changes owner; if the same item was added twice, later
         // copies keep their owner.
         int l = aInv.Count;
-        int s = -1;
+        int position = -1;
         for (int i = 0; i < l; i++)
         {
             if (obj == aInv[i])
             {
-                s = i;
+                position = i;
                 break;
             }
         }
-        if (s > -1)
+        if (position > -1)
         {
-            aInvOwner[s] = newOwner;
+            aInvOwner[position] = newOwner;
         }
     }
 
@@ -382,21 +382,21 @@ public class Inventory : MonoBehaviour
         // in aInv; SetInv reloads missing icons.
         aIconsTable.Remove(index.ToString());
         int l = aInv.Count;
-        int s = -1;
+        int position = -1;
         for (int i = 0; i < l; i++)
         {
             if (index == aInv[i])
             {
-                s = i;
+                position = i;
                 break;
             }
         }
-        if (s > -1)
+        if (position > -1)
         {
             // aInv and aInvOwner are parallel lists and must always be changed together at the
             // same position.
-            aInv.RemoveAt(s);
-            aInvOwner.RemoveAt(s);
+            aInv.RemoveAt(position);
+            aInvOwner.RemoveAt(position);
             Data.aObj[index, 3] = "false";
         }
     }
