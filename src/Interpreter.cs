@@ -1226,20 +1226,20 @@ public partial class Interpreter : MonoBehaviour {
 
 		if (Camera.main != null) {
 		
-			GameObject go = Camera.main.gameObject;
+			GameObject oldCamera = Camera.main.gameObject;
 			
 			// kamera holen
-			GameObject go2 = GameObject.Find (help [0]);
+			GameObject newCamera = GameObject.Find (help [0]);
 			
 			// Camera.main only resolves a camera tagged MainCamera. The old camera is switched off
 			// before the new one is switched on.
-			go.GetComponent<DynamicCamera> ().Set (false);
-			go2.GetComponent<DynamicCamera> ().Set (true);
+			oldCamera.GetComponent<DynamicCamera> ().Set (false);
+			newCamera.GetComponent<DynamicCamera> ().Set (true);
 
-			Data.MGS.ActiveCamera = go2.GetComponent<Camera>();
+			Data.MGS.ActiveCamera = newCamera.GetComponent<Camera>();
 
 			// The new camera takes over the culling mask of the camera it replaces.
-			Data.MGS.ActiveCamera.cullingMask = go.GetComponent<Camera>().cullingMask;
+			Data.MGS.ActiveCamera.cullingMask = oldCamera.GetComponent<Camera>().cullingMask;
 
 		} else {
 		
