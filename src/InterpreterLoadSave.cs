@@ -586,10 +586,10 @@ public class InterpreterLoadSave : MonoBehaviour {
 		// closeupBack.
 		if (para == "scenerot") {
 			Data.camMoveSave = Data.camMove;
-			Data.camMove = 1;
+			Data.camMove = (int)CData.CamStates.SceneRot;
 		} else if (para == "closeup") {
 			Data.camMoveSave = Data.camMove;
-			Data.camMove = 2;
+			Data.camMove = (int)CData.CamStates.Closeup;
 		} else {
 			print("SetCamMove = " + para + " nicht erkannt!");
 		}
@@ -809,17 +809,17 @@ public class InterpreterLoadSave : MonoBehaviour {
 	private bool undOder(string s) {
 		bool erg = false;
 		string[] ss;
-		int ii = 0;
+		int trueCount = 0;
 		
 		//"&&"
 		ss = s.Split(new[] {"&&"}, System.StringSplitOptions.None);
 		if (ss.Length > 1 && s.IndexOf("||") < 0) {
 			for (int i = 0; i < ss.Length; i++) {
 				if (varWertBool(ss[i])) {
-					ii++;
+					trueCount++;
 				}
 			}
-			if (ss.Length == ii) {
+			if (ss.Length == trueCount) {
 				erg = true;
 			} else {
 				erg = false;
@@ -830,10 +830,10 @@ public class InterpreterLoadSave : MonoBehaviour {
 			if (ss.Length > 1) {
 				for (int i = 0; i < ss.Length; i++) {
 					if (undOder(ss[i])) {
-						ii++;
+						trueCount++;
 					}
 				}
-				if (ii > 0) {
+				if (trueCount > 0) {
 					erg = true;
 				} else {
 					erg = false;
@@ -905,17 +905,17 @@ public class InterpreterLoadSave : MonoBehaviour {
 	//hole varWert als bool
 	public bool varWertBool(string s) {
 		bool erg = false;
-		bool erg2 = false;
+		bool negated = false;
 		print(s);
 		if (s.Substring(0, 1) == "!") {
 			s = s.Substring(1);
-			erg2 = true;
+			negated = true;
 		}
 		if (s == "true") {
-			return !erg2;
+			return !negated;
 		}
 		if (s == "false") {
-			return erg2;
+			return negated;
 		}
 		if (s == "!true") {
 			return false;
@@ -927,12 +927,12 @@ public class InterpreterLoadSave : MonoBehaviour {
 		int nr = int.Parse(s);
 		if (nr > -1) {
 			if (Data.aObj[nr, 3] == "true") {
-				if (erg2 == false) {
+				if (negated == false) {
 					erg = true;
 				} else {
 					erg = false;
 				}
-			} else if (erg2 == false) {
+			} else if (negated == false) {
 				erg = false;
 			} else {
 				erg = true;
@@ -945,21 +945,21 @@ public class InterpreterLoadSave : MonoBehaviour {
 		string[] help = para.Split(new char[] {"|"[0]});
 		string[] ss = help[0].Split(new char[] {" "[0]});
 		
-		string s01 = "";
-		string s02 = "";
-		string s03 = "";
+		string line = "";
+		string lastLine = "";
+		string wrappedText = "";
 		for (int i = 0; i < ss.Length; i++) {
-			s01 += ss[i] + " ";
-			goText.GetComponent<GUIText>().text = s01;
+			line += ss[i] + " ";
+			goText.GetComponent<GUIText>().text = line;
 			rect = goText.GetComponent<GUIText>().GetScreenRect();
 			if (rect.width > Screen.width) {
-				s03 += s02 + "\n";
-				s01 = ss[i] + " ";
+				wrappedText += lastLine + "\n";
+				line = ss[i] + " ";
 			}
-			s02 = s01;
+			lastLine = line;
 		}
-		s03 += s02;
-		Data.MGS.SetPanelText(s03);
+		wrappedText += lastLine;
+		Data.MGS.SetPanelText(wrappedText);
 		
 		if (help.Length > 1) {
 			aClip = Resources.Load("Sounds/" + help[1]) as AudioClip;

@@ -135,8 +135,8 @@ public class Inventory : MonoBehaviour
         //Reset freeSpaceLeft if the screen size has been changed
         if (freeSpaceLeft == -1)
         {
-            if (Data.usedAspectRatioMode == Enums.AspectRatioMode.NativeAspectRatio){ freeSpaceLeft = (int)((float)Screen.width * freeSpaceLeftPercent); }
-            else { freeSpaceLeft = (int)((float)Screen.width * freeSpaceLeftPercentWide); }
+            if (Data.usedAspectRatioMode == Enums.AspectRatioMode.NativeAspectRatio){ freeSpaceLeft = (int)(Screen.width * freeSpaceLeftPercent); }
+            else { freeSpaceLeft = (int)(Screen.width * freeSpaceLeftPercentWide); }
         }
 
         /*
@@ -174,7 +174,7 @@ public class Inventory : MonoBehaviour
 
         // GUITexture positions are in viewport units, so the mouse pixel position is divided by
         // the screen size.
-        iconOnMouse.transform.position = new Vector3((float)Input.mousePosition.x / (float)Screen.width, (float)Input.mousePosition.y / (float)Screen.height, 4.0f);
+        iconOnMouse.transform.position = new Vector3(Input.mousePosition.x / Screen.width, Input.mousePosition.y / Screen.height, 4.0f);
         if (Data.curIconOnMouse == -1)
         {
             iconOnMouse.GetComponent<GUITexture>().texture = iconEmpty;
@@ -224,25 +224,25 @@ public class Inventory : MonoBehaviour
     {
         if (aIconAdd.Count > 0)
         {
-            String tmp = aIconAdd[0];
+            String entry = aIconAdd[0];
             aIconAdd.RemoveAt(0);
             // Queue entries have the form "+#key"; key is "diary", "help" or an aIconsTable key.
-            // An entry with no '#' would make a[1] throw.
-            string[] a = tmp.Split(new char[] { '#' });
+            // An entry with no '#' would make parts[1] throw.
+            string[] parts = entry.Split(new char[] { '#' });
             bool found = false;
-            if (a[1] == "diary")
+            if (parts[1] == "diary")
             {
                 iconAddIcon.GetComponent<GUITexture>().texture = diaryFeedbackIcon;
                 found = true;
             }
-            else if (a[1] == "help")
+            else if (parts[1] == "help")
             {
                 iconAddIcon.GetComponent<GUITexture>().texture = helpFeedbackIcon;
                 found = true;
             }
-            else if (aIconsTable.ContainsKey(a[1]))
+            else if (aIconsTable.ContainsKey(parts[1]))
             {
-                iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[a[1]];
+                iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[parts[1]];
                 found = true;
             }
             if (found)
@@ -340,18 +340,18 @@ public class Inventory : MonoBehaviour
         // Only the first matching entry changes owner; if the same item was added twice, later
         // copies keep their owner.
         int l = aInv.Count;
-        int s = -1;
+        int position = -1;
         for (int i = 0; i < l; i++)
         {
             if (obj == aInv[i])
             {
-                s = i;
+                position = i;
                 break;
             }
         }
-        if (s > -1)
+        if (position > -1)
         {
-            aInvOwner[s] = newOwner;
+            aInvOwner[position] = newOwner;
         }
     }
 
@@ -382,21 +382,21 @@ public class Inventory : MonoBehaviour
         // in aInv; SetInv reloads missing icons.
         aIconsTable.Remove(index.ToString());
         int l = aInv.Count;
-        int s = -1;
+        int position = -1;
         for (int i = 0; i < l; i++)
         {
             if (index == aInv[i])
             {
-                s = i;
+                position = i;
                 break;
             }
         }
-        if (s > -1)
+        if (position > -1)
         {
             // aInv and aInvOwner are parallel lists and must always be changed together at the
             // same position.
-            aInv.RemoveAt(s);
-            aInvOwner.RemoveAt(s);
+            aInv.RemoveAt(position);
+            aInvOwner.RemoveAt(position);
             Data.aObj[index, 3] = "false";
         }
     }
@@ -501,7 +501,7 @@ public class Inventory : MonoBehaviour
                 this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
                 aInventory = new List<GameObject>();
                 // The clamps below must run before stopIndex is computed, or the loop could read
-                // past the end of temp after an item was removed or a scroll overshot.
+                // past the end of playerItems after an item was removed or a scroll overshot.
                 if (scrollIndex < 0)
                 {
                     scrollIndex = 0;
@@ -518,7 +518,7 @@ public class Inventory : MonoBehaviour
                     scrollIndex = 0;
                 }
 
-                float l = 0;
+                float slotOffset = 0;
                 int stopIndex;
                 // stopIndex counts slots to draw, not an end index. With 3 items, scrollIndex 0
                 // and scrollWidth 5 it is 3; with 12 items, scrollIndex 7 and scrollWidth 5 it is
@@ -531,55 +531,55 @@ public class Inventory : MonoBehaviour
                 {
                     stopIndex = scrollWidth;
                 }
-                List<int> temp = new List<int>();
+                List<int> playerItems = new List<int>();
                 for (int i = 0; i < aInv.Count; i++)
                 {
                     if (aInvOwner[i] == MGS.currentPlayerIndex)
                     {
-                        temp.Add(aInv[i]);
+                        playerItems.Add(aInv[i]);
                     }
                 }
                 SetSwitchButton();
                 print("Vorhanden: " + aIconsTable.Count);
-                // Slot i indexes temp, the current player's items only, so a visible window is
+                // Slot i indexes playerItems, the current player's items only, so a visible window is
                 // scrollIndex to scrollIndex + stopIndex over that filtered list, not over aInv.
                 for (int i = scrollIndex; i < (stopIndex + scrollIndex); i++)
                 {
-                    go = (GameObject)Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity);
+                    go = Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity);
                     // Slots are spaced by offset alone via pixelInset x; localPosition x is reset
                     // to 0 so the parent's x offset is the only horizontal shift.
-                    go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
+                    go.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset, 0, go.GetComponent<GUITexture>().pixelInset.width, go.GetComponent<GUITexture>().pixelInset.height);
                     go.transform.parent = (this.gameObject.transform);
                     go.transform.localPosition = new Vector3(0, go.transform.localPosition.y, go.transform.localPosition.z);
                     go.name = "!slot";
 
-                    GameObject goIcon = (GameObject)Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity);
+                    GameObject goIcon = Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity);
                     // The icon is centred horizontally in its slot; the y uses the slot and icon
                     // widths, which initInv makes equal to their heights.
-                    goIcon.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l + go.GetComponent<GUITexture>().pixelInset.width / 2 - goIcon.GetComponent<GUITexture>().pixelInset.width / 2, (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2, goIcon.GetComponent<GUITexture>().pixelInset.width, goIcon.GetComponent<GUITexture>().pixelInset.height);
+                    goIcon.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset + go.GetComponent<GUITexture>().pixelInset.width / 2 - goIcon.GetComponent<GUITexture>().pixelInset.width / 2, (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2, goIcon.GetComponent<GUITexture>().pixelInset.width, goIcon.GetComponent<GUITexture>().pixelInset.height);
                     goIcon.transform.parent = (this.gameObject.transform);
                     goIcon.transform.localPosition = new Vector3(0, goIcon.transform.localPosition.y, goIcon.transform.localPosition.z);
 
                     // Load Texture dynamically if not present in iconsTable
-                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[temp[i], 2]) as Texture2D;
+                    Texture2D IconTexture = (Texture2D)Resources.Load("Inventory/" + Data.aObj[playerItems[i], 2]);
 
-                    if (Data.aObj[temp[i], 2].Trim() == "" || IconTexture == null)
+                    if (Data.aObj[playerItems[i], 2].Trim() == "" || IconTexture == null)
                     {
-                        IconTexture = (Texture2D)Resources.Load("Inventory/NoInvTex") as Texture2D;
+                        IconTexture = (Texture2D)Resources.Load("Inventory/NoInvTex");
                     }
                     // Existing table entries win over the freshly loaded texture, so only missing
                     // icons are filled in.
-                    if (!aIconsTable.ContainsKey(temp[i].ToString()))
+                    if (!aIconsTable.ContainsKey(playerItems[i].ToString()))
                     {
-                        aIconsTable.Add(temp[i].ToString(), IconTexture);
+                        aIconsTable.Add(playerItems[i].ToString(), IconTexture);
                     }
 
-                    goIcon.GetComponent<GUITexture>().texture = aIconsTable[temp[i].ToString()];
-                    goIcon.name = "!" + temp[i].ToString();
+                    goIcon.GetComponent<GUITexture>().texture = aIconsTable[playerItems[i].ToString()];
+                    goIcon.name = "!" + playerItems[i].ToString();
 
 
                     aInventory.Add(goIcon);
-                    l = l + invIconOffset * Data.scaleFactor;
+                    slotOffset = slotOffset + invIconOffset * Data.scaleFactor;
                 }
                 if (this.rightScrollButtonVisible)
                 {
@@ -588,10 +588,10 @@ public class Inventory : MonoBehaviour
                     btnScrollRight.GetComponent<GUI_ScrollButton_Functions>().Init();
                     btnScrollRightTwo.GetComponent<GUI_ScrollButton_Functions>().Init();
 
-                    // The right buttons sit just after the last drawn slot, since l now holds the
+                    // The right buttons sit just after the last drawn slot, since slotOffset now holds the
                     // total width of the drawn slots.
-                    btnScrollRight.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l - 5, btnScrollRight.GetComponent<GUITexture>().pixelInset.y, btnScrollRight.GetComponent<GUITexture>().pixelInset.width, btnScrollRight.GetComponent<GUITexture>().pixelInset.height);
-                    btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + l + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.y, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.width, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.height);
+                    btnScrollRight.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset - 5, btnScrollRight.GetComponent<GUITexture>().pixelInset.y, btnScrollRight.GetComponent<GUITexture>().pixelInset.width, btnScrollRight.GetComponent<GUITexture>().pixelInset.height);
+                    btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = new Rect(freeSpaceLeft + slotOffset + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.y, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.width, btnScrollRightTwo.GetComponent<GUITexture>().pixelInset.height);
                     btnScrollRightTwo.SetActive(true);
                     btnScrollRight.SetActive(true);
                 }
@@ -656,14 +656,13 @@ public class Inventory : MonoBehaviour
 
 
         
-        invWidth = Data.widthPercentUsedInSafeFrame * (float)Screen.width;
+        invWidth = Data.widthPercentUsedInSafeFrame * Screen.width;
 
         // Slot and icon sizes follow screen height, 12% and 10%, so a 1080 pixel screen gives
         // 129.6 and 108 pixel squares.
-        preSlotInv.GetComponent<GUITexture>().pixelInset = new Rect(preSlotInv.GetComponent<GUITexture>().pixelInset.x, preSlotInv.GetComponent<GUITexture>().pixelInset.y, (float)Screen.height * 0.12f, (float)Screen.height * 0.12f);
-        preIconInv.GetComponent<GUITexture>().pixelInset = new Rect(preIconInv.GetComponent<GUITexture>().pixelInset.x, preIconInv.GetComponent<GUITexture>().pixelInset.y, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
-        MGS.InventoryActionHeight = (int)((float)Screen.height * 0.125);
-        bool t = MGS.showInvButton;
+        preSlotInv.GetComponent<GUITexture>().pixelInset = new Rect(preSlotInv.GetComponent<GUITexture>().pixelInset.x, preSlotInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.12f, Screen.height * 0.12f);
+        preIconInv.GetComponent<GUITexture>().pixelInset = new Rect(preIconInv.GetComponent<GUITexture>().pixelInset.x, preIconInv.GetComponent<GUITexture>().pixelInset.y, Screen.height * 0.1f, Screen.height * 0.1f);
+        MGS.InventoryActionHeight = (int)(Screen.height * 0.125);
         this.gameObject.transform.position = new Vector3(initXPosition, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
     }
 
@@ -700,18 +699,18 @@ public class Inventory : MonoBehaviour
 
     public string Save()
     {
-        string temp = "";
-        string temp2 = "";
+        string items = "";
+        string owners = "";
         for (int i = 0; i < aInv.Count; i++)
         {
-            temp = temp + aInv[i] + ",";
-            temp2 = temp2 + aInvOwner[i] + ",";
+            items = items + aInv[i] + ",";
+            owners = owners + aInvOwner[i] + ",";
         }
-        if (temp.Trim() != "")
+        if (items.Trim() != "")
         {
             // Format is "items|owners", each a comma list in the same order, e.g. aInv [3,7] with
             // owners [0,1] gives "3,7|0,1". An empty inventory gives "|".
-            return temp.Substring(0, temp.Length - 1) + "|" + temp2.Substring(0, temp2.Length - 1);
+            return items.Substring(0, items.Length - 1) + "|" + owners.Substring(0, owners.Length - 1);
         }
         else
         {

@@ -232,7 +232,7 @@ public class MainGameScript : MonoBehaviour {
 
 		Data.scaleFactor = Screen.height / 768.0f;
 
-		Data.widthPercentUsedInSafeFrame = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = ((Screen.height * (4f / 3f)) / (float) Screen.width);
+		Data.widthPercentUsedInSafeFrame = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = ((Screen.height * (4f / 3f)) / Screen.width);
 		
 		if (Data.widthPercentUsedInSafeFrame < 0.75) {
 			if (touchLayout != Enums.TouchLayouts.OneButton)
@@ -1386,7 +1386,7 @@ public void startPlayerAction()
 			Debug.Log (touchLayout);
 			if (rightClick && touchLayout != Enums.TouchLayouts.OneButton && checkForLookAt (interactableObjIndex)) {
 								//Interact with LookActionButton
-				if (Data.camMove == 2) {
+				if (Data.camMove == (int)CData.CamStates.Closeup) {
 								interpreter.SetAction (interactableObjIndex, (int)Enums.ActionTypes.OnTouch);
 							} else {
 
@@ -1426,7 +1426,7 @@ public void startPlayerAction()
 
 				}else{
 				
-					if (Data.camMove == 2) {
+					if (Data.camMove == (int)CData.CamStates.Closeup) {
 								interpreter.SetAction (interactableObjIndex, (int)Enums.ActionTypes.OnMouse);
 					} else {
 									GameObject Teleport = GameObject.Find (Data.aObj [interactableObjIndex, 4]);
@@ -2379,7 +2379,7 @@ public bool checkForInteractableObject (int layer)
 					ray = ActiveCamera.ScreenPointToRay (Input.mousePosition);
 					//Version mit Plane
 					if (Physics.Raycast (ray, out hit, 100000.0f) && hit.collider.gameObject.name == WalkMeshPlane.name) {
-						if (Player != null && Data.camMove != 2) {
+						if (Player != null && Data.camMove != (int)CData.CamStates.Closeup) {
 
 							interpreter.PlaySound (walkButtonClickSound);
 							Player.GetComponent<PlayerMovement> ().ActionBG (hit.point);
@@ -2734,16 +2734,16 @@ public bool checkForInteractableObject (int layer)
 		{
 		currentPlayerIndex = int.Parse(index);
 
-			GameObject tmp = Instantiate(
+			GameObject newPlayer = Instantiate(
 			Resources.Load("PlayerCharacters/" + PlayableCharacters[int.Parse(index)]),
 			Player.transform.position, 
 			Player.transform.rotation) as GameObject;
-            tmp.name = PCNames[currentPlayerIndex];
-			tmp.transform.parent = GameObject.Find("3D").transform;
-			tmp.transform.position = Player.transform.position;
+            newPlayer.name = PCNames[currentPlayerIndex];
+			newPlayer.transform.parent = GameObject.Find("3D").transform;
+			newPlayer.transform.position = Player.transform.position;
 			Destroy (Player);
 			GameObject.Find("Loading").GetComponent<Loading>().SearchForGlobalObjects();
-			Player = tmp;
+			Player = newPlayer;
 		}
 
 	public void SetPlayerPosition(String wayPointIndex)
@@ -2795,8 +2795,7 @@ public bool checkForInteractableObject (int layer)
 			if (Player != null) {
 				// Format is ",x,z,rotY!!", for example ",1.5,-2,90!!". The numbers use the invariant
 				// culture. The result is empty without a player.
-				string christmasTreePart = ","+Player.transform.position.x.ToString(CultureInfo.InvariantCulture)+","+Player.transform.position.z.ToString(CultureInfo.InvariantCulture)+","+Player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture)+"!!";
-		return christmasTreePart;		
+				return ","+Player.transform.position.x.ToString(CultureInfo.InvariantCulture)+","+Player.transform.position.z.ToString(CultureInfo.InvariantCulture)+","+Player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture)+"!!";
 			}
 		return "";
 		}
@@ -2977,7 +2976,6 @@ public void LoadFromSlot(int index)
 	}
 
 
-		string testCurrentScene = ""+curSceneIndex;
 		
 		// Row timersArray, column 3 holds "false" or '$'-separated name/time pairs. For example,
 		// "12$5.5$40$3" sets row 12 to fire in 5.5 s and row 40 in 3 s. A trailing odd element is
@@ -2994,7 +2992,7 @@ public void LoadFromSlot(int index)
 
 	interpreter.StopMusic();
 
-	interpreter.LoadScene(testCurrentScene, true);
+	interpreter.LoadScene(curSceneIndex, true);
 	}
 
 	/// <summary>
@@ -3012,9 +3010,9 @@ public void LoadFromSlot(int index)
 		if (!inInventory && interpreter.timer1 <= 0 && interpreter.timer3 <= 0 && interpreter.timer2 <= 0 && !interpreter.cutscene && !interpreter.playerAnimation) {
 			for (int i = 0; i < Data.timer.Count; i++) {
 					if (float.Parse (Data.timer [i]) >= 0) {
-									float tmp = float.Parse (Data.timer [i]);
-									tmp -= Time.deltaTime;
-									Data.timer [i] = tmp.ToString ();
+									float remaining = float.Parse (Data.timer [i]);
+									remaining -= Time.deltaTime;
+									Data.timer [i] = remaining.ToString ();
 								print (Data.timer [i]);
 									if (float.Parse (Data.timer [i]) <= 0) {
 											string functIndex = Data.timerName [i];
@@ -3062,7 +3060,6 @@ public void LoadFromSlot(int index)
 			}
 			}
 		
-		string tmpId = ""+curSceneIndex;
 		if (_aObj[Data.timersArray, 3] != "false") {
 			string[] splitter = _aObj [Data.timersArray, 3].Split ("$" [0]);
 			Data.timersActive = true;
@@ -3073,7 +3070,7 @@ public void LoadFromSlot(int index)
 		}
 
 		interpreter.StopMusic();
-		interpreter.LoadScene(tmpId, true);
+		interpreter.LoadScene(curSceneIndex, true);
 		Debug.Log("AutoSave geladen");
 		
 	}
