@@ -460,7 +460,7 @@ public class Loading : MonoBehaviour
 		interpreter.orderThatBlocksInv = false;
 		interpreter.playerAnimation = false;
 		interpreter.startNewCutscene = true;
-		interpreter.SetAction (int.Parse (aPara [0]), 13);
+		interpreter.SetAction (int.Parse (aPara [0]), (int) Enums.ActionTypes.OnMouse);
 
 		if (Data.menu)
 		{

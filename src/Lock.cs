@@ -319,7 +319,7 @@ public class Lock : MonoBehaviour
         // Win condition: specific piece ids must be in slots 2, 6 and 0.
         if ((win1 == aMerker[2]) && (win2 == aMerker[6]) && (win3 == aMerker[0]))
         {
-            GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(varIndexGewinn, 13);
+            GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(varIndexGewinn, (int)Enums.ActionTypes.OnMouse);
         }
     }
 

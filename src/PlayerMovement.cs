@@ -317,7 +317,7 @@ public class PlayerMovement : MonoBehaviour {
 				{
 					navAgent.GetComponent<Animation>().CrossFade("Idle00");
 					phase = 0;
-					SetAction(13);
+					SetAction((int)Enums.ActionTypes.OnMouse);
 				}
 			}
 			else if (phase == 5)
@@ -327,7 +327,7 @@ public class PlayerMovement : MonoBehaviour {
 				{
 					// The interpreter action fires at the split point inside the animation, not at
 					// its end. The remaining timer2 only lets the clip finish before idling.
-					SetAction(13);
+					SetAction((int)Enums.ActionTypes.OnMouse);
 					phase = 6;
 				}
 			}
@@ -410,7 +410,7 @@ public class PlayerMovement : MonoBehaviour {
 				}
 				else
 				{
-					SetAction(11);
+					SetAction((int)Enums.ActionTypes.OnTouch);
 				}
 				phase = 0;
 			}
@@ -428,7 +428,7 @@ public class PlayerMovement : MonoBehaviour {
 					navAgent.GetComponent<Animation>().CrossFade("Idle00");
 					navAgent.enabled = true;
 					phase = 0;
-					SetAction(11);
+					SetAction((int)Enums.ActionTypes.OnTouch);
 				}
 				else
 				{
@@ -484,7 +484,7 @@ public class PlayerMovement : MonoBehaviour {
 				if (Vector3.Angle(dirVector,transform.forward) < 1) 
 				{
 					navAgent.GetComponent<Animation>().CrossFade("Idle00");
-					SetAction(13);
+					SetAction((int)Enums.ActionTypes.OnMouse);
 					phase = 4;
 				}
 				else
@@ -572,7 +572,7 @@ public class PlayerMovement : MonoBehaviour {
 					navAgent.GetComponent<Animation>().CrossFade("Idle00");
 					phase = 0;
 
-					SetAction(13);
+					SetAction((int)Enums.ActionTypes.OnMouse);
 				}
 				else
 				{
@@ -748,7 +748,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)Enums.ActionTypes.OnMouse);
 		}
 	}
 
@@ -809,7 +809,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)Enums.ActionTypes.OnMouse);
 		}
 	}
 
@@ -845,7 +845,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)Enums.ActionTypes.OnMouse);
 		}
 	}
 
@@ -907,7 +907,7 @@ public class PlayerMovement : MonoBehaviour {
 			}
 			else
 			{
-				SetAction(11);
+				SetAction((int)Enums.ActionTypes.OnTouch);
 			}
 		}
 	}
@@ -1001,7 +1001,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(11);
+			SetAction((int)Enums.ActionTypes.OnTouch);
 		}
 	}
 

@@ -173,7 +173,7 @@ public class Puzzle : MonoBehaviour {
             fertig = true;
             print("gewinn = " + varIndexIst + " - " + varIndexSoll + " - " + varIndexGewinn);
             print("richtig!");
-            GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(varIndexGewinn, 13);
+            GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(varIndexGewinn, (int)Enums.ActionTypes.OnMouse);
         }
     }
 
